@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+
+namespace Weltetra.TaldeRa.AstRcs.Svc.Interfaces
+{
+    /// <summary>
+    /// EntityId names the file entity, not a file version.
+    /// </summary>
+    [DataContract]
+    public class GetFileChangesetsRequest
+    {
+        [DataMember]
+        public int EntityId { get; set; }
+
+        /// <summary>
+        /// The member name is part of the serialized contract, so renaming it changes the wire
+        /// format.
+        /// </summary>
+        [DataMember]
+        public bool IncludeDeletitions { get; set; }
+    }
+}

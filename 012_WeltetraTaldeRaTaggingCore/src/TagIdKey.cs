@@ -1,0 +1,28 @@
+using System;
+
+namespace Weltetra.TaldeRa.Tagging.Core {
+    public struct TagIdKey {
+        public string Creator;
+        public DateTime DateCreated;
+        public TagIdKey(string creator, DateTime dateCreated) {
+            this.Creator = creator;
+            this.DateCreated = dateCreated;
+        }
+        public TagIdKey(Tag tag) {
+            this.Creator = tag.Creator;
+            this.DateCreated = tag.DateCreated;
+        }
+        public override bool Equals(object other) {
+            if (other == null || !(other is TagIdKey))
+                return false;
+            var preimage = (TagIdKey)other;
+            return preimage.Creator == this.Creator && preimage.DateCreated == this.DateCreated;
+        }
+        public override int GetHashCode() {
+            return this.Creator.GetHashCode() ^ this.DateCreated.GetHashCode();
+        }
+        public override string ToString() {
+            return string.Concat(this.Creator, " ", this.DateCreated.ToString("o"));
+        }
+    }
+}

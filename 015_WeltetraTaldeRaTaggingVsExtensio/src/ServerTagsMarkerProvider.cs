@@ -1,0 +1,31 @@
+using Microsoft.VisualStudio.Text.Editor;
+using Microsoft.VisualStudio.Utilities;
+using System.ComponentModel.Composition;
+using Weltetra.TaldeRa.Tagging.Core.VisualStudio;
+
+namespace Weltetra.TaldeRa.Tagging.VsExtension
+{
+    /// <summary>
+    /// Registers the span-marker adornment for primary document views of any text content.
+    /// </summary>
+    [TextViewRole(PredefinedTextViewRoles.PrimaryDocument)]
+    [Export(typeof(IWpfTextViewCreationListener))]
+    [ContentType("text")]
+    public class ServerTagsMarkerProvider : ServerTagsAdornmentProvider
+    {
+        public const string AdornmentLayerName = "Weltetra.TaldeRa.Tagging.VsExtension.MarkerAdornmentLayer";
+        /// <summary>
+        /// Same placement as the guide layer: above selection, below text.
+        /// </summary>
+        [Microsoft.VisualStudio.Utilities.Order(After = "SelectionAndProvisionHighlight", Before = "Text")]
+        [Microsoft.VisualStudio.Text.Editor.TextViewRole(Microsoft.VisualStudio.Text.Editor.PredefinedTextViewRoles.PrimaryDocument)]
+        [Export(typeof(AdornmentLayerDefinition))]
+        [Name(AdornmentLayerName)]
+        public AdornmentLayerDefinition AdornmentLayerDefinition;
+
+        protected override ServerTagsAdornment CreateServerTagsAdornment(IWpfTextView textView, DocumentManager documentManager)
+        {
+            return new ServerTagsMarker(textView, documentManager);
+        }
+    }
+}

@@ -1,0 +1,243 @@
+namespace Weltetra.WSFramework.Svc
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Reflection;
+    using System.ServiceModel;
+    using System.ServiceModel.Dispatcher;
+    using System.Web;
+
+    using Weltetra.Component.Interfaces;
+    using Weltetra.Gems.Trace;
+    using Weltetra.WSFramework.Attributes;
+    using Weltetra.WSFramework.Interface;
+
+    /// <summary> Defines a <see cref="IRestOperationInspector"/> for tracing.
+    /// </summary>
+    public partial class TracingOperationInspector : IRestTracingOperationInspector
+    {
+        #region mRestOperationTracingAttributes
+
+        /// <summary>Cache of the REST operations attritutes.</summary>
+        private Dictionary<MethodInfo, RestOperationTracingAttribute> mRestOperationTracingAttributes 
+            = new Dictionary<MethodInfo, RestOperationTracingAttribute>();
+        #endregion mRestOperationTracingAttributes
+
+        #region IRestTracingOperationInspector implementation
+
+        #region InfoProvider
+
+        ///<summary> <see cref = "IRestTracingOperationInspector.InfoProvider"/></summary>
+        IRestOperationTracingInfoProvider IRestTracingOperationInspector.InfoProvider
+        {get; set;}
+
+        #endregion InfoProvider
+        #endregion IRestTracingOperationInspector implementation
+
+        #region IRestOperationInspector implementation
+
+        #region Priority
+
+        ///<summary> <see cref = "IRestOperationInspector.Priority"/></summary>
+        int IRestOperationInspector.Priority
+        {
+            // Same priority as the WCF side, so both pipelines order this inspector alike.
+            get { return 32767; }
+        }
+        #endregion Priority
+        #region OnStart
+
+        ///<summary> <see cref = "IRestOperationInspector.OnStart"/></summary>
+        void IRestOperationInspector.OnStart(
+            IRestServiceOperationDesc serviceOperation, object req, string requestContent, string xmlRequestMsg)
+        {
+            var instance = (this as IRestTracingOperationInspector).InfoProvider;
+			if (instance == null)
+				throw new ArgumentNullException("InfoProvider");
+
+            // Needs an ASP.NET request; HttpContext.Current is null outside one and this line then
+            // throws.
+            var request = HttpContext.Current.Request;
+            var service = new OperationStopwatch(
+                 TraceSources.SvcOper, 
+                 instance.GetMethodName(serviceOperation), 
+                 String.Format(
+                    "url:'{0}' httpMethod:'{1}' client:'{2}'", request.Url.ToString(),
+                    serviceOperation.HttpMethod, 
+                    instance.GetPrincipal()));
+
+            // Keyed by the operation's MethodInfo; an operation not passed to OnSubscribe makes
+            // the lookup throw.
+            var attTrace = mRestOperationTracingAttributes[serviceOperation.MethodInfo];
+            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReq, TraceSource.TracingLevel.Enabled))
+            {
+                if (attTrace == null || attTrace.TraceRequest)
+                {
+                    service.WriteInfo(TraceSources.SvcReq, instance.RequestToString(serviceOperation, req, requestContent));
+                }
+            }
+
+            // The XML form of the request is traced separately under its own source and attribute
+            // flag, so either form can be switched off alone.
+            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReqXml, TraceSource.TracingLevel.Enabled))
+            {
+                if (attTrace == null || attTrace.TraceXmlRequest)
+                {
+                    service.WriteInfo(
+                        TraceSources.SvcReqXml, instance.XmlRequestMsgToString(serviceOperation, req, xmlRequestMsg));
+                }
+            }
+
+            CallContextManager.SetData(ServiceOperationStopwatchCustomDataKey, service);
+        }
+
+        #endregion OnStart
+        #region OnSuccessfulEnd
+
+        ///<summary> <see cref = "IRestOperationInspector.OnSuccessfulEnd"/></summary>
+        void IRestOperationInspector.OnSuccessfulEnd(
+            IRestServiceOperationDesc serviceOperation, object repl, string replyContent, string xmlReplyMsg)
+        {
+            // Assumes OnStart stored a stopwatch; otherwise the Dispose in finally throws
+            // NullReferenceException.
+            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            try
+            {
+                var instance = (this as IRestTracingOperationInspector).InfoProvider;
+				if (instance == null)
+					throw new ArgumentNullException("InfoProvider");
+
+                var attTrace = mRestOperationTracingAttributes[serviceOperation.MethodInfo];
+
+                // The XML reply is written before the formatted reply; both go to the stopwatch
+                // opened in OnStart.
+                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReplXml, TraceSource.TracingLevel.Enabled))
+                {
+                    if (attTrace == null || attTrace.TraceXmlReply)
+                    {
+                        service.WriteInfo(
+                            TraceSources.SvcReplXml, instance.XmlRequestMsgToString(serviceOperation, repl, xmlReplyMsg));
+                    }
+                }
+
+                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcRepl, TraceSource.TracingLevel.Enabled))
+                {
+                    if (attTrace == null || attTrace.TraceReply)
+                    {
+                        service.WriteInfo(TraceSources.SvcRepl, instance.ReplyToString(serviceOperation, repl, replyContent));
+                    }
+                }
+            }
+            finally
+            {
+                // Always closes the stopwatch, even when a trace write or the provider check
+                // throws.
+                service.Dispose();
+            }
+        }
+
+        #endregion OnSuccessfulEnd
+        #region OnFault
+
+        ///<summary> <see cref = "IRestOperationInspector.OnFault"/></summary>
+        void IRestOperationInspector.OnFault(
+            IRestServiceOperationDesc serviceOperation, Exception error, string replyContent, string xmlReplyMsg)
+        {
+            string replyMessageBody;
+            var instance = (this as IRestTracingOperationInspector).InfoProvider;
+			if (instance == null)
+				throw new ArgumentNullException("InfoProvider");
+
+            if (error != null)
+            {
+                try
+                {
+                    replyMessageBody = instance.ExceptionToString(serviceOperation, error, replyContent);
+                }
+                catch (Exception ex)
+                {
+                    // Logged and swallowed so the fault is still traced, using the raw reply
+                    // content instead.
+                    Tracer.WriteError(
+                        "TracingOperationInspector",
+                        String.Format(
+                            "Exception occured during serialization of the exception of type '{0}' (Message = '{1}'). Serialization exception :{2}{3}", 
+                            error.GetType().FullName, 
+                            error.Message, 
+                            Environment.NewLine, 
+                            ex.ToString()));
+                    replyMessageBody = replyContent;
+                }
+            }
+            else
+            {
+                replyMessageBody = replyContent;
+            }
+
+            // Gives the fault entry an operation id when none is active.
+            if (CorrelationManager.ActualOperationId == null)
+            {
+                CorrelationManager.StartLogicalOperation();
+            }
+
+            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            if (service != null)
+            {
+                // Ended stopwatches take no more entries; a new forced one records the fault
+                // instead.
+                if (service.HasEnded)
+                {
+                    // create new
+                    service = new OperationStopwatch(TraceSources.SvcOper);
+                    service.TracingLevel = TraceSource.TracingLevel.Forced;
+                    service.Begin(
+                        instance.GetMethodName(serviceOperation), 
+                        String.Format(
+                            "client:'{0}' Existing stopwatch hsa been already disposed. This start was traced from OnFail.", 
+                            instance.GetPrincipal()));
+                }
+            }
+            else
+            {
+                service = new OperationStopwatch(TraceSources.SvcOper);
+                service.TracingLevel = TraceSource.TracingLevel.Forced;
+                service.Begin(
+                    instance.GetMethodName(serviceOperation), 
+                    String.Format("client:'{0}' Operation start was not detected. This start was traced from OnFail.", instance.GetPrincipal()));
+            }
+
+            // Raised to always-on so the fault entry is written regardless of configured levels.
+            service.TracingLevel = TraceSource.TracingLevel.AlwaysOn;
+            service.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyMessageBody));
+            service.Dispose();
+        }
+
+        #endregion OnFault
+        #region OnSubscribe
+
+        ///<summary> <see cref = "IRestOperationInspector.OnSubscribe"/></summary>
+        void IRestOperationInspector.OnSubscribe(IRestServiceDesc serviceDesc)
+        {
+            // Each operation is cached, with null for those without the attribute, so OnStart
+            // lookups never miss; a duplicate MethodInfo makes Add throw.
+            foreach (IRestServiceOperationDesc description in serviceDesc.Operations)
+            {
+                var method = description.MethodInfo;
+                var metaInfo = description.MetaInfo;
+
+                var operationTracing = metaInfo.GetAttribute<RestOperationTracingAttribute>(null);
+                if (operationTracing != null)
+                {
+                    mRestOperationTracingAttributes.Add(method, operationTracing);
+                }
+                else
+                {
+                    mRestOperationTracingAttributes.Add(method, null);
+                }
+            }
+        }
+
+        #endregion OnSubscribe
+        #endregion IRestOperationInspector implementation
+    }
+}

@@ -1,0 +1,10 @@
+namespace Weltetra.WSFramework.Interface.Entity
+{
+    /// <summary>
+    /// Text shown for the entity.
+    /// </summary>
+    public interface IDisplayValue : IMetaInterface
+    {
+        string DisplayValue { get; }    
+    }
+}

@@ -1,0 +1,10 @@
+namespace Weltetra.WSFramework.Interface
+{
+    /// <summary>
+    /// Creates a new user.
+    /// </summary>
+    public interface IWSNewUserService
+    {
+        void CreateNewUser();
+    }
+}

@@ -1,0 +1,14 @@
+using System.ServiceModel.Dispatcher;
+
+namespace Weltetra.WSFramework.Interface
+{
+    /// <summary>
+    /// The Try variant is for callers that must not fail when no handler exists.
+    /// </summary>
+    public interface IWcfCompositeErrorHandlerProvider
+    {
+        IWcfCompositeErrorHandler GetCompositeErrorHandler(DispatchRuntime dispatchRuntime);
+
+        IWcfCompositeErrorHandler TryGetCompositeErrorHandler(DispatchRuntime dispatchRuntime);
+    }
+}

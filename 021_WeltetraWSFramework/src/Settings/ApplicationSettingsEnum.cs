@@ -1,0 +1,10 @@
+namespace Weltetra.WSFramework.Settings
+{
+    /// <summary>
+    /// Keys for application settings.
+    /// </summary>
+    public enum ApplicationSettingsEnum
+    {
+        ApplicationShare, JobServiceTimeInterval, JobServiceTransactionTimeout, ApplicationName, WebRooot
+    }
+}

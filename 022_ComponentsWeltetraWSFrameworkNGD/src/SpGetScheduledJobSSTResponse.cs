@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+
+namespace Components.Weltetra.WSFramework.NG.DataClasses
+{
+	/// <summary>
+	/// Holds the tScheduledJob rows; the list stays null until it is assigned.
+	/// </summary>
+	public class SpGetScheduledJobSSTResponse
+	{
+		public System.Collections.Generic.List<TScheduledJobSST> tScheduledJob { get; set; }
+
+	}
+}
