@@ -146,7 +146,7 @@ namespace Weltetra.Component
 
             // Cecil's shared resolver gets the folder so references between scanned assemblies
             // resolve; the change is global and the cast assumes the default resolver.
-            DefaultAssemblyResolver assemblyResolver = (DefaultAssemblyResolver)GlobalAssemblyResolver.Instance;
+            DefaultAssemblyResolver assemblyResolver = new DefaultAssemblyResolver();
             if (!(assemblyResolver.GetSearchDirectories()).Contains(folder))
             {
                 assemblyResolver.AddSearchDirectory(folder);
