@@ -1,0 +1,40 @@
+// Stand-in for ITMaintenance.Driver (client library of the information-tag service), written from its callers in 006/015; not the original library.
+namespace ITMaintenance.Driver.Anchoring.Selectors
+{
+    /// <summary>
+    /// Selects a range of lines of the target element, counted from its first line; StartIndex inclusive, EndIndex exclusive.
+    /// </summary>
+    public class LineSelector : AbstractSelector
+    {
+        /// <summary>
+        /// RDF type of the selector.
+        /// </summary>
+        public const string RDFType = "http://taldera.dordelix.stuba.sk/ITM/core#LineSelector";
+
+        public override string Type
+        {
+            get { return RDFType; }
+        }
+
+        /// <summary>
+        /// Gets or sets the start of the range.
+        /// </summary>
+        public int StartIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets the end of the range.
+        /// </summary>
+        public int EndIndex { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as LineSelector;
+            return other != null && other.GetType() == GetType() && other.StartIndex == StartIndex && other.EndIndex == EndIndex;
+        }
+
+        public override int GetHashCode()
+        {
+            return StartIndex * 31 + EndIndex;
+        }
+    }
+}

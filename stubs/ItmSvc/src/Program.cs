@@ -1,0 +1,48 @@
+// Stand-in for the information-tag (ITM) service behind IITMaintenance, written from its callers in 006/015; not the original server.
+using System;
+using System.Configuration;
+using System.Threading;
+
+namespace ItmSvc
+{
+    /// <summary>
+    /// Hosts <see cref="ItmService"/> at the BaseAddress of the appSettings until Enter or Ctrl+C.
+    /// </summary>
+    public static class Program
+    {
+        public const string DefaultBaseAddress = "http://127.0.0.1:8731/";
+
+        public static void Main(string[] args)
+        {
+            var baseAddress = ConfigurationManager.AppSettings["BaseAddress"];
+            if (string.IsNullOrWhiteSpace(baseAddress))
+            {
+                baseAddress = DefaultBaseAddress;
+            }
+
+            var host = ItmService.CreateHost(new ItmService(), new Uri(baseAddress));
+            host.Open();
+            Console.WriteLine("ITM service listening at {0}", host.Description.Endpoints[0].Address);
+
+            var stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (sender, e) =>
+            {
+                e.Cancel = true;
+                stop.Set();
+            };
+            // Enter stops the service; a closed input (run in the background) does not.
+            var reader = new Thread(() =>
+            {
+                if (Console.In.ReadLine() != null)
+                {
+                    stop.Set();
+                }
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            stop.WaitOne();
+            host.Close();
+        }
+    }
+}
