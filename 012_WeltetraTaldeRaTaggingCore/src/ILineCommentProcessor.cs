@@ -11,7 +11,7 @@ namespace Weltetra.TaldeRa.Tagging.Core
         /// <summary>
         /// Gets the supported file extensions.
         /// </summary>
-        /// <remarks>The file extension must begin with dot "."</remarks>
+        /// <remarks>The file extensions are without the leading dot, e.g. "cs".</remarks>
         ReadOnlyCollection<string> SupportedFileExtensions { get; }
 
         /// <summary>

@@ -52,7 +52,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_tag; }
+		public override int RuleIndex { get { return RULE_tag; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterTag(this);
@@ -130,7 +130,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_endTag; }
+		public override int RuleIndex { get { return RULE_endTag; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterEndTag(this);
@@ -196,7 +196,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_tagBody; }
+		public override int RuleIndex { get { return RULE_tagBody; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterTagBody(this);
@@ -263,7 +263,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_freeText; }
+		public override int RuleIndex { get { return RULE_freeText; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterFreeText(this);
@@ -308,7 +308,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_att; }
+		public override int RuleIndex { get { return RULE_att; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterAtt(this);
@@ -361,7 +361,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_tagType; }
+		public override int RuleIndex { get { return RULE_tagType; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterTagType(this);
@@ -403,7 +403,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_userName; }
+		public override int RuleIndex { get { return RULE_userName; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterUserName(this);
@@ -445,7 +445,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_dateTimeUtc; }
+		public override int RuleIndex { get { return RULE_dateTimeUtc; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterDateTimeUtc(this);
@@ -487,7 +487,7 @@ public class TagGrammarParser : Parser {
 			: base(parent, invokingState)
 		{
 		}
-		public override int GetRuleIndex() { return RULE_endTagSign; }
+		public override int RuleIndex { get { return RULE_endTagSign; } }
 		public override void EnterRule(IParseTreeListener listener) {
 			ITagGrammarListener typedListener = listener as ITagGrammarListener;
 			if (typedListener != null) typedListener.EnterEndTagSign(this);
@@ -523,7 +523,30 @@ public class TagGrammarParser : Parser {
 		return _localctx;
 	}
 
-	public static readonly string _serializedATN = "";
+	public static readonly string _serializedATN =
+		"\x3\xAF6F\x8320\x479D\xB75C\x4880\x1605\x191C\xAB37\x3\r\x45\x4\x2\t\x2"+
+		"\x4\x3\t\x3\x4\x4\t\x4\x4\x5\t\x5\x4\x6\t\x6\x4\a\t\a\x4\b\t\b\x4\t\t"+
+		"\t\x4\n\t\n\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2"+
+		"\x3\x2\x3\x2\x3\x2\x3\x2\x3\x2\x5\x2$\n\x2\x3\x3\x3\x3\x5\x3(\n\x3\x3"+
+		"\x3\x3\x3\x3\x3\x3\x3\x3\x3\x3\x4\x3\x4\x6\x4\x31\n\x4\r\x4\xE\x4\x32"+
+		"\x3\x5\x3\x5\x3\x6\x3\x6\x3\x6\x3\x6\x5\x6;\n\x6\x3\a\x3\a\x3\b\x3\b\x3"+
+		"\t\x3\t\x3\n\x3\n\x3\n\x2\x2\x2\v\x2\x2\x4\x2\x6\x2\b\x2\n\x2\f\x2\xE"+
+		"\x2\x10\x2\x12\x2\x2\x2@\x2#\x3\x2\x2\x2\x4%\x3\x2\x2\x2\x6\x30\x3\x2"+
+		"\x2\x2\b\x34\x3\x2\x2\x2\n\x36\x3\x2\x2\x2\f<\x3\x2\x2\x2\xE>\x3\x2\x2"+
+		"\x2\x10@\x3\x2\x2\x2\x12\x42\x3\x2\x2\x2\x14\x15\x5\f\a\x2\x15\x16\a\x5"+
+		"\x2\x2\x16\x17\x5\x6\x4\x2\x17\x18\a\n\x2\x2\x18\x19\x5\xE\b\x2\x19\x1A"+
+		"\x5\x10\t\x2\x1A\x1B\a\x2\x2\x3\x1B$\x3\x2\x2\x2\x1C\x1D\x5\f\a\x2\x1D"+
+		"\x1E\a\x5\x2\x2\x1E\x1F\a\n\x2\x2\x1F \x5\xE\b\x2 !\x5\x10\t\x2!\"\a\x2"+
+		"\x2\x3\"$\x3\x2\x2\x2#\x14\x3\x2\x2\x2#\x1C\x3\x2\x2\x2$\x3\x3\x2\x2\x2"+
+		"%\'\x5\x12\n\x2&(\x5\b\x5\x2\'&\x3\x2\x2\x2\'(\x3\x2\x2\x2()\x3\x2\x2"+
+		"\x2)*\a\n\x2\x2*+\x5\xE\b\x2+,\x5\x10\t\x2,-\a\x2\x2\x3-\x5\x3\x2\x2\x2"+
+		".\x31\x5\b\x5\x2/\x31\x5\n\x6\x2\x30.\x3\x2\x2\x2\x30/\x3\x2\x2\x2\x31"+
+		"\x32\x3\x2\x2\x2\x32\x30\x3\x2\x2\x2\x32\x33\x3\x2\x2\x2\x33\a\x3\x2\x2"+
+		"\x2\x34\x35\a\t\x2\x2\x35\t\x3\x2\x2\x2\x36:\a\x6\x2\x2\x37\x38\a\a\x2"+
+		"\x2\x38\x39\a\t\x2\x2\x39;\a\b\x2\x2:\x37\x3\x2\x2\x2:;\x3\x2\x2\x2;\v"+
+		"\x3\x2\x2\x2<=\a\x4\x2\x2=\r\x3\x2\x2\x2>?\a\f\x2\x2?\xF\x3\x2\x2\x2@"+
+		"\x41\a\v\x2\x2\x41\x11\x3\x2\x2\x2\x42\x43\a\x3\x2\x2\x43\x13\x3\x2\x2"+
+		"\x2\a#\'\x30\x32:";
 	public static readonly ATN _ATN =
 		ATNSimulator.Deserialize(_serializedATN.ToCharArray());
 }
