@@ -28,6 +28,7 @@ namespace Weltetra.TaldeRa.UserActivity.Svc.Interfaces
 		/// </summary>
 		PasteFromWeb = 0, 
 		SelectionChanged = 1,
+		Copy = 2,
 	}
 	/// <summary>
 	/// Element kind for IdeCodeElementEventDto; serialized by name, so renames alter the stored

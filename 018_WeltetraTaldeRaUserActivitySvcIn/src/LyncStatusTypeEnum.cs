@@ -8,5 +8,8 @@ namespace Weltetra.TaldeRa.UserActivity.Svc.Interfaces{
 		Busy,
 		Offline,
 		None,
+		NotSet,
+		InactiveOrUnknown,
+		Away,
 	}
 }
