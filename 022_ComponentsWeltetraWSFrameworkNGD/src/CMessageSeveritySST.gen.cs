@@ -15,7 +15,7 @@ using Weltetra.WSFramework.Attributes;
 using Weltetra.Component.Interfaces;
 using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 using Weltetra.WSFramework.DataInterfaces.StandardObjectTypes;
-using Weltetra.WSFramework.Interface.DataEntity;
+using ICommonEntityPropertyInterface = Weltetra.WSFramework.Interface.Entity.ICommonEntityPropertyInterface;
 using Components.Weltetra.WSFramework.NG.DataInterfaces.StandardObjectTypes;
 
 namespace Components.Weltetra.WSFramework.NG.DataClasses {
@@ -379,7 +379,7 @@ public new IList<CMessageSeveritySST> SelectByPattern(SelectLockModeEnum lockMod
 public override IEnumerable Select() {
 			// Select reads without locks and across both present and historical rows, so it can
 			// return several rows per id, one for each historical version.
-			return SelectByPattern(SelectLockModeEnum.NONE, SelectHistoricalModeEnum.BOTH);
+			return SelectByPattern(SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.BusinessAll);
 }
 
 

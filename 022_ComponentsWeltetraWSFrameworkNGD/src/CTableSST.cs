@@ -5,7 +5,6 @@ using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework;
 using Weltetra.WSFramework.Attributes;
 using Weltetra.WSFramework.Entity;
-using Weltetra.WSFramework.Helpers;
 using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.Interface.Entity;
 using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
@@ -622,7 +621,7 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 		/// </summary>
 		public override IEnumerable Select()
 		{
-			return SelectByPattern( SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.ActualData );  
+			return SelectByPattern( SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.BusinessCurrent );  
 		}
 
 		public IList<CTableSST> SelectByPattern(DateTime time, SelectLockModeEnum lockMode, SelectHistoricalModeEnum selectMode )

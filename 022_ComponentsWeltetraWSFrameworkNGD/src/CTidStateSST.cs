@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using Weltetra.Component.Attributes;
 using Weltetra.Component.Interfaces;
-using Weltetra.WSFramework.CompoundTransactions;
 using Weltetra.WSFramework.Entity;
 using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.Interface.Entity;
@@ -350,7 +348,7 @@ public class CTidStateSST    : HistoricalDataEntity,     IWSEnumCacheEntity,    
 		/// </summary>
 		public override IEnumerable Select()
 		{
-			return SelectByPattern(SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.CurrentInstance);
+			return SelectByPattern(SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.BusinessCurrent);
 		}
 
 		public IList<CTidStateSST> SelectByPattern(DateTime time, SelectLockModeEnum lockMode, SelectHistoricalModeEnum selectMode)

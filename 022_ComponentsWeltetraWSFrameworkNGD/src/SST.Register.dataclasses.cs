@@ -226,7 +226,7 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 		{
 			// The untyped Select always reads current rows without locks and uses this instance as
 			// the pattern.
-			return SelectByPattern(SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.Current);
+			return SelectByPattern(SelectLockModeEnum.NoLock, SelectHistoricalModeEnum.BusinessCurrent);
 		}
 
 		public IList<TOperSST> SelectByPattern(DateTime time, SelectLockModeEnum lockMode, SelectHistoricalModeEnum selectMode)

@@ -8,12 +8,8 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 	using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 	using Components.Weltetra.WSFramework.NG.DataClasses;
 	using global::Weltetra.WSFramework.Attributes;
-	using global::Weltetra.WSFramework.Common;
 	using global::Weltetra.WSFramework.Interface;
 	using global::Weltetra.WSFramework.Interface.Entity;
-	using global::Weltetra.WSFramework.Interface.EntityFactory;
-	using global::Weltetra.WSFramework.Interface.Transaction;
-	using global::Weltetra.WSFramework.Interface.Validator;
 	using global::Weltetra.Component.Interfaces;
 	using global::Weltetra.WSFramework.Entity;
 	/// <summary>

@@ -4,18 +4,11 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 	using global::Weltetra.WSFramework.Attributes;
 	using System.Data.Linq.Mapping;
 	using System.Data.Linq;
-	using Components.Weltetra.WSFramework.NG.DataInterfaces.COMMON;
 	using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 	using Components.Weltetra.WSFramework.NG.DataClasses;
-	using global::Weltetra.WSFramework.Common;
 	using global::Weltetra.WSFramework.Interface;
 	using global::Weltetra.WSFramework.Interface.Entity;
-	using global::Weltetra.WSFramework.Interface.EntityFactory;
-	using global::Weltetra.WSFramework.Interface.Transaction;
-	using global::Weltetra.WSFramework.Interface.Validator;
 	using global::Weltetra.Component.Interfaces;
-	using global::Weltetra.WSFramework.Interface.Query;
-	using Components.Weltetra.WSFramework.NG.DataClasses.HelperEntities;
 	using global::Weltetra.WSFramework.Entity;
 	/// <summary>
 	/// Identifies a span to delete by table id and instance id. This record has no Persist, so it

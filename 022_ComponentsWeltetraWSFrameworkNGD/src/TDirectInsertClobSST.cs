@@ -6,12 +6,8 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 	using System.Data.Linq;
 	using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 	using Components.Weltetra.WSFramework.NG.DataClasses;
-	using global::Weltetra.WSFramework.Common;
 	using global::Weltetra.WSFramework.Interface;
 	using global::Weltetra.WSFramework.Interface.Entity;
-	using global::Weltetra.WSFramework.Interface.EntityFactory;
-	using global::Weltetra.WSFramework.Interface.Transaction;
-	using global::Weltetra.WSFramework.Interface.Validator;
 	using global::Weltetra.Component.Interfaces;
 	using global::Weltetra.WSFramework.Entity;
 	/// <summary>

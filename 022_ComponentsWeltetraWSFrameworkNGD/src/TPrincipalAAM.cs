@@ -292,7 +292,7 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses {
         /// The untyped Select returns only current records with an unspecified lock mode.
         /// </summary>
         public override System.Collections.IEnumerable Select() {
-            return SelectByPattern(global::Weltetra.WSFramework.Interface.SelectLockModeEnum.Unspecified, global::Weltetra.WSFramework.Interface.SelectHistoricalModeEnum.OnlyActual);
+            return SelectByPattern(global::Weltetra.WSFramework.Interface.SelectHistoricalModeEnum.BusinessCurrent);
         }
         public IList<TPrincipalAAM> SelectByPattern(DateTime time, global::Weltetra.WSFramework.Interface.SelectLockModeEnum lockMode, global::Weltetra.WSFramework.Interface.SelectHistoricalModeEnum selectMode) {
             return SelectByPatternInternal<TPrincipalAAM>(this, time, lockMode, selectMode);

@@ -10,7 +10,6 @@ using Weltetra.WSFramework.Exceptions;
 using Weltetra.WSFramework.Interface.Entity;
 using Weltetra.WSFramework.Attributes;
 using Weltetra.Component.Interfaces;
-using Weltetra.WSFramework.Interfaces;
 using Weltetra.WSFramework.DataInterfaces;
 
 namespace Components.Weltetra.WSFramework.NG.DataClasses

@@ -9,7 +9,6 @@ using Weltetra.WSFramework.Interface.Entity;
 using Weltetra.WSFramework.DataInterfaces.StandardObjectTypes;
 using Weltetra.Component.Interfaces;
 
-using Weltetra.WSFramework.NG;
 using Components.Weltetra.WSFramework.NG.DataClasses;
 using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 

@@ -8,25 +8,9 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
     using System.Reflection;
 
     using Components.Weltetra.WSFramework.NG.DataInterfaces.AAM;
-    using Components.Weltetra.WSFramework.NG.DataInterfaces.BATS;
-    using Components.Weltetra.WSFramework.NG.DataInterfaces.DEFAULT;
-    using Components.Weltetra.WSFramework.NG.DataInterfaces.SAM;
-    using Components.Weltetra.WSFramework.NG.DataInterfaces.SCS;
     using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
-    using Components.Weltetra.WSFramework.NG.EntityExt;
-    using Components.Weltetra.WSFramework.NG.EntityExt.SST;
     using global::Weltetra.WSFramework.Attributes;
-    using global::Weltetra.WSFramework.Common;
-    using global::Weltetra.WSFramework.CommonException;
-    using global::Weltetra.WSFramework.Entity.AAM;
-    using global::Weltetra.WSFramework.Entity.BATS;
-    using global::Weltetra.WSFramework.Entity.DEFAULT;
-    using global::Weltetra.WSFramework.Entity.SAM;
-    using global::Weltetra.WSFramework.Entity.SCS;
-    using global::Weltetra.WSFramework.Entity.SST;
     using global::Weltetra.WSFramework.Interface;
-    using global::Weltetra.WSFramework.Serialization;
-    using global::Weltetra.WSFramework.SerializationExt;
     using global::Weltetra.WSFramework.Transaction;
 
     using global::Weltetra.Component.Interfaces;

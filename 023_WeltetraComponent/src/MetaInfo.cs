@@ -301,7 +301,7 @@ namespace Weltetra.Component
         public T GetAttribute<T>()
             where T : class
         {
-            return (T)GetAttribute(typeof(T));
+            return (T)GetAttribute(typeof(T), null);
         }
 
         public object GetAttribute(Type baseType, object defaultAttribute)

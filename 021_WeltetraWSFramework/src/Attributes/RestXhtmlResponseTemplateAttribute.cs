@@ -44,6 +44,14 @@ namespace Weltetra.WSFramework.Attributes
 		/// <summary>
 		/// Show only editable atributes and ref links
 		/// </summary>
-		Editable
+		Editable,
+		/// <summary>
+		/// Show all elements (same as ReadOnly); the form used when none is asked for
+		/// </summary>
+		Full = ReadOnly,
+		/// <summary>
+		/// Show the elements with a link to each item's detail
+		/// </summary>
+		Detail = 2
 	}
 }

@@ -143,7 +143,7 @@ namespace Weltetra.WSFramework.Entity
                         {
                             // Widening to long lets one comparison handle all three types; for
                             // From=1 and To=10, 0 and 11 fail while 1 and 10 pass.
-                            var longValue = Convert.ToInt64(instanceValue);
+                            var longValue = System.Convert.ToInt64(instanceValue);
                             if (longValue < (integerRange.From) || longValue > (integerRange.To))
                             {
                                 throw new WSApplicationException(

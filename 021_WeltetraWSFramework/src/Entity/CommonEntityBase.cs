@@ -10,7 +10,6 @@ namespace Weltetra.WSFramework.Entity {
     using System.Collections.Generic;
     using System.Collections;
     using System.Xml.Serialization;
-    using Weltetra.WSFramework.Interface.Impl;
     using System.Linq;
     using Weltetra.WSFramework.IoC;
     using Newtonsoft.Json;

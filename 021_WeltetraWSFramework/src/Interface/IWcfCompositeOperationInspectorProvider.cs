@@ -1,12 +1,13 @@
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
+using Weltetra.Component.Interfaces;
 
 namespace Weltetra.WSFramework.Interface
 {
     /// <summary>
     /// Gets the composite inspector attached to a contract's dispatch runtime.
     /// </summary>
-    public interface IWcfCompositeOperationInspectorProvider
+    public interface IWcfCompositeOperationInspectorProvider : IService
     {
         IWcfCompositeOperationInspector GetCompositeOperationInspector(
             ContractDescription contractDescription, DispatchRuntime dispatchRuntime);

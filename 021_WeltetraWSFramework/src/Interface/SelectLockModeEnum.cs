@@ -7,6 +7,10 @@ namespace Weltetra.WSFramework.Interface
     {
         ReadLock = 0,
         PlaceLock = 1,
-        DirtyRead = 2
+        DirtyRead = 2,
+        /// <summary>
+        /// Reads without locks, the same as DirtyRead.
+        /// </summary>
+        NoLock = DirtyRead
     }
 }

@@ -8,5 +8,9 @@ namespace Weltetra.WSFramework.Interface
         InfrastructureError=1,
         ApplicationError=2,
         Message=3,
+        /// <summary>
+        /// Message class whose kind is not known; its messages are not registered.
+        /// </summary>
+        Unknown=4,
     }
 }

@@ -17,7 +17,7 @@ namespace Weltetra.WSFramework.Service
 	/// for each message class.
 	/// </summary>
 	[Component]
-	public class MessageResourceService : IWSMessageResourceService
+	public class MessageResourceService : IWSMessageResourceService, IService
 	{
 		protected static Dictionary<string, Type> _errorsApplication = null;
 		protected static Dictionary<string, Type> _errorsInfrastructure = null;

@@ -9,7 +9,7 @@ using Weltetra.Component.Interfaces;
 namespace Weltetra.WSFramework.Service
 {
     [Component]
-    public class MetaInfoCacheService : IWSMetaInfoCacheService
+    public class MetaInfoCacheService : IWSMetaInfoCacheService, IService
     {
         #region IService Members
 

@@ -31,7 +31,7 @@ namespace Weltetra.WSFramework.Svc
     {
       // Always throws, wrapping the validation error so it reaches the client as an input XSD
       // fault.
-      throw new WSInfrastructureException(typeof(WSInfrastructureError.ErrInputXsdValidation), ex);
+      throw new WSInfrastructureException(typeof(Exceptions.Properties.WSInfrastructureError.ErrInputXsdValidation), ex);
     }
     /// <summary>
     /// Handles errors related to outbound message validation.
@@ -40,7 +40,7 @@ namespace Weltetra.WSFramework.Svc
     {
       // Always throws; output validation failures become the output XSD fault instead of sending
       // an invalid reply.
-      throw new WSInfrastructureException(typeof(WSInfrastructureError.ErrOutputXsdValidation), ex);
+      throw new WSInfrastructureException(typeof(Exceptions.Properties.WSInfrastructureError.ErrOutputXsdValidation), ex);
     }
   }
 }

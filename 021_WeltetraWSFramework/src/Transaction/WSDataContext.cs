@@ -8,8 +8,6 @@ using System.Web.Caching;
 using System.Data.SqlClient;
 using Weltetra.WSFramework.Attributes;
 using System.Reflection;
-using Weltetra.WSFramework.Database;
-using Weltetra.WSFramework.BaseInterfaces.Base;
 using System.Configuration;
 using Weltetra.Gems.Trace;
 using Weltetra.Component.Interfaces;

@@ -26,7 +26,7 @@ namespace Weltetra.WSFramework.Transaction
     /// <summary>
     /// Result-set of one procedure
     /// </summary>
-    public class WSProcedureResultset : IWSProcedureResultset
+    public class WSProcedureResultset : IWSProcedureResultset, IDisposable
     {
         private DbDataReader _reader;
         private DbCommand _command;

@@ -307,7 +307,7 @@ namespace Weltetra.WSFramework.Transaction
                 // authenticated yet.
                 if (NlPrincipalId == null)
                 {
-                    throw new WSInfrastructureException(typeof(WSInfrastructureError.ErrUserNotAuthenticated));
+                    throw new WSInfrastructureException(typeof(Exceptions.Properties.WSInfrastructureError.ErrUserNotAuthenticated));
                 }
                 return (Int32)NlPrincipalId;
             }

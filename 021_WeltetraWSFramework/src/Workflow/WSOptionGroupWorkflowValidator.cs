@@ -16,8 +16,6 @@ using Weltetra.WSFramework.IoC;
 using Weltetra.WSFramework.Transaction;
 using System.ComponentModel;
 using System.Collections;
-using Weltetra.WSFramework.BaseInterfaces.Query.Mapping;
-using Weltetra.WSFramework.BaseInterfaces.Query;
 
 namespace Weltetra.WSFramework.Workflow
 {

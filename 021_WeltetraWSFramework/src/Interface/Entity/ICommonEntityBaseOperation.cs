@@ -139,7 +139,11 @@ namespace Weltetra.WSFramework.Interface.Entity
     /// </summary>
     public enum UpdateModeEnum
     {
-        Insert, Update, Delete, Unchanged
+        Insert, Update, Delete, Unchanged,
+        /// <summary>
+        /// Other names the generated entities use for Insert, Update and Delete.
+        /// </summary>
+        New = Insert, InsertIntoDatabase = Insert, UpdateDatabase = Update, DeleteFromDatabase = Delete
     }
 
 }

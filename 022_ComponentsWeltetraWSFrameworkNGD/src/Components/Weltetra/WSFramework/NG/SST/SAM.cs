@@ -6,7 +6,6 @@ namespace Components.Weltetra.WSFramework.NG.SST
 	using System.Diagnostics.CodeAnalysis;
 	using global::Weltetra.WSFramework.Attributes;
 	using global::Weltetra.WSFramework.Interface;
-	using global::Weltetra.WSFramework.CommonException;
 
 	#endregion //Using section
 
@@ -17,7 +16,7 @@ namespace Components.Weltetra.WSFramework.NG.SST
 	///   - Database error
 	///   </summary>
 
-	[MessageClassTypeAttribute(WSMessageClassTypeEnum.Infrastructure)]
+	[MessageClassTypeAttribute(WSMessageClassTypeEnum.InfrastructureError)]
 	public class SSTInfrastructureErrorDB : IGenerateFieldInterface
 	{
 
@@ -67,7 +66,7 @@ namespace Components.Weltetra.WSFramework.NG.SST
 	///   - Application error
 	///   </summary>
 
-	[MessageClassTypeAttribute(WSMessageClassTypeEnum.Application)]
+	[MessageClassTypeAttribute(WSMessageClassTypeEnum.ApplicationError)]
 	public class SSTApplicationErrorDB :IGenerateFieldInterface
 	{
 

@@ -1,0 +1,9 @@
+namespace Weltetra.WSFramework.Interface
+{
+    /// <summary>
+    /// Logs each REST operation call.
+    /// </summary>
+    public interface IRestLoggingOperationInspector : IRestOperationInspector
+    {
+    }
+}

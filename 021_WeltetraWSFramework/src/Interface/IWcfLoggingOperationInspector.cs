@@ -1,0 +1,9 @@
+namespace Weltetra.WSFramework.Interface
+{
+    /// <summary>
+    /// Logs each WCF operation call.
+    /// </summary>
+    public interface IWcfLoggingOperationInspector : IWcfOperationInspector
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Weltetra.WSFramework.Interface
+{
+    /// <summary>
+    /// Runs each WCF operation inside a framework transaction envelope.
+    /// </summary>
+    public interface IWcfWsTransactionEnvelopeProvider : IWcfOperationInspector
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using Weltetra.WSFramework.Interface;
+
+namespace Components.Weltetra.WSFramework.NG.DataInterfaces.SST
+{
+    /// <summary>
+    /// Business interface of CMessageSeveritySST.
+    /// </summary>
+    public interface ICMessageSeverity
+        : ICMessageSeverityPropertyInterface.INlTidStateId
+        , ICMessageSeverityPropertyInterface.INjTidStateSid
+        , IMetaInterface
+    {
+    }
+
+    /// <summary>
+    /// Entity form of ICMessageSeverity.
+    /// </summary>
+    public interface ICMessageSeverityEntity : ICMessageSeverity
+    {
+    }
+}

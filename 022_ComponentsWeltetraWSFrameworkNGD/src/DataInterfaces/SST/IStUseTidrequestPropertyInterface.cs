@@ -1,0 +1,41 @@
+using System;
+using Weltetra.WSFramework.Interface;
+
+namespace Components.Weltetra.WSFramework.NG.DataInterfaces.SST
+{
+    /// <summary>
+    /// Parameters of the stored procedure StUseTid, one interface per parameter.
+    /// </summary>
+    public static class IStUseTidrequestPropertyInterface
+    {
+        public interface ITid : IMetaInterface
+        {
+            long? Tid { get; set; }
+        }
+
+        public interface IUvTidOperName : IMetaInterface
+        {
+            string UvTidOperName { get; set; }
+        }
+
+        public interface INlTidPrincipalId : IMetaInterface
+        {
+            int? NlTidPrincipalId { get; set; }
+        }
+
+        public interface ISvCallid : IMetaInterface
+        {
+            string SvCallid { get; set; }
+        }
+
+        public interface IUuModuleId : IMetaInterface
+        {
+            Guid? UuModuleId { get; set; }
+        }
+
+        public interface IUvExternalPrincipal : IMetaInterface
+        {
+            string UvExternalPrincipal { get; set; }
+        }
+    }
+}
