@@ -34,7 +34,7 @@ namespace Weltetra.TaldeRa.Core.Svc
 			sb.AppendLine().Append("CallId=").AppendLine(CallContextManager.CallId);
 			sb.AppendLine("=============FULL============").Append(error.ToString());
 		
-			var faultException = new FaultException(sb.ToString());
+			var faultException = new FaultException(sb.ToString(), new FaultCode("Sender"));
 			var messageFault = faultException.CreateMessageFault();
 			fault = Message.CreateMessage(version, messageFault, faultException.Action);
 		}

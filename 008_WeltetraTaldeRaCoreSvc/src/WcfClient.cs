@@ -6,6 +6,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
 using System.ServiceModel.Description;
 using System.Web;
+using Weltetra.WSFramework.Settings;
 
 namespace Weltetra.TaldeRa.Core.Svc
 {

@@ -20,11 +20,11 @@ namespace Weltetra.TaldeRa.Core.Svc.Wpf
 			get { return mWcfClientSettingsControl.WcfClientSettings; }
 		}
 
-		public WcfClientSettingsDialog(WcfClientSettings wcfClientSettings, IEnumerable<WcfSecurityMode.ModeType> supportedSecurityModeTypes, string wcfClientSettingsName = null)
+		public WcfClientSettingsDialog(WcfClientSettings wcfClientSettings, IEnumerable<WcfSecurityMode.ModeType> supportedSecurityModeTypes = null, string title = null)
 		{
 			InitializeComponent();
 
-			this.Title = String.Format("{0}{1}Connection", wcfClientSettingsName, !String.IsNullOrWhiteSpace(wcfClientSettingsName) ? " " : null);
+			this.Title = String.Format("{0}{1}Connection", title, !String.IsNullOrWhiteSpace(title) ? " " : null);
 
 			mWcfClientSettingsControl.WcfClientSettings = wcfClientSettings != null ? (WcfClientSettings)wcfClientSettings.Clone() : new WcfClientSettings();
 			mWcfClientSettingsControl.SupportedSecurityModeTypes =  supportedSecurityModeTypes ?? mAllSecurityModes.Value;
