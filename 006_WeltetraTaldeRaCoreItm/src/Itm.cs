@@ -260,7 +260,7 @@ namespace Weltetra.TaldeRa.Core.Itm {
 			).Select(serverTag => mDriverTagConverter.ToClientSideInformationTag(serverTag)).ToList();
 			// Unlike the single-tag getters, the list methods hand anonymizationConnection on to
 			// the transformers.
-			return TagTransformerManager.Instance.TransformTags(tags, anonymizationConnection);
+			return TagTransformerManager.Instance.TransformTags(tags, anonymizationConnection).ToList();
 		}
 
 		/// <summary>
@@ -287,7 +287,7 @@ namespace Weltetra.TaldeRa.Core.Itm {
 			var tags = ExecuteServiceOperation(
 				c => c.GetInformationTagsHistorically(resolvedTargetUris, resolvedConstraint, onlyNewestVersions)
 			).Select(serverTag => mDriverTagConverter.ToClientSideInformationTag(serverTag)).ToList();
-			return TagTransformerManager.Instance.TransformTags(tags, anonymizationConnection);
+			return TagTransformerManager.Instance.TransformTags(tags, anonymizationConnection).ToList();
 		}
 
 		/// <summary>
