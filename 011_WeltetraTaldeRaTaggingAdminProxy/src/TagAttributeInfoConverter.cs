@@ -22,6 +22,12 @@ namespace Weltetra.TaldeRa.Tagging.Admin.Proxy
         /// </summary>
         public Type DtoType => typeof(TDto);
 
+        /// <summary>
+        /// Casts to the DTO type of this converter; the manager picks the converter by that exact
+        /// type.
+        /// </summary>
+        public TagAttributeInfo Convert(TagAttributeInfoDto dto) => ConvertImpl((TDto)dto);
+
         protected abstract TagAttributeInfo ConvertImpl(TDto dto);
     }
 }

@@ -90,10 +90,11 @@ namespace Weltetra.TaldeRa.Tagging.Admin.Proxy
         }
 
         /// <summary>
-        /// Adds no endpoint behaviors.
+        /// Adds only the Mono workaround that puts the contract's XmlSerializer format into effect.
         /// </summary>
         protected override void RegisterEndpointBehaviors(KeyedByTypeCollection<IEndpointBehavior> behaviors)
         {
+            behaviors.Add(new XmlSerializerFormatEndpointBehavior());
         }
 
         protected override EndpointAddress CreateEndpointAddress(WcfClientSettings settings)
