@@ -312,7 +312,7 @@ namespace Weltetra.TaldeRa.Tagging.VsAddIn
 
 		private void viewServerTagsInLatestButton_Click(Microsoft.VisualStudio.CommandBars.CommandBarButton ctrl, ref bool cancelDefault)
 		{
-			ViewServerTagsAsync(DocumentVersion.LatestRevision);
+			ViewServerTagsAsync(DocumentVersion.LatestImported);
 		}
 
 		/// <summary>

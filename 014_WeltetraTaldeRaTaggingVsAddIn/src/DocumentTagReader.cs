@@ -43,7 +43,7 @@ namespace Weltetra.TaldeRa.Tagging.VsAddIn
 				// checked; a closed one is read from disk.
 				var isOpen = projectItem.IsOpen[EnvDTE.Constants.vsViewKindAny];
 				return isOpen
-					? OpenDocumentTagReader.TryCreateOpenDocumentTagReader(projectItem, fileName)
+					? (DocumentTagReader)OpenDocumentTagReader.TryCreateOpenDocumentTagReader(projectItem, fileName)
 					: ClosedDocumentTagReader.TryCreateClosedDocumentTagReader(projectItem, fileName);
 			}
 			catch (Exception ex)

@@ -56,7 +56,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 			{
 				//...determine position in smart tag
 				var inTagCommentPos = GetInTagCommentPosition();
-				if (inTagCommentPos != InTagCommentPosition.NotInTags)
+				if (inTagCommentPos != InTagCommentPosition.NotInTagComment)
 				{
 					//...determine input character
 					char input = nCmdID == (uint)VSConstants.VSStd2KCmdID.TYPECHAR
@@ -223,7 +223,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 						// insertPos is line.Start + 10 and the replaced length is 2, so the id
 						// string replaces the trailing whitespace.
 						int insertPos = GetLineEndBeforeTrailingWhitespaces(caretLine, lineText);
-						edit.Replace(insertPos, caretLine.End.Position - insertPos, TagCommentHelper.CreateTagIdString(includeLeadingWhitespace: true));
+						edit.Replace(insertPos, caretLine.End.Position - insertPos, TagCommentHelper.CreateTagIdString(appendLeadingSpace: true));
 						edit.Apply();
 					}
 					finally

@@ -8,7 +8,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
 	using Core;
 	using Core.VisualStudio;
 	using Microsoft.VisualStudio.Text;
-	using Core.Helpers;
+	using Weltetra.TaldeRa.Core;
 
 	public class DocumentManager : IDisposable {
 		private Guid mLatestUpdateTagInfoRunId = Guid.Empty;

@@ -1,4 +1,3 @@
-using Weltetra.TaldeRa.Core.D1;
 using Weltetra.TaldeRa.Core.Wpf;
 using Weltetra.TaldeRa.Tagging.Core.VisualStudio;
 using Microsoft.VisualStudio.Text.Editor;

@@ -1,4 +1,3 @@
-using Weltetra.TaldeRa.Core.D1;
 using ITMaintenance.Driver.InformationTags;
 using Microsoft.VisualStudio.Text.Editor;
 using System;

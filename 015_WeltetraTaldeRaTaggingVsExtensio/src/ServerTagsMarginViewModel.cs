@@ -1,4 +1,3 @@
-using Weltetra.TaldeRa.Core.D1;
 using Weltetra.TaldeRa.Tagging.Core.VisualStudio;
 using ITMaintenance.Driver.InformationTags;
 using Microsoft.VisualStudio.Text;

@@ -1,5 +1,6 @@
 namespace Weltetra.TaldeRa.Tagging.VsExtension {
     using Microsoft.VisualStudio.Text.Editor;
+    using Microsoft.VisualStudio.Text.Tagging;
     using Microsoft.VisualStudio.Utilities;
     using System.ComponentModel.Composition;
 
