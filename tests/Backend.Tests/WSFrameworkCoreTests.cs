@@ -65,6 +65,7 @@ namespace Backend.Tests
     public IList<IWSTicket> GetNewTickets(int count, string operationId) { throw new NotSupportedException(); }
   }
 
+  [Collection(WSFrameworkRegistryCollection.Name)]
   public class WSFrameworkCoreTests
   {
     private static readonly IComponentRegistry Registry;

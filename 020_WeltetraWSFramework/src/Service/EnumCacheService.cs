@@ -132,7 +132,7 @@ namespace Weltetra.WSFramework.Service
             // In on-demand mode the provider is queried with the pattern, and the search then runs
             // over those rows instead of the shared cache. The query result is never written into
             // _cache, whatever cacheResult says.
-            if (map.cachedAttribute.CacheMode == CacheModeEnum.OnDemand)
+            if (map.cachedAttribute.CacheMode == CacheModeEnum.CustomProvider)
             {
                 var table = SelectFromProviderByPattern(pattern, map);
                 if (table != null)
@@ -557,7 +557,6 @@ namespace Weltetra.WSFramework.Service
         /// <exception cref="WSInfrastructureException">thrown when cache is not configured</exception>
         private IList<IWSEnumCacheEntity> SelectFromProviderByPattern(IWSEnumCacheEntity pattern, DataEntityMap map)
         {
-            var patternOper = (ICachedDataEntityOperation)pattern;
             // Relies on map.provider, which is set only by LoadCacheFromProvider in on-demand
             // mode. It is null until the first load.
             return map.provider.SearchByPattern(pattern);
@@ -633,7 +632,7 @@ namespace Weltetra.WSFramework.Service
         protected DataEntityValues LoadCacheFromProvider(DataEntityMap map)
         {
             DataEntityValues readTable;
-            if (map.cachedAttribute.CacheMode == CacheModeEnum.Preload)
+            if (map.cachedAttribute.CacheMode == CacheModeEnum.InMemory)
                 readTable = SelectFromDBAll(map);
             else // on demand mode
             {
@@ -750,6 +749,42 @@ namespace Weltetra.WSFramework.Service
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Every list property of rootIn holds patterns of one cached type. Each pattern is searched
+        /// with the mode at businessTime (the transaction's business time when null); its matches
+        /// go to the output list of the same name, with SvRequestId "property_patternIndex".
+        /// </summary>
+        /// <exception cref="WSInfrastructureException">thrown when cache not found for typ of given interface type</exception>
+        public T GetEnums<T, E>(E rootIn, WSEnumSearchMode mode, DateTime? businessTime) where T : new()
+            where E : ICommonEntity
+        {
+            T transEnvOut = new T();
+            var metaServ = ComponentRegistryStorage.Instance.GetService<IWSMetaInfoCacheService>();
+            ITypeMetaInfo miTransEnvIn = metaServ.GetMetaInfo(rootIn.GetType());
+            ITypeMetaInfo miTransEnvOut = metaServ.GetMetaInfo(typeof(T));
+            DateTime time = businessTime ?? WSTransactionContext.GetTransactionContextInternal().BusinessTime;
+            foreach (var propMI in miTransEnvIn.Properties)
+            {
+                PropertyInfo prop = propMI.DeclaringMember as PropertyInfo;
+                if (prop == null || !typeof(IList).IsAssignableFrom(prop.PropertyType) || !CommonEntityBase.IsSpecified(rootIn, prop))
+                    continue;
+                IList patterns = (IList)prop.GetValue(rootIn, null);
+                if (patterns == null)
+                    continue;
+                int requestId = 0;
+                foreach (IWSEnumCacheEntity pattern in patterns)
+                {
+                    DataEntityMap map;
+                    CheckCached(pattern.GetType(), out map);
+                    var listEnums = new List<IWSEnumCacheEntity>(pattern is IWSEnumCacheHistoricalEntity
+                        ? GetDataByPattern(mode, map.interfaceEntityType, pattern, time)
+                        : GetAllData(map.interfaceEntityType, pattern));
+                    SetGetEnumsResult(transEnvOut, miTransEnvOut, listEnums, prop.Name, map.interfaceEntityType, requestId++);
+                }
+            }
+            return transEnvOut;
         }
 
         /// <exception cref="WSInfrastructureException">thrown when cache is not configured</exception>

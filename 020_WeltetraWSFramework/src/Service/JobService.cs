@@ -6,9 +6,9 @@ namespace Weltetra.WSFramework.Service {
     using Weltetra.WSFramework.Transaction;
     using System.ServiceModel;
     using Weltetra.Gems.Trace;
+    using CorrelationManager = Weltetra.Gems.Trace.CorrelationManager;
     using Weltetra.WSFramework.IoC;
-    using Components.Weltetra.WSFramework.NG.DataClasses;
-    using Weltetra.WSFramework.ExceptionFramework;
+    using global::Components.Weltetra.WSFramework.NG.DataClasses;
     using Weltetra.WSFramework.Settings;
     using System.Security.Principal;
     using System.Collections.Generic;
@@ -27,14 +27,22 @@ namespace Weltetra.WSFramework.Service {
         #region Methods
         /// <summary>
         /// Partitions the job table by host: under a debugger jobs are keyed by machine name,
-        /// otherwise by the process account's domain SID, so the two never pick up each other's
-        /// jobs.
+        /// otherwise by the process account's domain SID (its domain name where the runtime has no
+        /// SIDs), so the two never pick up each other's jobs.
         /// </summary>
         protected string GetKey(IWSTransactionContext ctx)
         {
-            return (Debugger.IsAttached)
-                       ? Environment.MachineName.ToUpper()
-                       : WindowsIdentity.GetCurrent().User.AccountDomainSid.ToString().ToLower();        
+            if (Debugger.IsAttached)
+                return Environment.MachineName.ToUpper();
+            try
+            {
+                return WindowsIdentity.GetCurrent().User.AccountDomainSid.ToString().ToLower();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono implements no account SIDs (WindowsIdentity.User throws).
+                return Environment.UserDomainName.ToLower();
+            }
         }
 
         public void CreateJob(string name, DateTime? runAt, Guid component, string userData)
@@ -92,7 +100,7 @@ namespace Weltetra.WSFramework.Service {
                         // job and leaves it to the holder.
                         using (var j = new ClusterLock(job.SvJobName, ClusterLockModeEnum.Exclusive, 0))
                         {
-                            if (j.LockResult == ClusterLockResultEnum.Obtaneded)
+                            if (j.LockResult == ClusterLockEnum.Granted || j.LockResult == ClusterLockEnum.GrantedWithWaiting)
                             {
                                 // Re-reads the job under the lock; if another node already ran and
                                 // deleted it, the result is empty and nothing runs.
@@ -199,7 +207,7 @@ namespace Weltetra.WSFramework.Service {
 
         public void StartService()
         {
-            string sTimerInterval = WSApplicationSettings.GetSetting(ApplicationSettingsEnum.JobServiceTimerInterval);
+            string sTimerInterval = WSApplicationSettings.GetSetting(ApplicationSettingsEnum.JobServiceTimeInterval);
 
             // Default 60 seconds. If the setting does not parse, TryParse leaves 0, which turns
             // the service off.

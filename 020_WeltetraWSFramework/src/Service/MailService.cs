@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Weltetra.WSFramework.Components.MailService;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Interface;
-using Weltetra.WSFramework.Svc.Exceptions;
 using MailBee.Mime;
 using MailBee.SmtpMail;
 
@@ -113,7 +112,7 @@ namespace WelteTra.WSFramework.Service
 
         public IWSMailMessage CreateMail()
         {
-            return new Components.MailService.MailMessage();
+            return new Weltetra.WSFramework.Components.MailService.MailMessage();
         }
 
 

@@ -38,7 +38,7 @@ namespace Weltetra.WSFramework.Service
         
         public class EmptyJob : IJob
         {
-            public virtual void Execute(IJobExecutionContext context){}
+            public virtual System.Threading.Tasks.Task Execute(IJobExecutionContext context){ return System.Threading.Tasks.Task.CompletedTask; }
         }
         private Timer _timer;
         private DateTime RunTime;
@@ -76,12 +76,12 @@ namespace Weltetra.WSFramework.Service
                         // it as a DateTimeOffset, which is stored in UTC.
                         ICronTrigger trigger = (ICronTrigger)TriggerBuilder.Create().WithIdentity(jobName, "group1").StartNow().WithCronSchedule(cronSchenduler).Build();
                         IJobDetail jobProfile = JobBuilder.Create(typeof(EmptyJob)).WithIdentity(jobName, "group1").Build();
-                        IScheduler scheduler = new StdSchedulerFactory().GetScheduler();
-                        tjob.TsRunAt = scheduler.ScheduleJob(jobProfile, trigger).UtcDateTime;
+                        IScheduler scheduler = new StdSchedulerFactory().GetScheduler().GetAwaiter().GetResult();
+                        tjob.TsRunAt = scheduler.ScheduleJob(jobProfile, trigger).GetAwaiter().GetResult().UtcDateTime;
                         // The default scheduler from StdSchedulerFactory is shared, and
                         // ScheduleJob rejects a job key that already exists. Removing the
                         // placeholder lets the same job name be scheduled again later.
-                        scheduler.DeleteJob(jobProfile.Key);
+                        scheduler.DeleteJob(jobProfile.Key).GetAwaiter().GetResult();
                     }
                     catch (Exception)
                     {
@@ -133,11 +133,11 @@ namespace Weltetra.WSFramework.Service
                     {
                         IWSTransactionContext ctx = WSTransactionContext.GetTransactionContext();
                         WeltetraWSFrameworkNGDataContext db = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>();
-                        using (ClusterLock cluatorLock = new ClusterLock(job.SvJobName, ClusterLockModeEnum.Exclusive))
+                        using (ClusterLock cluatorLock = new ClusterLock(job.SvJobName, ClusterLockModeEnum.Exclusive, 0))
                         {
                             // If the lock is not obtained, nothing is run and the empty
                             // transaction is committed.
-                            if (cluatorLock.LockResult == ClusterLockResultEnum.Success)
+                            if (cluatorLock.LockResult == ClusterLockEnum.Granted || cluatorLock.LockResult == ClusterLockEnum.GrantedWithWaiting)
                             {
                                 SpGetScheduledJobSSTResponse response = db.SpGetScheduledJobSST(job);
                                 if(response.tScheduledJob.Count == 1)
@@ -172,9 +172,9 @@ namespace Weltetra.WSFramework.Service
                                         {
                                             ICronTrigger trigger = (ICronTrigger)TriggerBuilder.Create().WithIdentity(job.SvJobName, "group1").StartNow().WithCronSchedule(job.SvCronSchedule).Build();
                                             IJobDetail jobProfile = JobBuilder.Create(typeof(EmptyJob)).WithIdentity(job.SvJobName, "group1").Build();
-                                            IScheduler scheduler = new StdSchedulerFactory().GetScheduler();
-                                            tjob.TsRunAt = scheduler.ScheduleJob(jobProfile, trigger).UtcDateTime;
-                                            scheduler.DeleteJob(jobProfile.Key);
+                                            IScheduler scheduler = new StdSchedulerFactory().GetScheduler().GetAwaiter().GetResult();
+                                            tjob.TsRunAt = scheduler.ScheduleJob(jobProfile, trigger).GetAwaiter().GetResult().UtcDateTime;
+                                            scheduler.DeleteJob(jobProfile.Key).GetAwaiter().GetResult();
                                         }
                                         catch (Exception)
                                         {
@@ -263,7 +263,6 @@ namespace Weltetra.WSFramework.Service
                             AsyncCallback cb = new AsyncCallback(this.Callback);
                             worker.BeginInvoke(availJob, cb, worker);
                         }
-                        break;
                     }
                 }
                 catch (Exception)

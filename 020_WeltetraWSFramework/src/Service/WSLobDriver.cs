@@ -1,12 +1,10 @@
 using System;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Interface;
-using Weltetra.WSFramework.Data.Helper;
 using Components.Weltetra.WSFramework.NG.DataClasses;
 using Weltetra.WSFramework.Transaction;
 using System.IO;
 using System.Data.SqlTypes;
-using Weltetra.WSFramework.Transaction.SQL;
 
 namespace Weltetra.WSFramework.Service
 {
@@ -64,7 +62,7 @@ namespace Weltetra.WSFramework.Service
 
                 try
                 {
-                    using (WSProcedureResultset resultset = ctx.SP_GET_BLOB(ref resultval, ref resultDesc, ref rownum, blobId))
+                    using (WSProcedureResultset resultset = ctx.SP_GET_BLOB(out resultval, out resultDesc, out rownum, blobId))
                     {
                         resultset.GetNextResult<TGetBlobSST>();
                         TGetBlobSST result = resultset.ReadNextRow<TGetBlobSST>();
@@ -99,7 +97,7 @@ namespace Weltetra.WSFramework.Service
 
             try 
             {
-                using (WSProcedureResultset resultset = ctx.SP_GET_CLOB(ref resultval, ref resultDesc, ref rownum, clobId)) 
+                using (WSProcedureResultset resultset = ctx.SP_GET_CLOB(out resultval, out resultDesc, out rownum, clobId)) 
                 {
                     resultset.GetNextResult<TGetClobSST>();
                     TGetClobSST result = resultset.ReadNextRow<TGetClobSST>();

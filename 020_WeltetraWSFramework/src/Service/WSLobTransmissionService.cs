@@ -9,10 +9,8 @@ using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.IoC;
 using Weltetra.WSFramework.Utils;
 using Weltetra.WSFramework.Transaction;
-using Weltetra.WSFramework.Common.Service;
 using Weltetra.WSFramework.Exceptions;
 using Weltetra.WSFramework.Exceptions.Properties;
-using Weltetra.WSFramework.NG.Exceptions;
 
 
 namespace Weltetra.WSFramework.Service
@@ -239,7 +237,7 @@ namespace Weltetra.WSFramework.Service
             }
             catch (Exception exc)
             {
-                throw new WSApplicationException(typeof(WSApplicationError.ErrFileUploadException), new WSInfrastructureException(typeof(WSInfrastructureError.ErrFileUploadMissingFileException), exc, fileInfoName));
+                throw new WSApplicationException(typeof(Exceptions.Properties.WSApplicationError.ErrFileUploadException), new WSInfrastructureException(typeof(Exceptions.Properties.WSInfrastructureError.ErrFileUploadMissingFileException), exc, fileInfoName));
             }
         }
         /// <summary>

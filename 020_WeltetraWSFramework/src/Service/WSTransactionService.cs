@@ -5,13 +5,10 @@ using Weltetra.WSFramework.Interface;
 using Weltetra.Gems.Trace;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Transaction;
-using Weltetra.WSFramework.Cluster.Service;
-using Weltetra.WSFramework.Common.Service;
 using Weltetra.WSFramework.IoC;
 using Components.Weltetra.WSFramework.NG.DataInterfaces.SST;
 using Components.Weltetra.WSFramework.NG.DataClasses;
 using Weltetra.WSFramework.Utils;
-using Weltetra.WSFramework.Data.DbUtils;
 
 namespace Weltetra.WSFramework.Service
 {
@@ -240,12 +237,7 @@ namespace Weltetra.WSFramework.Service
 
 			IWSClusterSyncServiceInternal syncService = (IWSClusterSyncServiceInternal)ComponentRegistryStorage.Instance.GetService<IWSClusterSyncService>();
 #pragma warning disable 612, 618
-				IMultiResult multiResult = dc.SpInitSSTMulti(context.TransactionTicket, null, context.OperationId, out principalId, context.CallId, new Guid(context.ModuleId), null, out tid, context.CurrentUserSid, context.CurrentUser, syncService.Counter);
-				SpInitSSTResponse response = null;
-				if (dc.GetType().GetMethod("get_" + "SpInitSST") != null)
-				{
-					response = multiResult.GetResult<SpInitSSTResponse>();
-				}
+				SpInitSSTResponse response = dc.SpInitSST(context.TransactionTicket, null, context.OperationId, out principalId, context.CallId, new Guid(context.ModuleId), null, ref tid, context.CurrentUserSid, context.CurrentUser, syncService.Counter);
 #pragma warning restore 612, 618
 				context.NlPrincipalId = principalId;
 			context.TransactionId = tid;

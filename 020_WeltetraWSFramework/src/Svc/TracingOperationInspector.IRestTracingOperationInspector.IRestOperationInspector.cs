@@ -69,7 +69,7 @@ namespace Weltetra.WSFramework.Svc
             // Keyed by the operation's MethodInfo; an operation not passed to OnSubscribe makes
             // the lookup throw.
             var attTrace = mRestOperationTracingAttributes[serviceOperation.MethodInfo];
-            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReq, TraceSource.TracingLevel.Enabled))
+            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReq, TraceSource.TracingLevel.Info))
             {
                 if (attTrace == null || attTrace.TraceRequest)
                 {
@@ -79,7 +79,7 @@ namespace Weltetra.WSFramework.Svc
 
             // The XML form of the request is traced separately under its own source and attribute
             // flag, so either form can be switched off alone.
-            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReqXml, TraceSource.TracingLevel.Enabled))
+            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReqXml, TraceSource.TracingLevel.Info))
             {
                 if (attTrace == null || attTrace.TraceXmlRequest)
                 {
@@ -111,7 +111,7 @@ namespace Weltetra.WSFramework.Svc
 
                 // The XML reply is written before the formatted reply; both go to the stopwatch
                 // opened in OnStart.
-                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReplXml, TraceSource.TracingLevel.Enabled))
+                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReplXml, TraceSource.TracingLevel.Info))
                 {
                     if (attTrace == null || attTrace.TraceXmlReply)
                     {
@@ -120,7 +120,7 @@ namespace Weltetra.WSFramework.Svc
                     }
                 }
 
-                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcRepl, TraceSource.TracingLevel.Enabled))
+                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcRepl, TraceSource.TracingLevel.Info))
                 {
                     if (attTrace == null || attTrace.TraceReply)
                     {
@@ -183,13 +183,13 @@ namespace Weltetra.WSFramework.Svc
             var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
             if (service != null)
             {
-                // Ended stopwatches take no more entries; a new forced one records the fault
+                // Ended stopwatches take no more entries; a new one at Error level records the fault
                 // instead.
                 if (service.HasEnded)
                 {
                     // create new
                     service = new OperationStopwatch(TraceSources.SvcOper);
-                    service.TracingLevel = TraceSource.TracingLevel.Forced;
+                    service.TracingLevel = TraceSource.TracingLevel.Error;
                     service.Begin(
                         instance.GetMethodName(serviceOperation), 
                         String.Format(
@@ -200,14 +200,14 @@ namespace Weltetra.WSFramework.Svc
             else
             {
                 service = new OperationStopwatch(TraceSources.SvcOper);
-                service.TracingLevel = TraceSource.TracingLevel.Forced;
+                service.TracingLevel = TraceSource.TracingLevel.Error;
                 service.Begin(
                     instance.GetMethodName(serviceOperation), 
                     String.Format("client:'{0}' Operation start was not detected. This start was traced from OnFail.", instance.GetPrincipal()));
             }
 
-            // Raised to always-on so the fault entry is written regardless of configured levels.
-            service.TracingLevel = TraceSource.TracingLevel.AlwaysOn;
+            // Raised to Error, the level every enabled source writes, so the fault entry is written.
+            service.TracingLevel = TraceSource.TracingLevel.Error;
             service.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyMessageBody));
             service.Dispose();
         }

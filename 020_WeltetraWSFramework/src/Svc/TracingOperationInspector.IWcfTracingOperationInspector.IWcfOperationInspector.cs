@@ -93,7 +93,7 @@ namespace Weltetra.WSFramework.Svc
             // The indexer throws KeyNotFoundException for a method that OnSubscribe never saw; a
             // null entry means "no attribute", which traces everything.
             var attTrace = mWcfOperationTracingAttributes[serviceOperation];
-            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReq, TraceSource.TracingLevel.Enabled))
+            if (Tracer.IsTraceSourceEnabled(TraceSources.SvcReq, TraceSource.TracingLevel.Info))
             {
                 // Without an attribute the request is traced; with one, its TraceRequest flag
                 // decides.
@@ -125,7 +125,7 @@ namespace Weltetra.WSFramework.Svc
 					throw new ArgumentNullException("InfoProvider");
 
                 var attTrace = mWcfOperationTracingAttributes[serviceOperation];
-                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcRepl, TraceSource.TracingLevel.Enabled))
+                if (Tracer.IsTraceSourceEnabled(TraceSources.SvcRepl, TraceSource.TracingLevel.Info))
                 {
                     if (attTrace == null || attTrace.TraceReply)
                     {
@@ -193,12 +193,12 @@ namespace Weltetra.WSFramework.Svc
             if (service != null)
             {
                 // A stopwatch already ended by OnSuccessfulEnd cannot take more entries, so a
-                // fresh one is begun at forced level to record the fault.
+                // fresh one is begun at Error level to record the fault.
                 if (service.HasEnded)
                 {
                     // create new
                     service = new OperationStopwatch(TraceSources.SvcOper);
-                    service.TracingLevel = TraceSource.TracingLevel.Forced;
+                    service.TracingLevel = TraceSource.TracingLevel.Error;
                     service.Begin(
                         instance.GetMethodName(serviceOperation), 
                         String.Format(
@@ -211,7 +211,7 @@ namespace Weltetra.WSFramework.Svc
                 // No stopwatch means OnStart never ran for this call; a new one is begun so the
                 // fault still has a timed entry.
                 service = new OperationStopwatch(TraceSources.SvcOper);
-                service.TracingLevel = TraceSource.TracingLevel.Forced;
+                service.TracingLevel = TraceSource.TracingLevel.Error;
                 service.Begin(
                     instance.GetMethodName(null), 
                     String.Format(
@@ -219,8 +219,8 @@ namespace Weltetra.WSFramework.Svc
                         instance.GetPrincipal()));
             }
 
-            // Faults are always written, whatever level the stopwatch had.
-            service.TracingLevel = TraceSource.TracingLevel.AlwaysOn;
+            // Faults are written at Error, the level every enabled source writes.
+            service.TracingLevel = TraceSource.TracingLevel.Error;
             service.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyContent));
             service.Dispose();
         }

@@ -224,6 +224,11 @@ namespace Weltetra.WSFramework.Attributes
         /// <summary>
         /// Page size
         /// </summary>
-        NlRows = 43
+        NlRows = 43,
+
+        /// <summary>
+        /// Not a technical column: a data column of the entity
+        /// </summary>
+        DataColumn = 44
     }
 }

@@ -7,6 +7,8 @@ namespace Weltetra.WSFramework.Interface
     {
         NotifyEveryone = 0,
         NotifyMe = 1,
-        NotifyOthers = 2
+        NotifyOthers = 2,
+        // The options 020's ClusterSyncService.SetSyncPoint turns into the owner's prefix.
+        NoOption = 3, NotifyOnce = 4, OnlyThisServer = 5, AllExceptServer = 6, AllExceptProcess = 7
     }
 }

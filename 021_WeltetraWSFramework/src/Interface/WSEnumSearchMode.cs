@@ -10,6 +10,8 @@ namespace Weltetra.WSFramework.Interface
     {
         Current = 1, Past = 2, Future = 4,
         LatestPriorityCPF = 16,
-        LatestPriorityFCP = 32
+        LatestPriorityFCP = 32,
+        // The names 020's enum cache tests (same flags), and ExactMatch in the free bit 8.
+        CurrentByXXX = Current, PastByXXX = Past, FutureByXXX = Future, MedianPreferCurrent = LatestPriorityCPF, MedianPreferFuture = LatestPriorityFCP, ExactMatch = 8
     }
 }

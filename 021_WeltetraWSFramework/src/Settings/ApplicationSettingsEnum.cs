@@ -5,6 +5,6 @@ namespace Weltetra.WSFramework.Settings
     /// </summary>
     public enum ApplicationSettingsEnum
     {
-        ApplicationShare, JobServiceTimeInterval, JobServiceTransactionTimeout, ApplicationName, WebRooot
+        ApplicationShare, JobServiceTimeInterval, JobServiceTransactionTimeout, ApplicationName, WebRooot, ApplicationSettingTimerPeriod, LocalTemp
     }
 }

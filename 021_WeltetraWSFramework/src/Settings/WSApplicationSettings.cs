@@ -90,6 +90,12 @@ namespace Weltetra.WSFramework.Settings
                     return ConfigurationManager.AppSettings["AppName"];
                 case ApplicationSettingsEnum.WebRooot:
                     return ConfigurationManager.AppSettings["WebRoot"];
+                case ApplicationSettingsEnum.ApplicationSettingTimerPeriod:
+                    // Seconds between ScheduledJobService's passes; null when the key is missing.
+                    return ConfigurationManager.AppSettings["ScheduledJobService.TimerPeriod"];
+                case ApplicationSettingsEnum.LocalTemp:
+                    // A folder for temporary files on this machine; the system temp folder by default.
+                    return ConfigurationManager.AppSettings["LocalTemp"] ?? System.IO.Path.GetTempPath();
                 default:
                     // Any enum value not listed above, including undefined casts, is rejected.
                     throw new ArgumentException();

@@ -6,7 +6,6 @@ namespace Weltetra.WSFramework.Svc.Rest
 	using System.Globalization;
 	using System.IO;
 
-	using Weltetra.WSFramework.IoC.Decorators;
 	using Weltetra.WSFramework.Interface;
 	using System.Web;
 

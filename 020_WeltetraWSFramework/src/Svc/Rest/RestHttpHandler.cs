@@ -432,7 +432,7 @@ namespace Weltetra.WSFramework.Svc.Rest
             {
                 // Transaction.Current is the scope's ambient transaction here, because this runs
                 // on the thread that created the scope.
-                if (TransactionStatus.Aborted == Transaction.Current.TransactionInformation.Status)
+                if (TransactionStatus.Aborted == System.Transactions.Transaction.Current.TransactionInformation.Status)
                     throw new TransactionAbortedException();
             }
         }

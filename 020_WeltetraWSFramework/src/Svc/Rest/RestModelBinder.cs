@@ -4,14 +4,12 @@ using System.IO;
 using System.Web;
 
 using Weltetra.Gems.Trace;
-using Weltetra.WSFramework.Formaters;
 using Weltetra.WSFramework.Interface;
 using System.Linq;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Attributes;
 using Weltetra.WSFramework.IoC;
 using System.Collections.Concurrent;
-using Weltetra.Helpers;
 
 namespace Weltetra.WSFramework.Svc.Rest
 {

@@ -1,4 +1,3 @@
-using Weltetra.WSFramework.ExceptionFramework;
 using Weltetra.WSFramework.IoC;
 using System;
 using System.Collections.Concurrent;

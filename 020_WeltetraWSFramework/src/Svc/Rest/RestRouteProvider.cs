@@ -8,7 +8,6 @@ using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.BaseInterfaces.Svc;
 using Weltetra.WSFramework.IoC;
-using Weltetra.WSFramework.Messages;
 using Weltetra.Gems.Trace;
 
 namespace Weltetra.WSFramework.Svc.Rest

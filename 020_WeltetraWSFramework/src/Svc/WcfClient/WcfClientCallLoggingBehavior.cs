@@ -40,7 +40,7 @@ namespace Weltetra.WSFramework.Svc.WcfClient
             correlationData.Action = request.Headers.Action;
             correlationData.CallId = string.Format("{0}(C{1})", WSTransactionContext.GetTransactionContext().CallId, GetCallNum("WcfClientCallLoggingBehavior.CallNum"));
             correlationData.Stopwatch = new OperationStopwatch(traceSource, request.Headers.Action);
-            LogMessage(request, WSLogOperationTypeEnum.SoapRequest, correlationData);
+            LogMessage(request, WSLogOperationTypeEnum.In, correlationData);
             return correlationData;
         }
 
@@ -49,10 +49,10 @@ namespace Weltetra.WSFramework.Svc.WcfClient
             if (correlationState != null)
             {
                 CorrelationData correlationData = (CorrelationData)correlationState;
-                LogMessage(reply, reply.IsFault ? WSLogOperationTypeEnum.SoapResponseError : WSLogOperationTypeEnum.SoapResponse, correlationData);
+                LogMessage(reply, reply.IsFault ? WSLogOperationTypeEnum.Fault : WSLogOperationTypeEnum.Out, correlationData);
                 if (reply.IsFault)
                 {
-                    correlationData.Stopwatch.TracingLevel = TraceSource.TracingLevel.Full;
+                    correlationData.Stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
                 }
                 correlationData.Stopwatch.Dispose();
             }

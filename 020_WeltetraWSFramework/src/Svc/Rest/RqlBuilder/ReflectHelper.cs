@@ -175,7 +175,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 // set.
                 Object value = ReflectHelper.StringToAnything(valueString, property.PropertyType);
                 property.SetValue(target, value, null);      
-                ((target as CommonEntityBase).SetOperator(propertyMetaInfo.Name, new SqlOperatorEnum( _operator )));
+                (target as CommonEntityBase).SetOperator(propertyMetaInfo.Name, new SqlOperatorEnum( _operator ));
             }
             else
             {

@@ -5,6 +5,7 @@ using System.Linq;
 using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.Entity;
 using Weltetra.Gems.Trace;
+using Weltetra.WSFramework.Svc.Utils;
 
 namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
 {
