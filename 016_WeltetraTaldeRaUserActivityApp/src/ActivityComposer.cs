@@ -39,7 +39,7 @@ namespace Weltetra.TaldeRa.UserActivity.App
 		public void BeginAddEvent(EventDto item) {
 			// Queued on the dispatcher, so events are handled one at a time in posting order, and
 			// the caller returns before the event is recorded.
-			mDispatcher.BeginInvoke((Action)(() => AddEvent(item) ));
+			mDispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() => AddEvent(item) ));
 		}
 
 		private void AddEvent(EventDto item)

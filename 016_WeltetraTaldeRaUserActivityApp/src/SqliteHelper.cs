@@ -21,7 +21,7 @@ namespace Weltetra.TaldeRa.UserActivity.App {
             }
         }
 
-        public static void CrateTable(SQLiteConnection connection, string tableName, IList<string> columns) {
+        public static void CrateTable(SQLiteConnection connection, string tableName, params string[] columns) {
             if (null == connection) {
                 throw new ArgumentNullException("connection");
             }
@@ -31,13 +31,13 @@ namespace Weltetra.TaldeRa.UserActivity.App {
             if (null == columns) {
                 throw new ArgumentNullException("columns");
             }
-            if (0 == columns.Count) {
+            if (0 == columns.Length) {
                 throw new ArgumentException("No columns were specified");
             }
-            var sb = new StringBuilder(15 + columns.Count * 10);
+            var sb = new StringBuilder(15 + columns.Length * 10);
             sb.Append("CREATE TABLE [").Append(tableName.Replace("]", "]]")).Append("] (");
             sb.Append(columns[0]);
-            for (int i = 1; i < columns.Count; i++) {
+            for (int i = 1; i < columns.Length; i++) {
                 sb.Append(',').Append(columns[i]);
             }
             sb.Append(')');

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Windows;
 using Weltetra.TaldeRa.UserActivity.Svc;
 using Weltetra.TaldeRa.UserActivity.Svc.Interfaces;
-using Weltetra.WSFramework.Hosting;
 using Process = System.Diagnostics.Process;
 
 namespace Weltetra.TaldeRa.UserActivity.App

@@ -171,24 +171,48 @@ namespace Backend.Tests
       }
     }
 
+    /// <summary>Runs the GETs in an AppDomain of their own, as an ASP.NET host does: the
+    /// application root set for routing would switch this domain's configuration to web.config.</summary>
+    public class RestRequestRunner : MarshalByRefObject
+    {
+      public string[] Run(params string[] paths)
+      {
+        IComponentRegistry registry = UseRegistry();
+        // No files lie behind these paths, so the existing-file check (which needs a hosted
+        // application) is skipped.
+        var routes = new RouteCollection { RouteExistingFiles = true };
+        registry.GetService<IRestRouteProvider>().RegisterRoutes(routes, registry.GetService<IRestServiceFactory>().Services);
+        var results = new List<string>();
+        foreach (string path in paths)
+        {
+          string contentType;
+          results.Add(Get(routes, path, out contentType));
+          results.Add(contentType);
+        }
+        return results.ToArray();
+      }
+    }
+
     [Fact]
     public void RestRequestIsRoutedToServiceAndAnsweredInJsonAndXml()
     {
-      IComponentRegistry registry = UseRegistry();
-      // No files lie behind these paths, so the existing-file check (which needs a hosted
-      // application) is skipped.
-      var routes = new RouteCollection { RouteExistingFiles = true };
-      registry.GetService<IRestRouteProvider>().RegisterRoutes(routes, registry.GetService<IRestServiceFactory>().Services);
+      AppDomain domain = AppDomain.CreateDomain("rest", null, AppDomain.CurrentDomain.SetupInformation);
+      string[] answers;
+      try
+      {
+        var runner = (RestRequestRunner)domain.CreateInstanceAndUnwrap(typeof(RestRequestRunner).Assembly.FullName, typeof(RestRequestRunner).FullName);
+        answers = runner.Run("test/items/5.json", "test/items/7.xml");
+      }
+      finally
+      {
+        AppDomain.Unload(domain);
+      }
 
-      string contentType;
-      string json = Get(routes, "test/items/5.json", out contentType);
-      Assert.StartsWith("application/json", contentType);
-      Assert.Equal("{\"Id\":5,\"Name\":\"item 5\"}", json);
-
-      string xml = Get(routes, "test/items/7.xml", out contentType);
-      Assert.StartsWith("application/xml", contentType);
+      Assert.StartsWith("application/json", answers[1]);
+      Assert.Equal("{\"Id\":5,\"Name\":\"item 5\"}", answers[0]);
+      Assert.StartsWith("application/xml", answers[3]);
       var doc = new XmlDocument();
-      doc.LoadXml(xml);
+      doc.LoadXml(answers[2]);
       Assert.Equal("TestItemResponse", doc.DocumentElement.LocalName);
       Assert.Equal("item 7", doc.DocumentElement["Name"].InnerText);
     }

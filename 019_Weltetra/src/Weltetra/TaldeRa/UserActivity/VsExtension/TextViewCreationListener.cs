@@ -35,6 +35,7 @@ namespace Weltetra.TaldeRa.UserActivity.VsExtension
         public void TextViewCreated(IWpfTextView textView)
         {
             textView.Closed += textView_Closed;
+            mDte = mDte ?? (DTE2)mServiceProvider.GetService(typeof(EnvDTE.DTE));
             TextViewMonitor monitor = new TextViewMonitor(textView, mDte);
             // Dictionary.Add throws if the same view is reported twice, so each view must get
             // exactly one creation call.
