@@ -26,6 +26,11 @@ namespace Weltetra.WSFramework.Components.RbacSecurity
         /// only after it is fully built.
         /// </summary>
         private volatile Dictionary<string, RbacClaim> mClaims;
+        /// <summary>
+        /// Role ids in file order; set before mClaims is published, so a reader that sees mClaims
+        /// sees it too.
+        /// </summary>
+        private ReadOnlyCollection<string> mRoles;
         private string mFile;
         private object mSync = new object();
 
@@ -101,6 +106,16 @@ namespace Weltetra.WSFramework.Components.RbacSecurity
             return GetClaim(claim).Roles;
         }
 
+        /// <summary>
+        /// All roles of the store. The store maps roles to claims only; which of them a user holds
+        /// is asked of the user's principal (RbacPrincipal).
+        /// </summary>
+        public ReadOnlyCollection<string> GetRoles()
+        {
+            EnsureLoad();
+            return mRoles;
+        }
+
         private void EnsureLoad()
         {
             if (null == mClaims)
@@ -160,6 +175,7 @@ namespace Weltetra.WSFramework.Components.RbacSecurity
                             }
                         }
 
+                        mRoles = rbac.Roles.ConvertAll(r => r.Id).AsReadOnly();
                         mClaims = claims;
                     }
                 }
