@@ -511,6 +511,8 @@ public class CTidStateSST    : HistoricalDataEntity,     IWSEnumCacheEntity,    
 					return context.callSgCTidStateSSST(pattern);
 				case CUDOperationsEnum.SP_S_ByFK:
 					return context.callSgCTidStateSSST(pattern);
+				// SelectByPattern: the operation HistoricalDataEntity.SelectByPatternInternal (Select) sets.
+				case CUDOperationsEnum.SelectByPattern:
 				case CUDOperationsEnum.SP_S_ByPattern:
 					return context.callSgCTidStateSSST(pattern);
 				case CUDOperationsEnum.SP_EntityId:

@@ -563,6 +563,8 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
             // including the update and delete ones, ends in the exception below.
             switch (instance.SCUDOperation)
             {
+                // InsertHistorical: WSTransactionService.InitServiceContext registers the caller so.
+                case CUDOperationsEnum.InsertHistorical:
                 case CUDOperationsEnum.I:
                     // begin T_PRINCIPAL_AAM I 
                     // table content

@@ -852,8 +852,8 @@ namespace Weltetra.WSFramework.Service
 
 
         /// <summary>
-        /// Runs once. A second call returns while _typeMap is non-empty. Each entity type and the
-        /// service itself are subscribed for cluster sync.
+        /// Runs once. A second call returns while _typeMap is non-empty. Each cached entity type and
+        /// the service itself are subscribed for cluster sync.
         /// </summary>
         public void StartService()
         {
@@ -870,6 +870,9 @@ namespace Weltetra.WSFramework.Service
                     var type = ComponentRegistryStorage.Instance.GetComponentType(comp.GUID);
                     var entityMetaInfo = metaServ.GetMetaInfo(type);
                     CachedAttribute attr = entityMetaInfo.GetAttribute<CachedAttribute>();
+                    // Only code lists marked Cached are kept here; GetAttributeInfo throws for the others.
+                    if (attr == null)
+                        continue;
                     IMetaAttributeInfo eachMeta = entityMetaInfo.GetAttributeInfo<CachedAttribute>();
                     DataEntityMap map = new DataEntityMap();
                     map.commonDataEntityType = type;

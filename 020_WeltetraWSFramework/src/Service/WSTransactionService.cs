@@ -242,7 +242,7 @@ namespace Weltetra.WSFramework.Service
 				context.NlPrincipalId = principalId;
 			context.TransactionId = tid;
 			
-			IWSNewUserService newUserService = ComponentRegistryStorage.Instance.GetService<IWSNewUserService>();
+			IWSNewUserService newUserService = ComponentRegistryStorage.Instance.GetService<IWSNewUserService>(null, null, (IWSNewUserService)null);
 			if (newUserService != null)
 				newUserService.CreateNewUser();
 			

@@ -14,10 +14,11 @@ using System.Collections;
 namespace Weltetra.WSFramework.Entity
 {
     /// <summary>
-    /// Common generated class for all types of entity
+    /// Common generated class for all types of entity. A meta class, so procedure results read
+    /// into entities (e.g. 022's TGetBlobSST, TTicketInfoSST) have meta info.
     /// </summary>
     [Serializable]
-    public abstract class CommonEntity : CommonEntityBase, ICommonEntity
+    public abstract class CommonEntity : CommonEntityBase, ICommonEntity, IMetaClass
     {
         /// <summary>
         /// InstancePath Property
