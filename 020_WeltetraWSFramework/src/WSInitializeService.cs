@@ -12,16 +12,16 @@ namespace Weltetra.WSFramework
         #region Interface Implementations
 
         /// <summary>
-        /// Checks the initialization flag under lock; no further initialization is performed.
+        /// Sets the initialization flag under lock, once; the host calls it when the registry is
+        /// filled. No further initialization is performed.
         /// </summary>
         public void Initialize()
         {
-            // Initialize only reads the shared static flag under the lock; nothing here sets it,
-            // so the method has no further effect.
             lock(_sync)
             {
                 if (_init)
                     return;
+                _init = true;
             }
 
         }

@@ -144,8 +144,8 @@ namespace Weltetra.Component
                 throw new ArgumentException(String.Format("Invalid path specified [{0}]", m_folderOrFilePath));
             }
 
-            // Cecil's shared resolver gets the folder so references between scanned assemblies
-            // resolve; the change is global and the cast assumes the default resolver.
+            // A resolver that searches the folder is given to every module read below, so
+            // references between scanned assemblies resolve.
             DefaultAssemblyResolver assemblyResolver = new DefaultAssemblyResolver();
             if (!(assemblyResolver.GetSearchDirectories()).Contains(folder))
             {
@@ -165,7 +165,7 @@ namespace Weltetra.Component
                     continue;
                 }
 
-                ModuleDefinition moduleDef = ModuleDefinition.ReadModule(assemblyPath);
+                ModuleDefinition moduleDef = ModuleDefinition.ReadModule(assemblyPath, new ReaderParameters { AssemblyResolver = assemblyResolver });
                 // Two files with the same assembly full name make Add throw.
                 m_AssembliesInfo.Add(moduleDef.Assembly.Name.FullName, new Info { Path = assemblyPath, Assembly = null });
                 foreach (TypeDefinition typeDef in moduleDef.GetAllTypes())

@@ -30,7 +30,7 @@ namespace Weltetra.WSFramework.Svc
 
         /// <summary>Stores value for property ClientCallIdProvider service.</summary>
         /// <remarks>Using local variable to have defined properly lifetime conditions regardless of property value changes.</remarks>
-        private static IClientCallIdProvider mClientCallIdProvider = Weltetra.WSFramework.IoC.ComponentRegistryStorage.Instance.GetService<IClientCallIdProvider>();
+        private static IClientCallIdProvider mClientCallIdProvider = Weltetra.WSFramework.IoC.ComponentRegistryStorage.Instance.GetService<IClientCallIdProvider>(null, null, false, null);
         #endregion mClientCallIdProvider
 
         #region mWcfOperationTracingAttributes

@@ -40,6 +40,13 @@ namespace Weltetra.WSFramework.Svc.Rest
 
             this.FaultProvider = ioc.GetComponent<IRestFaultProvider>();
             this.OperationInpsectors = new RestOperationInspectorCollection();
+            // Each inspector learns the service's operations as it is added; the service's behaviors
+            // (e.g. WsCommonServiceBehavior) then add their inspectors and fault provider.
+            this.OperationInpsectors.ItemAdded += (collection, inspector) => inspector.OnSubscribe(this);
+            foreach (RestServiceBehaviorAttribute behavior in svcType.GetCustomAttributes(typeof(RestServiceBehaviorAttribute), true))
+            {
+                behavior.OnServiceInit(this);
+            }
         }
 
         protected virtual IList<IRestServiceOperationDesc> GetServiceMethods(Type serviceType, ITypeMetaInfo svcMetaInfo, RestServiceAttribute restServiceAttribute)

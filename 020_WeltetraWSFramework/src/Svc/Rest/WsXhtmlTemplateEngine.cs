@@ -17,7 +17,7 @@ namespace Weltetra.WSFramework.Svc.Rest
     /// </remarks>
     [Component]
     [XhtmlTemplateEngine]
-    public class WsXhtmlTemplateEngine : IXhtmlTemplateEngine
+    public class WsXhtmlTemplateEngine : IXhtmlTemplateEngine, IMetaClass
     {
         /// <summary> Stores loaded templates in thread safe dictionary.
         /// </summary>

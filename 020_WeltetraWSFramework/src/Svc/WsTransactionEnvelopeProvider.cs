@@ -1,0 +1,73 @@
+namespace Weltetra.WSFramework.Svc
+{
+    using System;
+
+    using Weltetra.Component.Interfaces;
+    using Weltetra.WSFramework.Interface;
+    using Weltetra.WSFramework.Transaction;
+
+    /// <summary> Runs each REST operation inside a <see cref="WebTransactionEnvelope"/> with a new
+    /// ticket: the operation finds its transaction context, committed when it ends well and rolled
+    /// back on a fault.
+    /// </summary>
+    [Component]
+    public class WsTransactionEnvelopeProvider : IRestWsTransactionEnvelopeProvider
+    {
+        /// <summary> Call-context key of the envelope of the running operation.
+        /// </summary>
+        private const string EnvelopeCustomDataKey = "WsTransactionEnvelopeProvider.Envelope";
+
+        #region IRestOperationInspector implementation
+
+        ///<summary> <see cref = "IRestOperationInspector.Priority"/></summary>
+        int IRestOperationInspector.Priority
+        {
+            get { return DefaultPriorities.WsTransactionEnvelopeProvider; }
+        }
+
+        ///<summary> <see cref = "IRestOperationInspector.OnStart"/></summary>
+        void IRestOperationInspector.OnStart(
+            IRestServiceOperationDesc serviceOperation, object input, string requestContent, string xmlRequestMsg)
+        {
+            string name = serviceOperation.MethodInfo.DeclaringType.Name + "." + serviceOperation.MethodInfo.Name;
+            CallContextManager.SetData(EnvelopeCustomDataKey, new WebTransactionEnvelope(name, null, true));
+        }
+
+        ///<summary> <see cref = "IRestOperationInspector.OnSuccessfulEnd"/></summary>
+        void IRestOperationInspector.OnSuccessfulEnd(
+            IRestServiceOperationDesc serviceOperation, object output, string replyContent, string xmlReplyMsg)
+        {
+            WebTransactionEnvelope envelope = TakeEnvelope();
+            envelope.Commit();
+            envelope.Dispose();
+        }
+
+        ///<summary> <see cref = "IRestOperationInspector.OnFault"/></summary>
+        void IRestOperationInspector.OnFault(
+            IRestServiceOperationDesc serviceOperation, Exception ex, string replyContent, string xmlReplyMsg)
+        {
+            // Disposed without Commit, the envelope rolls back. There is none when an inspector
+            // that runs before this one failed.
+            WebTransactionEnvelope envelope = TakeEnvelope();
+            if (envelope != null)
+            {
+                envelope.Dispose();
+            }
+        }
+
+        ///<summary> <see cref = "IRestOperationInspector.OnSubscribe"/></summary>
+        void IRestOperationInspector.OnSubscribe(IRestServiceDesc serviceDesc)
+        {
+            // Every operation runs in an envelope.
+        }
+
+        #endregion IRestOperationInspector implementation
+
+        private static WebTransactionEnvelope TakeEnvelope()
+        {
+            var envelope = (WebTransactionEnvelope)CallContextManager.GetData(EnvelopeCustomDataKey);
+            CallContextManager.SetData(EnvelopeCustomDataKey, null);
+            return envelope;
+        }
+    }
+}
