@@ -2,8 +2,9 @@
 // IVsActivityWatcherService (017) into effect under Mono 6.8, which honours that attribute only on
 // a method, never on the interface, and otherwise reads and writes DataContractSerializer XML that
 // the services do not understand. App.config adds it to the client endpoints and to the
-// VsActivityWatcherService endpoint (behavior "xmlSerializerFormat"). On .NET Framework the
-// framework's own XmlSerializerOperationBehavior runs after this one and wins.
+// VsActivityWatcherService endpoint (behavior "xmlSerializerFormat"); the stand-in servers in stubs/
+// compile it too. On .NET Framework the framework's own XmlSerializerOperationBehavior runs after
+// this one and wins.
 namespace Weltetra.TaldeRa.UserActivity.App
 {
     using System;

@@ -1,3 +1,4 @@
+extern alias stubs;
 using System;
 using System.IO;
 using System.Linq;
@@ -5,7 +6,7 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Threading;
-using ActivitySvc;
+using stubs::ActivitySvc;
 using Weltetra.TaldeRa.UserActivity.App;
 using Weltetra.TaldeRa.UserActivity.App.Interfaces;
 using Weltetra.TaldeRa.UserActivity.App.Properties;
