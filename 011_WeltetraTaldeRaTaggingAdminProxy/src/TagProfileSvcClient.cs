@@ -94,7 +94,7 @@ namespace Weltetra.TaldeRa.Tagging.Admin.Proxy
         /// </summary>
         protected override void RegisterEndpointBehaviors(KeyedByTypeCollection<IEndpointBehavior> behaviors)
         {
-            behaviors.Add(new XmlSerializerFormatEndpointBehavior());
+            behaviors.Add(new XmlSerializerFormatBehavior());
         }
 
         protected override EndpointAddress CreateEndpointAddress(WcfClientSettings settings)

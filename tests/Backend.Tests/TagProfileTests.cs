@@ -1,4 +1,3 @@
-extern alias stubs;
 using System;
 using System.IO;
 using System.Linq;
@@ -38,7 +37,7 @@ namespace Backend.Tests
     [Fact]
     public void ClientLoadsProfileAndCommentFormatsFromService()
     {
-      var host = stubs::TagProfileSvc.TagProfileWcfSvc.CreateHost(ProfilesFolder, new Uri("http://127.0.0.1:8770/"));
+      var host = TagProfileSvc.TagProfileWcfSvc.CreateHost(ProfilesFolder, new Uri("http://127.0.0.1:8770/"));
       host.Open();
       try
       {

@@ -1,4 +1,3 @@
-extern alias stubs;
 using System;
 using System.IO;
 using System.Linq;
@@ -6,7 +5,7 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Threading;
-using stubs::ActivitySvc;
+using ActivitySvc;
 using Weltetra.TaldeRa.UserActivity.App;
 using Weltetra.TaldeRa.UserActivity.App.Interfaces;
 using Weltetra.TaldeRa.UserActivity.App.Properties;
@@ -110,7 +109,7 @@ namespace Backend.Tests
       try
       {
         var factory = new ChannelFactory<IVsActivityWatcherService>(new BasicHttpBinding(), "http://127.0.0.1:8793/VsActivityWatcherService.svc");
-        factory.Endpoint.Behaviors.Add(new Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior());
+        factory.Endpoint.Behaviors.Add(new Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior());
         string code = Guid.NewGuid().ToString("N");
         factory.CreateChannel().NotifyIdeCodeOperation(new IdeCodeOperationDto { Code = "  " + code + "\n", OperationType = IdeCodeOperationTypeEnum.PasteFromWeb, StartRowIndex = 7 });
         factory.Close();

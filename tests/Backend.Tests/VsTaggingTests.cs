@@ -1,4 +1,3 @@
-extern alias stubs;
 using System;
 using System.IO;
 using System.Linq;
@@ -40,7 +39,7 @@ namespace Backend.Tests
     public async Task ClosedDocumentTagReaderReportsTagErrorsWithActiveProfile()
     {
       const string Id = "DOMAIN/user 2020-01-02T03:04:05.0000000Z";
-      var host = stubs::TagProfileSvc.TagProfileWcfSvc.CreateHost(ProfilesFolder, new Uri("http://127.0.0.1:8772/"));
+      var host = TagProfileSvc.TagProfileWcfSvc.CreateHost(ProfilesFolder, new Uri("http://127.0.0.1:8772/"));
       host.Open();
       string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cs");
       try

@@ -15,7 +15,7 @@ namespace ActivitySvc
     /// GetActivity/GetActivities from them. An activity committed without a User gets the
     /// UserAnonymousName header the client sends with every call.
     /// Host it with <see cref="CreateHost"/>: a BasicHttpBinding endpoint at <see cref="EndpointName"/> that
-    /// carries an <see cref="Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior"/> (needed under Mono).
+    /// carries an <see cref="Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior"/> (needed under Mono).
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
     public class ActivityWcfSvc : IActivitySvc
@@ -33,7 +33,7 @@ namespace ActivitySvc
             // The endpoint's own address is the host's base: Mono listens on a host's base address,
             // so two hosts on one base address would clash.
             var host = new ServiceHost(service, new Uri(baseAddress, EndpointName));
-            host.AddServiceEndpoint(typeof(IActivitySvc), Bindings.Create(), "").Behaviors.Add(new Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior());
+            host.AddServiceEndpoint(typeof(IActivitySvc), Bindings.Create(), "").Behaviors.Add(new Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior());
             return host;
         }
 

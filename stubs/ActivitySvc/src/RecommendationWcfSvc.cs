@@ -14,7 +14,7 @@ namespace ActivitySvc
     /// form); GetRecommendation answers the type that emotion calls for, with the emotion as Params.
     /// Before any emotion is sent the emotion is Normal.
     /// Host it with <see cref="CreateHost"/>: a BasicHttpBinding endpoint at <see cref="EndpointName"/> that
-    /// carries an <see cref="Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior"/> (needed under Mono).
+    /// carries an <see cref="Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior"/> (needed under Mono).
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
     public class RecommendationWcfSvc : IRecommendationSvc
@@ -44,7 +44,7 @@ namespace ActivitySvc
             // The endpoint's own address is the host's base: Mono listens on a host's base address,
             // so two hosts on one base address would clash.
             var host = new ServiceHost(service, new Uri(baseAddress, EndpointName));
-            host.AddServiceEndpoint(typeof(IRecommendationSvc), Bindings.Create(), "").Behaviors.Add(new Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior());
+            host.AddServiceEndpoint(typeof(IRecommendationSvc), Bindings.Create(), "").Behaviors.Add(new Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior());
             return host;
         }
 

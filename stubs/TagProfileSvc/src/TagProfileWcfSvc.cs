@@ -20,7 +20,7 @@ namespace TagProfileSvc
     ///   <c>Creator</c> attribute (the DTO has no such member), which SearchTagProfile's Creator matches.
     /// Host it with <see cref="CreateHost"/>, or <c>new ServiceHost(new TagProfileWcfSvc(folder), baseUri)</c>
     /// plus a BasicHttpBinding endpoint of ITagProfileWcfSvc at <see cref="EndpointName"/> that carries an
-    /// <see cref="Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior"/> (needed under Mono).
+    /// <see cref="Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior"/> (needed under Mono).
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
     public class TagProfileWcfSvc : ITagProfileWcfSvc
@@ -45,7 +45,7 @@ namespace TagProfileSvc
         public static ServiceHost CreateHost(string dataFolder, Uri baseAddress)
         {
             var host = new ServiceHost(new TagProfileWcfSvc(dataFolder), baseAddress);
-            host.AddServiceEndpoint(typeof(ITagProfileWcfSvc), new BasicHttpBinding(), EndpointName).Behaviors.Add(new Weltetra.TaldeRa.UserActivity.App.XmlSerializerFormatBehavior());
+            host.AddServiceEndpoint(typeof(ITagProfileWcfSvc), new BasicHttpBinding(), EndpointName).Behaviors.Add(new Weltetra.TaldeRa.Core.Svc.XmlSerializerFormatBehavior());
             return host;
         }
 

@@ -1,11 +1,12 @@
-// Puts the [XmlSerializerFormat] of IActivitySvc, IRecommendationSvc (018) and
-// IVsActivityWatcherService (017) into effect under Mono 6.8, which honours that attribute only on
-// a method, never on the interface, and otherwise reads and writes DataContractSerializer XML that
-// the services do not understand. App.config adds it to the client endpoints and to the
-// VsActivityWatcherService endpoint (behavior "xmlSerializerFormat"); the stand-in servers in stubs/
-// compile it too. On .NET Framework the framework's own XmlSerializerOperationBehavior runs after
-// this one and wins.
-namespace Weltetra.TaldeRa.UserActivity.App
+// Puts the [XmlSerializerFormat] of a contract (ITagProfileWcfSvc (010), IActivitySvc,
+// IRecommendationSvc (018), IVsActivityWatcherService (017)) into effect under Mono 6.8, which
+// honours that attribute only on a method, never on the interface, and otherwise reads and writes
+// DataContractSerializer XML that the services do not understand; its own
+// XmlSerializerOperationBehavior is not implemented. TagProfileSvcClient (011) adds it in code,
+// 016's App.config by the behavior "xmlSerializerFormat", the stand-in servers in stubs/ to their
+// endpoints. On .NET Framework the framework's own XmlSerializerOperationBehavior runs after this
+// one and wins.
+namespace Weltetra.TaldeRa.Core.Svc
 {
     using System;
     using System.Linq;
