@@ -145,8 +145,8 @@ namespace Weltetra.TaldeRa.Core
                 throw new ArgumentNullException("vec1");
             if (vec2 == null)
                 throw new ArgumentNullException("vec2");
-            if (vec1.Length != vec1.Length)
-                throw new ArgumentException("vec1.Length != vec1.Length");
+            if (vec1.Length != vec2.Length)
+                throw new ArgumentException("vec1.Length != vec2.Length");
 
             // The dot product is the sum of pairwise products, so {1, 2}·{3, 4} is 11.
             var ret = 0.0;

@@ -21,7 +21,7 @@ namespace Weltetra.TaldeRa.Core.Svc
 			get { return mSecurityMode; }
 			set
 			{
-				if (this.SecurityMode == null) throw new ArgumentNullException("value");
+				if (value == null) throw new ArgumentNullException("value");
 				mSecurityMode = value;
 			}
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -7,6 +8,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using Weltetra.TaldeRa.Core.GraphDom;
 using Weltetra.TaldeRa.Core.SourceCodeAggregatorParsing;
+using Weltetra.TaldeRa.Core.Tools;
 using Weltetra.TaldeRa.Core.UnixDiff;
 using Weltetra.TaldeRa.UserActivity.Svc.Interfaces;
 using Xunit;
@@ -39,6 +41,25 @@ namespace Backend.Tests
       Assert.Equal("node1", (string)edge.Attribute("target"));
       Assert.Equal(typeof(IsAuthorOfRelation).FullName, edge.Elements(ns + "data").Single(d => (string)d.Attribute("key") == "G.Type").Value);
       Assert.Contains(root.Elements(ns + "key"), k => (string)k.Attribute("id") == "Name" && (string)k.Attribute("for") == "node");
+      var keyIds = root.Elements(ns + "key").Select(k => (string)k.Attribute("id")).ToList();
+      Assert.Equal(keyIds.Distinct(), keyIds);
+    }
+
+    private class LabelViews : ViewModelCollection<string, string>
+    {
+      public LabelViews(IList<string> models) : base(models) { }
+      protected override string CreateModelViewFor(string model) { return "[" + model + "]"; }
+    }
+
+    [Fact]
+    public void ViewsFollowAMoveOfTheirModels()
+    {
+      var models = new ObservableCollection<string> { "c", "d", "B" };
+      var views = new LabelViews(models);
+
+      models.Move(0, 2);
+
+      Assert.Equal(new[] { "[d]", "[B]", "[c]" }, views);
     }
 
     [Fact]

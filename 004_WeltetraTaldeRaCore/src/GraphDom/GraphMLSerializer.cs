@@ -34,10 +34,11 @@ namespace Weltetra.TaldeRa.Core.GraphDom
             // Every element gets a G.Type data entry holding its full CLR type name, so the key is
             // declared for all domains.
             WriteGraphMLAttributeDefinition(mSystemTypeAttributeName, "all", mSystemTypeAttributeName, "string", writer);
-            WritePropertyDefinitions(true, graph, writer, propertyValueWriters);
+            var definedAttributes = new HashSet<string>();
+            WritePropertyDefinitions(true, graph, writer, propertyValueWriters, definedAttributes);
             // Relation properties are defined after node properties, and any name already defined
             // for nodes is skipped.
-            WritePropertyDefinitions(false, graph, writer, propertyValueWriters);
+            WritePropertyDefinitions(false, graph, writer, propertyValueWriters, definedAttributes);
 
             writer.WriteStartElement("graph");
             writer.WriteAttributeString("id", "graph");
@@ -101,14 +102,13 @@ namespace Weltetra.TaldeRa.Core.GraphDom
         /// share a property name, the key is defined only for the first domain written.
         /// </summary>
         private void WritePropertyDefinitions(bool forNodes, IGraph graph, XmlWriter writer, 
-            Dictionary<Type, List<PropertyValueWriter>> propertyValueWriters)
+            Dictionary<Type, List<PropertyValueWriter>> propertyValueWriters, HashSet<string> definedAttributes)
         {
             var domain = forNodes ? "node" : "edge";
             var valueTypes = forNodes 
                 ? graph.Nodes.Select(node => node.GetType()).Distinct() 
                 : graph.Relations.Select(relation => relation.GetType()).Distinct();
 
-            HashSet<string> definedAttributes = new HashSet<string>();
             foreach (Type nodeType in valueTypes)
             {
                 var nodePropertyValueWriters = new List<PropertyValueWriter>();

@@ -163,13 +163,9 @@ namespace Weltetra.TaldeRa.Core.Tools
                             {
                                 new ArgumentException("Invalid OldStartingIndex " + e.OldStartingIndex.ToString());
                             }
-                            for (int i = 0, ioid = e.OldStartingIndex, inew = e.NewStartingIndex;
-                                    i < e.OldItems.Count; i++, ioid++, inew++)
-                            {
-                                var backup = mViews[ioid];
-                                mViews[ioid] = mViews[inew];
-                                mViews[inew] = backup;
-                            }
+                            var movedViews = mViews.GetRange(e.OldStartingIndex, e.OldItems.Count);
+                            mViews.RemoveRange(e.OldStartingIndex, e.OldItems.Count);
+                            mViews.InsertRange(e.NewStartingIndex, movedViews);
                         }
                     }
                     break;

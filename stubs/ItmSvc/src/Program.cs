@@ -6,7 +6,7 @@ using System.Threading;
 namespace ItmSvc
 {
     /// <summary>
-    /// Hosts <see cref="ItmService"/> at the BaseAddress of the appSettings until Enter or Ctrl+C.
+    /// Hosts <see cref="ItmService"/> at the BaseAddress of the appSettings until Enter, end of input or Ctrl+C.
     /// </summary>
     public static class Program
     {
@@ -30,13 +30,11 @@ namespace ItmSvc
                 e.Cancel = true;
                 stop.Set();
             };
-            // Enter stops the service; a closed input (run in the background) does not.
+            // Enter or a closed input stops the service.
             var reader = new Thread(() =>
             {
-                if (Console.In.ReadLine() != null)
-                {
-                    stop.Set();
-                }
+                Console.In.ReadLine();
+                stop.Set();
             });
             reader.IsBackground = true;
             reader.Start();
