@@ -1,6 +1,7 @@
 -- SST: the framework's system schema on MariaDB (10.3 or later): tickets and transaction ids,
 -- cluster locks and synch points, async and scheduled jobs, LOBs, and the code lists the
--- framework keeps (C_TABLE, C_TID_STATE, C_MESSAGE_SEVERITY) and operation names (T_OPER).
+-- framework keeps (C_TABLE, C_TID_STATE, C_MESSAGE_SEVERITY), operation names (T_OPER) and the
+-- archive of service calls (T_ARCHIVE_LOG).
 -- It holds the tables and the stored procedures that the wrappers of
 -- Components.Weltetra.WSFramework.NG.DataClasses.WeltetraWSFrameworkNGDataContext call, with the
 -- parameter names, directions and order declared there.
@@ -180,6 +181,22 @@ CREATE TABLE IF NOT EXISTS SST.T_LOB (
     BL_DATA               LONGBLOB      NULL,
     CL_DATA               LONGTEXT      NULL,
     TS_CREATED            DATETIME(6)   NOT NULL
+) ENGINE=InnoDB;
+
+-- ---------------------------------------------------------------------------------------------
+-- Archive of service calls: each request (NL_TYPE 0), reply (1) or fault (2), written by 020's
+-- WSArchiveLogService.
+-- ---------------------------------------------------------------------------------------------
+
+CREATE TABLE IF NOT EXISTS SST.T_ARCHIVE_LOG (
+    NJ_ARCHIVE_LOG_ID     BIGINT        NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SV_CALLID             VARCHAR(255)  NULL,
+    TS_CALL_TIME          DATETIME(6)   NOT NULL,
+    NL_TYPE               INT           NOT NULL,
+    SV_METHOD_NAME        VARCHAR(255)  NULL,
+    BL_MESSAGE_BODY       LONGBLOB      NULL,
+    UV_PRINCIPAL_NAME     VARCHAR(255)  NULL,
+    KEY IX_T_ARCHIVE_LOG_CALLID (SV_CALLID)
 ) ENGINE=InnoDB;
 
 DELIMITER //
@@ -863,3 +880,5 @@ CREATE USER IF NOT EXISTS 'wsframework'@'localhost' IDENTIFIED BY 'wsframework';
 CREATE USER IF NOT EXISTS 'wsframework'@'127.0.0.1' IDENTIFIED BY 'wsframework';
 GRANT EXECUTE ON SST.* TO 'wsframework'@'localhost';
 GRANT EXECUTE ON SST.* TO 'wsframework'@'127.0.0.1';
+GRANT SELECT, INSERT ON SST.T_ARCHIVE_LOG TO 'wsframework'@'localhost';
+GRANT SELECT, INSERT ON SST.T_ARCHIVE_LOG TO 'wsframework'@'127.0.0.1';

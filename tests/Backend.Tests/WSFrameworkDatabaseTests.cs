@@ -1,20 +1,27 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
+using System.Xml;
 using Components.Weltetra.WSFramework.NG.DataClasses;
+using Components.Weltetra.WSFramework.NG.DataInterfaces.StandardObjectTypes;
 using Weltetra.Component;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Attributes;
+using Weltetra.WSFramework.Entity;
 using Weltetra.WSFramework.Exceptions;
 using Weltetra.WSFramework.Interface;
 using Weltetra.WSFramework.Interface.Entity;
 using Weltetra.WSFramework.IoC;
 using Weltetra.WSFramework.Service;
+using Weltetra.WSFramework.Svc.WcfClient;
 using Weltetra.WSFramework.Transaction;
 using Xunit;
 
@@ -64,6 +71,18 @@ namespace Backend.Tests
     }
   }
 
+  [ServiceContract]
+  public interface ITestFailing
+  {
+    [OperationContract]
+    string Fail(string text);
+  }
+
+  public class TestFailingService : ITestFailing
+  {
+    public string Fail(string text) { throw new InvalidOperationException("failed: " + text); }
+  }
+
   /// <summary>
   /// The framework as a host starts it: 021's, 022's and 020's components in a registry, whose
   /// services (jobs, scheduled jobs, cluster sync, enum cache, LOBs, mail, security) start as 020
@@ -83,8 +102,8 @@ namespace Backend.Tests
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestAsyncJobHandler)));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestScheduledJobHandler)));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestCachedTidState)));
-      // 020's REST and WCF pieces (Weltetra.WSFramework.Svc.*) belong to a web host and stay out.
-      registry.BeforeRegisterComponentEvent += (r, info) => !info.TypeFullName.StartsWith("Weltetra.WSFramework.Svc.");
+      // 020's REST pieces (Weltetra.WSFramework.Svc.Rest.*) belong to a web host and stay out.
+      registry.BeforeRegisterComponentEvent += (r, info) => !info.TypeFullName.StartsWith("Weltetra.WSFramework.Svc.Rest.");
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(JobService).Assembly));
       Registry = registry;
     }
@@ -326,9 +345,30 @@ namespace Backend.Tests
           Assert.Equal(new[] { "REGISTERED", "USED", "COMMITTED", "ROLLED_BACK" }, states.Cast<CTidStateSST>().Select(s => s.ImplAlias));
           var committed = (CTidStateSST)cache.GetDataByPk("3", WSEnumSearchMode.Current, typeof(TestCachedTidState), true);
           Assert.Equal("COMMITTED", committed.SvExternalCode);
+          // The cached rows are CTidStateSST, so the searches that return them uncast.
+          var byPattern = cache.GetDataByPattern(WSEnumSearchMode.Current, typeof(TestCachedTidState), new TestCachedTidState { ImplAlias = "ROLLED_BACK" });
+          Assert.Equal("4", Assert.Single(byPattern).Pk);
+          var externalCode = CommonEntityBase.GetPropertyFromPropertyInterface(typeof(IDBNGEnumPropertyInterface.ISvExternalCode));
+          Assert.Equal("3", cache.GetDataByColumn(externalCode, "COMMITTED", WSEnumSearchMode.CurrentByXXX, typeof(TestCachedTidState), true).Pk);
           envelope.Commit();
         }
       });
+    }
+
+    private static void AssertStoredAsBlob(IWSLobTransmissionService transmission, string fileId, byte[] content)
+    {
+      WSBlobInfo blob = transmission.CreateBlobFromFile(fileId, "SST", "TEST");
+      transmission.CheckBlob(blob.BlobId);
+
+      string downloaded = transmission.DownloadFile(blob.BlobId);
+      try
+      {
+        Assert.Equal(content, File.ReadAllBytes(downloaded));
+      }
+      finally
+      {
+        File.Delete(downloaded);
+      }
     }
 
     [Fact]
@@ -341,21 +381,101 @@ namespace Backend.Tests
         using (var envelope = new TimerTransactionEnvelope("Backend.Tests.Upload", false))
         {
           string fileId = transmission.UploadFile(new MemoryStream(content), "upload.txt", "text/plain", content.Length);
-          WSBlobInfo blob = transmission.CreateBlobFromFile("new:" + fileId, "SST", "TEST");
-          transmission.CheckBlob(blob.BlobId);
-
-          string downloaded = transmission.DownloadFile(blob.BlobId);
-          try
-          {
-            Assert.Equal(content, File.ReadAllBytes(downloaded));
-          }
-          finally
-          {
-            File.Delete(downloaded);
-          }
+          AssertStoredAsBlob(transmission, "new:" + fileId, content);
           envelope.Commit();
         }
       });
+    }
+
+    [Fact]
+    public void FileMovedIsStoredAsBlobAndReadBack()
+    {
+      OnOwnThread(() =>
+      {
+        IWSLobTransmissionService transmission = mRegistry.GetService<IWSLobTransmissionService>();
+        byte[] content = Encoding.UTF8.GetBytes("moved file\n" + Guid.NewGuid());
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+        File.WriteAllBytes(file, content);
+        using (var envelope = new TimerTransactionEnvelope("Backend.Tests.Move", false))
+        {
+          AssertStoredAsBlob(transmission, transmission.MoveFile(file, "moved.txt", "text/plain", content.Length), content);
+          envelope.Commit();
+        }
+      });
+    }
+
+    [Fact]
+    public void ServiceWithCommonBehaviorOpensAndAnswersAFailureWithTheFrameworksFault()
+    {
+      var host = new ServiceHost(typeof(TestFailingService), new Uri("http://127.0.0.1:8808/"));
+      host.AddServiceEndpoint(typeof(ITestFailing), new BasicHttpBinding(), "TestFailing.svc");
+      // Mono applies no contract behavior attribute by itself.
+      host.Description.Endpoints[0].Contract.Behaviors.Add(new WsCommonServiceBehaviorAttribute { EnableOpAuthorization = false });
+      host.Open();
+      try
+      {
+        // The reply is read as a message: Mono's typed client takes any fault detail for WCF's own.
+        var factory = new BasicHttpBinding().BuildChannelFactory<IRequestChannel>();
+        factory.Open();
+        IRequestChannel channel = factory.CreateChannel(new EndpointAddress("http://127.0.0.1:8808/TestFailing.svc"));
+        channel.Open();
+        Message reply = channel.Request(Message.CreateMessage(MessageVersion.Soap11, "http://tempuri.org/ITestFailing/Fail",
+          XmlReader.Create(new StringReader("<Fail xmlns='http://tempuri.org/'><text>x</text></Fail>"))));
+        Assert.True(reply.IsFault);
+        MessageFault fault = MessageFault.CreateFault(reply, int.MaxValue);
+        // WSServiceFaultProvider's code and detail; WCF's own fault would be an internal service fault.
+        Assert.Equal("Server", fault.Code.Name);
+        Assert.Equal("WSFrameworkFault", fault.GetReaderAtDetailContents().LocalName);
+      }
+      finally
+      {
+        host.Close();
+      }
+    }
+
+    [Fact]
+    public void ClientCallIsArchivedWithItsRequestAndReply()
+    {
+      var host = new ServiceHost(typeof(TestPingService), new Uri("http://127.0.0.1:8760/"));
+      host.AddServiceEndpoint(typeof(ITestPing), new BasicHttpBinding(), "TestPing.svc");
+      host.Open();
+      try
+      {
+        OnOwnThread(() =>
+        {
+          string callId;
+          using (var envelope = new TimerTransactionEnvelope("Backend.Tests.LoggedCall", false))
+          {
+            var client = new TestPingClientBase("TestPing");
+            client.Endpoint.Behaviors.Add(new WcfClientCallLoggingBehavior());
+            Assert.Equal("pong:logged", client.Ping("logged"));
+            callId = WSTransactionContext.GetTransactionContext().CallId;
+            envelope.Commit();
+          }
+
+          var rows = new List<string>();
+          using (var ctx = new WeltetraWSFrameworkNGDataContext())
+          {
+            DbDataReader reader;
+            var parameters = new[] { new WSParameterInfo { Name = "SV_CALLID", Value = callId + "(C%", PropertyType = typeof(string), Direction = System.Data.ParameterDirection.Input } };
+            using (ctx.DbDriver.ExecuteStatementReader(ctx.Connection, "SELECT NL_TYPE, BL_MESSAGE_BODY FROM SST.T_ARCHIVE_LOG WHERE SV_CALLID LIKE @SV_CALLID ORDER BY NJ_ARCHIVE_LOG_ID", parameters, out reader))
+            using (reader)
+            {
+              while (reader.Read())
+                rows.Add(reader.GetInt32(0) + ":" + Encoding.UTF8.GetString((byte[])reader[1]));
+            }
+          }
+          Assert.Equal(2, rows.Count);
+          Assert.StartsWith((int)WSLogOperationTypeEnum.In + ":", rows[0]);
+          Assert.Contains("logged", rows[0]);
+          Assert.StartsWith((int)WSLogOperationTypeEnum.Out + ":", rows[1]);
+          Assert.Contains("pong:logged", rows[1]);
+        });
+      }
+      finally
+      {
+        host.Close();
+      }
     }
 
     [Fact]

@@ -133,13 +133,13 @@ namespace Weltetra.WSFramework.Service
             fileItem.ContentLength = size;
             fileInfo.Files.Add(fileItem);
 
-            string fileInfoName = Path.Combine(tmpFolder, guidFile + ".FileInfo.xml");
+            string fileInfoName = Path.Combine(tmpFolder, newFolder + ".FileInfo.xml");
             using (TextWriter textWriter = new StreamWriter(fileInfoName))
             {
                 XmlSerializer fileInfoSerializer = new XmlSerializer(typeof(UploadFileInfoRoot));
                 fileInfoSerializer.Serialize(textWriter, fileInfo);
             }
-            return "new:" + guidFile;
+            return "new:" + newFolder;
         }
 
         public WSBlobInfo CreateClobFromString(string clob, string schema, string name)

@@ -11,6 +11,7 @@ namespace Components.Weltetra.WSFramework.NG.DataInterfaces.StandardObjectTypes
         public interface IImplAlias : IMetaInterface
         {
             [DbColumn("IMPL_ALIAS")]
+            [Persistent]
             [Size(18)]
             string ImplAlias { get; set; }
         }
@@ -18,6 +19,7 @@ namespace Components.Weltetra.WSFramework.NG.DataInterfaces.StandardObjectTypes
         public interface ISvExternalCode : IMetaInterface
         {
             [DbColumn("SV_EXTERNAL_CODE")]
+            [Persistent]
             [Size(32)]
             string SvExternalCode { get; set; }
         }

@@ -1,6 +1,7 @@
 namespace Weltetra.WSFramework.Svc
 {
     using System;
+    using System.Reflection;
     using System.Text;
 
     using Weltetra.Component.Interfaces;
@@ -8,11 +9,13 @@ namespace Weltetra.WSFramework.Svc
     using Weltetra.WSFramework.Interface;
     using Weltetra.WSFramework.IoC;
 
-    /// <summary> Logs each REST operation call, its request, reply or fault, to the archive log
-    /// service (<see cref="IWSArchiveLogService"/>) when one is registered.
+    /// <summary> Logs each REST or WCF operation call, its request, reply or fault, to the archive
+    /// log service (<see cref="IWSArchiveLogService"/>) when one is registered.
     /// </summary>
+    /// <remarks> Partial class is splitted into files by operation type.
+    /// </remarks>
     [Component]
-    public class LoggingOperationInspector : IRestLoggingOperationInspector
+    public partial class LoggingOperationInspector : IRestLoggingOperationInspector
     {
         #region IRestOperationInspector implementation
 
@@ -26,21 +29,21 @@ namespace Weltetra.WSFramework.Svc
         void IRestOperationInspector.OnStart(
             IRestServiceOperationDesc serviceOperation, object input, string requestContent, string xmlRequestMsg)
         {
-            Log(WSLogOperationTypeEnum.In, serviceOperation, requestContent);
+            Log(WSLogOperationTypeEnum.In, serviceOperation.MethodInfo, requestContent);
         }
 
         ///<summary> <see cref = "IRestOperationInspector.OnSuccessfulEnd"/></summary>
         void IRestOperationInspector.OnSuccessfulEnd(
             IRestServiceOperationDesc serviceOperation, object output, string replyContent, string xmlReplyMsg)
         {
-            Log(WSLogOperationTypeEnum.Out, serviceOperation, replyContent);
+            Log(WSLogOperationTypeEnum.Out, serviceOperation.MethodInfo, replyContent);
         }
 
         ///<summary> <see cref = "IRestOperationInspector.OnFault"/></summary>
         void IRestOperationInspector.OnFault(
             IRestServiceOperationDesc serviceOperation, Exception ex, string replyContent, string xmlReplyMsg)
         {
-            Log(WSLogOperationTypeEnum.Fault, serviceOperation, replyContent);
+            Log(WSLogOperationTypeEnum.Fault, serviceOperation.MethodInfo, replyContent);
         }
 
         ///<summary> <see cref = "IRestOperationInspector.OnSubscribe"/></summary>
@@ -51,7 +54,7 @@ namespace Weltetra.WSFramework.Svc
 
         #endregion IRestOperationInspector implementation
 
-        private static void Log(WSLogOperationTypeEnum type, IRestServiceOperationDesc serviceOperation, string content)
+        private static void Log(WSLogOperationTypeEnum type, MethodInfo serviceOperation, string content)
         {
             var registry = ComponentRegistryStorage.Instance;
             IWSArchiveLogService archive = registry.GetService<IWSArchiveLogService>(null, null, false, null);
@@ -64,7 +67,7 @@ namespace Weltetra.WSFramework.Svc
                 CorrelationManager.ActualOperationId,
                 DateTime.UtcNow,
                 type,
-                serviceOperation.MethodInfo.Name,
+                serviceOperation.Name,
                 content == null ? null : Encoding.UTF8.GetBytes(content),
                 principal == null || principal.Identity == null ? null : principal.Identity.Name);
         }
