@@ -590,11 +590,12 @@ public new IList<CMessageSeveritySST> SelectByPattern(DateTime time, SelectLockM
         IList<CMessageSeveritySST> SelectInternal(CMessageSeveritySST pattern)
 {
                 WeltetraWSFrameworkNGDataContext dataContext = GetDataContext<WeltetraWSFrameworkNGDataContext>();
-                // All six allowed pattern-search operations call the same procedure with the same
+                // All allowed pattern-search operations call the same procedure with the same
                 // pattern, so the operation kind does not change the query sent from here. Every
                 // other SCUDOperation value throws, naming the operation in the message.
                 switch (SCUDOperation)
                 {
+                         case CUDOperationsEnum.SelectByPattern:
                          case CUDOperationsEnum.PatternSearchAllSCD2:
                        // The procedure receives the pattern argument, not this entity. The
                        // operation switched on comes from this entity's SCUDOperation.

@@ -831,11 +831,12 @@ namespace Components.Weltetra.WSFramework.NG.DataClasses
 		public IList< CTableSST > SelectInternal( CTableSST pattern )
 		{
             var dataContext = GetDataContext<WeltetraWSFrameworkNGDataContext>();
-            // Only the six operations listed below may select, and all six call the same procedure
+            // Only the operations listed below may select, and all call the same procedure
             // with the same pattern. Any other SCUDOperation throws InvalidOperationException, and
             // the message names the operation, so the error shows which mode was active.
             switch( SCUDOperation )
 			{
+				case CUDOperationsEnum.SelectByPattern :
 				case CUDOperationsEnum.SCUDCreateHistoricalProc :
 					return dataContext.callSgCTableSSST(pattern);
 				case CUDOperationsEnum.SCUDCreateProc :

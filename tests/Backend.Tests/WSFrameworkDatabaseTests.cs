@@ -53,13 +53,6 @@ namespace Backend.Tests
     }
   }
 
-  /// <summary>The transaction states of SST.C_TID_STATE as a code list the enum cache keeps.</summary>
-  [Component("c3e2d1f0-9a8b-4c7d-8e6f-5a4b3c2d1e0f")]
-  [Cached]
-  public class TestCachedTidState : CTidStateSST
-  {
-  }
-
   public class TestSyncSubscriber : IWSClusterSyncNotify
   {
     public readonly ConcurrentQueue<string> Changed = new ConcurrentQueue<string>();
@@ -101,7 +94,6 @@ namespace Backend.Tests
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(WeltetraWSFrameworkNGDataContext).Assembly));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestAsyncJobHandler)));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestScheduledJobHandler)));
-      registry.RegisterComponents(new TypeComponentLoader(typeof(TestCachedTidState)));
       // 020's REST pieces (Weltetra.WSFramework.Svc.Rest.*) belong to a web host and stay out.
       registry.BeforeRegisterComponentEvent += (r, info) => !info.TypeFullName.StartsWith("Weltetra.WSFramework.Svc.Rest.");
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(JobService).Assembly));
@@ -341,15 +333,16 @@ namespace Backend.Tests
         IWSEnumCacheService cache = mRegistry.GetService<IWSEnumCacheService>();
         using (var envelope = new TimerTransactionEnvelope("Backend.Tests.EnumCache", false))
         {
-          IList<IWSEnumCacheEntity> states = cache.GetAllData(typeof(TestCachedTidState));
+          IList<IWSEnumCacheEntity> states = cache.GetAllData(typeof(CTidStateSST));
           Assert.Equal(new[] { "REGISTERED", "USED", "COMMITTED", "ROLLED_BACK" }, states.Cast<CTidStateSST>().Select(s => s.ImplAlias));
-          var committed = (CTidStateSST)cache.GetDataByPk("3", WSEnumSearchMode.Current, typeof(TestCachedTidState), true);
+          var committed = (CTidStateSST)cache.GetDataByPk("3", WSEnumSearchMode.Current, typeof(CTidStateSST), true);
           Assert.Equal("COMMITTED", committed.SvExternalCode);
-          // The cached rows are CTidStateSST, so the searches that return them uncast.
-          var byPattern = cache.GetDataByPattern(WSEnumSearchMode.Current, typeof(TestCachedTidState), new TestCachedTidState { ImplAlias = "ROLLED_BACK" });
+          var byPattern = cache.GetDataByPattern(WSEnumSearchMode.Current, typeof(CTidStateSST), new CTidStateSST { ImplAlias = "ROLLED_BACK" });
           Assert.Equal("4", Assert.Single(byPattern).Pk);
           var externalCode = CommonEntityBase.GetPropertyFromPropertyInterface(typeof(IDBNGEnumPropertyInterface.ISvExternalCode));
-          Assert.Equal("3", cache.GetDataByColumn(externalCode, "COMMITTED", WSEnumSearchMode.CurrentByXXX, typeof(TestCachedTidState), true).Pk);
+          Assert.Equal("3", cache.GetDataByColumn(externalCode, "COMMITTED", WSEnumSearchMode.CurrentByXXX, typeof(CTidStateSST), true).Pk);
+          Assert.Equal(3, EnumHelper.GetEnumByExternalCode<CTidStateSST>("COMMITTED").NlTidStateId);
+          Assert.Equal("C_TID_STATE", EnumHelper.GetTableFromType(typeof(SST.ECTidState), true).SvName);
           envelope.Commit();
         }
       });
@@ -491,4 +484,10 @@ namespace Backend.Tests
       Assert.Throws<MailBee.MailBeeLicenseException>(() => mail.Send(message));
     }
   }
+}
+
+namespace Backend.Tests.SST
+{
+  /// <summary>An enum type whose namespace and name EnumHelper turns into the table SST.C_TID_STATE.</summary>
+  public enum ECTidState { }
 }

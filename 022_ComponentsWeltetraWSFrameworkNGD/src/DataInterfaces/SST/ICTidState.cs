@@ -1,3 +1,4 @@
+using Weltetra.WSFramework.Attributes;
 using Weltetra.WSFramework.Interface;
 
 namespace Components.Weltetra.WSFramework.NG.DataInterfaces.SST
@@ -5,6 +6,7 @@ namespace Components.Weltetra.WSFramework.NG.DataInterfaces.SST
     /// <summary>
     /// Business interface of CTidStateSST.
     /// </summary>
+    [Cached]
     public interface ICTidState
         : ICTidStatePropertyInterface.INlTidStateId
         , ICTidStatePropertyInterface.INjTidStateSid
