@@ -169,8 +169,8 @@ namespace Weltetra.Gems.Trace
     /// <param name="msg">Information about the operation.</param>
     public void End(string msg)
     {
-      // End on a never-begun stopwatch throws and leaves it on the stack; Dispose would then throw
-      // the same way.
+      // End on a never-begun stopwatch throws and leaves it on the stack; Dispose instead removes
+      // it without ending.
       CheckBegin();
       CheckEnd();
 
@@ -316,7 +316,14 @@ namespace Weltetra.Gems.Trace
         // a second Dispose throws.
         if (!mHasEnded)
         {
-          End();
+          if (mHasBegun)
+          {
+            End();
+          }
+          else
+          {
+            StopwatchStack.Remove(this);
+          }
         }
 
         mDisposed = true;
