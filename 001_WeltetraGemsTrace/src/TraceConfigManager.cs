@@ -122,9 +122,19 @@ namespace Weltetra.Gems.Trace
             // The timer is stopped only after the file opened. If opening throws, the periodic
             // tick stays armed and tries again.
             mCfgFileWaitTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            LoadConfiguration(cfgFileReader);
-            // Enable CfgFileWatcher back again so it can signal changes.
-            mCfgFileWatcher.EnableRaisingEvents = true;
+            try
+            {
+                LoadConfiguration(cfgFileReader);
+            }
+            catch
+            {
+                // An invalid configuration is skipped; the next change of the file loads it again.
+            }
+            finally
+            {
+                // Enable CfgFileWatcher back again so it can signal changes.
+                mCfgFileWatcher.EnableRaisingEvents = true;
+            }
         }
 
         #endregion
