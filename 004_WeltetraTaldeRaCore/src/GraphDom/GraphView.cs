@@ -440,7 +440,7 @@ namespace Weltetra.TaldeRa.Core.GraphDom
 				// the node filter.
 				if (node == oppositeNode || this.MeetsNodeFilter(oppositeNode))
 				{
-					if (this.MeetsRelationFilter(rel))
+					if (this.MeetsRelationFilter(rel) && !this.mRelationsPrivate.Contains(rel))
 						this.mRelationsPrivate.Add(rel);
 				}
 			}
