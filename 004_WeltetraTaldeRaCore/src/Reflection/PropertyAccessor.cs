@@ -41,12 +41,18 @@ namespace Weltetra.TaldeRa.Core.Reflection
 			// InvalidCastException.
 			var convertedObjExpr = Expression.Convert(objParam, baseDeclaringType);
 
-			var propertyExpr = Expression.Property(convertedObjExpr, propertyInfo);
-			// Value-type results are boxed to fit the object return type.
-			mValueGetter = Expression.Lambda<ValueGetter>(Expression.Convert(propertyExpr, typeof(object)), objParam).Compile();
-			if (propertyInfo.CanWrite)
+			if (propertyInfo.GetIndexParameters().Length == 0)
 			{
-				mValueSetter = Expression.Lambda<ValueSetter>(Expression.Assign(propertyExpr, convertedValueExpr), objParam, valueParam).Compile();
+				var propertyExpr = Expression.Property(convertedObjExpr, propertyInfo);
+				if (propertyInfo.CanRead)
+				{
+					// Value-type results are boxed to fit the object return type.
+					mValueGetter = Expression.Lambda<ValueGetter>(Expression.Convert(propertyExpr, typeof(object)), objParam).Compile();
+				}
+				if (propertyInfo.CanWrite)
+				{
+					mValueSetter = Expression.Lambda<ValueSetter>(Expression.Assign(propertyExpr, convertedValueExpr), objParam, valueParam).Compile();
+				}
 			}
 		}
 
@@ -55,6 +61,10 @@ namespace Weltetra.TaldeRa.Core.Reflection
 			if (obj == null)
 			{
 				throw new ArgumentNullException("obj");
+			}
+			if (mValueGetter == null)
+			{
+				throw new InvalidOperationException("The property cannot be read.");
 			}
 			return mValueGetter(obj);
 		}
