@@ -14,7 +14,7 @@ namespace Weltetra.TaldeRa.Core.SourceCodeAggregatorParsing
         /// Takes the third quoted value after "Project", e.g. Project("{G}") = "Name",
         /// "Dir\A.csproj" gives Dir\A.csproj.
         /// </summary>
-        private static readonly Regex mRegex = new Regex(@"Project[^=]+[^""]+""[^""]+""[^""]+""(?<ProjectFileName>[^""]+)");
+        private static readonly Regex mRegex = new Regex(@"Project[^=\r\n]+[^""\r\n]+""[^""\r\n]+""[^""\r\n]+""(?<ProjectFileName>[^""\r\n]+)");
 
         #endregion Fields 
 
