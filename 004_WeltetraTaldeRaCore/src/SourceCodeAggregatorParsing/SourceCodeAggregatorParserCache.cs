@@ -30,8 +30,9 @@ namespace Weltetra.TaldeRa.Core.SourceCodeAggregatorParsing
                 throw new System.ArgumentNullException("fileExtension");
             if (string.IsNullOrWhiteSpace(fileExtension))
                 throw new System.ArgumentException("fileExtension is empty or contains only whitespaces");
-            // The lookup is exact and case-sensitive, while the factory trims and lower-cases, so
-            // "CSPROJ" misses here but hits the factory.
+            // The extension is trimmed and lower-cased here, as the factory does, so
+            // "CSPROJ" and "csproj" share one cache entry.
+            fileExtension = fileExtension.Trim().ToLowerInvariant();
             if (mParsersByFileExtension.TryGetValue(fileExtension, out parser))
             {
                 return true;
