@@ -62,9 +62,10 @@ namespace Weltetra.TaldeRa.Core.UnixDiff
 
             foreach (var change in this.Changes)
             {
-                // Throws when every source line is already consumed while a change is still
+                // Throws when every source line is already consumed while a delete or change is still
                 // pending, so a diff longer than the text fails instead of reading past the end.
-                this.CheckIndexInSrcText(srcTextIndex, textLines);
+                if (change.ChangeType != DiffChangeType.Add)
+                    this.CheckIndexInSrcText(srcTextIndex, textLines);
 
                 // Indexování začíná od 0, ale Diff začíná od 1, proto v případě AppendRow je nutné přiřdát +1
                 var limit = change.ChangeType == DiffChangeType.Add ? change.BeforeStartLine + 1 : change.BeforeStartLine;
