@@ -96,8 +96,10 @@ namespace Weltetra.TaldeRa.Core.Wpf
 			// With width 600 and delta 30, the new range covers pixels 30..570, which zooms in. A
 			// negative delta widens the range. StartTime is set first, and its change handler may
 			// move EndTime before EndTime is assigned.
-			StartTime = this.GetDateTimeFromX(deltaPixelsForEachSide);
-			EndTime = this.GetDateTimeFromX(ActualWidth - deltaPixelsForEachSide);
+			DateTime startTime = this.GetDateTimeFromX(deltaPixelsForEachSide);
+			DateTime endTime = this.GetDateTimeFromX(ActualWidth - deltaPixelsForEachSide);
+			StartTime = startTime;
+			EndTime = endTime;
 		}
 
 		public void Pan(double deltaPixels)
