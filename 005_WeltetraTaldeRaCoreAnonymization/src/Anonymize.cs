@@ -27,7 +27,7 @@ namespace Weltetra.TaldeRa.Core.Anonymization {
                 // out.
                 using (var transaction = new TransactionScope(TransactionScopeOption.RequiresNew)) {
                     using (var context = new AnonymizationModelContainer()) {
-                        User user = context.Users.FirstOrDefault(u => login.Equals(u.Login, StringComparison.OrdinalIgnoreCase));
+                        User user = context.Users.FirstOrDefault(u => u.Login.ToLower() == login.ToLower());
                         if (user != null)
                             userId = user.Id;
                         else {
@@ -91,7 +91,7 @@ namespace Weltetra.TaldeRa.Core.Anonymization {
                 using (var context = new AnonymizationModelContainer()) {
                     // Names are compared ignoring case, so differently cased names share one
                     // workstation id; nothing is cached, so every call reaches the database.
-                    var workstation = context.Workstations.FirstOrDefault(ws => name.Equals(ws.Name, StringComparison.OrdinalIgnoreCase));
+                    var workstation = context.Workstations.FirstOrDefault(ws => ws.Name.ToLower() == name.ToLower());
                     if (workstation != null)
                         workstationId = workstation.Id;
                     else {
