@@ -92,8 +92,17 @@ namespace Weltetra.TaldeRa.Core.Itm
                 serverInformationTag.HasBody = body;
             }
             body = serverInformationTag.HasBody;
-            // Attributes are appended, not replaced, so running this twice on the same server tag
-            // leaves duplicate author and commit entries, and the reader would take the first.
+            // Existing author and commit attributes are removed before the current values are
+            // appended, so the reader finds only the current entries.
+            for (int i = body.Attributes.Count - 1; i >= 0; i--)
+            {
+                var propertyUri = body.Attributes[i].PropertyUri;
+                if (propertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CodeAuthorAttribute" ||
+                    propertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CommitCountAttribute")
+                {
+                    body.Attributes.RemoveAt(i);
+                }
+            }
             body.Attributes.Add(new DataAttribute
             {
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#CodeAuthorAttribute",
