@@ -195,10 +195,9 @@ namespace Weltetra.TaldeRa.Core.Itm {
 				ExecuteServiceOperation(
 					c => c.GetInformationTag(NamespaceResolver.ResolveNamespace(uri))
 				));
-			// The single-tag getters pass null rather than anonymizationConnection, so the
-			// parameter accepted here is never used and transformers always receive a null
-			// connection for these calls.
-			return TagTransformerManager.Instance.TransformTag(tag, null);
+			// The single-tag getters hand the caller's anonymizationConnection on to the
+			// transformers.
+			return TagTransformerManager.Instance.TransformTag(tag, anonymizationConnection);
 		}
 
 		/// <summary>
@@ -224,9 +223,9 @@ namespace Weltetra.TaldeRa.Core.Itm {
 				ExecuteServiceOperation(
 					c => c.GetInformationTagOfVersion(NamespaceResolver.ResolveNamespace(uri), version)
 				));
-			// As in GetInformationTag, the transformer gets null here, whatever
-			// anonymizationConnection the caller supplied.
-			return TagTransformerManager.Instance.TransformTag(tag, null);
+			// As in GetInformationTag, the transformer gets the anonymizationConnection the
+			// caller supplied.
+			return TagTransformerManager.Instance.TransformTag(tag, anonymizationConnection);
 		}
 
 		/// <summary>
@@ -258,7 +257,7 @@ namespace Weltetra.TaldeRa.Core.Itm {
 			var tags = ExecuteServiceOperation(
 				c => c.GetInformationTags(resolvedTargetUris, getDeleted, resolvedConstraint)
 			).Select(serverTag => mDriverTagConverter.ToClientSideInformationTag(serverTag)).ToList();
-			// Unlike the single-tag getters, the list methods hand anonymizationConnection on to
+			// As with the single-tag getters, the list methods hand anonymizationConnection on to
 			// the transformers.
 			return TagTransformerManager.Instance.TransformTags(tags, anonymizationConnection).ToList();
 		}
