@@ -84,8 +84,11 @@ namespace Weltetra.TaldeRa.Core.Itm
                 serverInformationTag.HasBody = body;
             }
             body = serverInformationTag.HasBody;
-            // Attributes are appended, so a second call adds duplicates and readers only see the
-            // first value.
+            // Earlier cluster attributes are removed before the current values are appended, so
+            // readers find only the current entries.
+            body.Attributes.RemoveAll(attribute =>
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#ClusterIdAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#ClusterCenterDistApproxAttribute");
             body.Attributes.Add(new DataAttribute
             {
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#ClusterIdAttribute",

@@ -86,6 +86,12 @@ namespace Weltetra.TaldeRa.Core.Itm
                 serverInformationTag.HasBody = body;
             }
             body = serverInformationTag.HasBody;
+            // Earlier rate attributes are removed before the current values are appended, so
+            // readers find only the current entries.
+            body.Attributes.RemoveAll(attribute =>
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#AppRateAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#PrlRateAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#DbRateAttribute");
             // Rates are written as float; the reader expects a double, which relies on the wire
             // layer widening the value.
             body.Attributes.Add(new DataAttribute
@@ -98,8 +104,6 @@ namespace Weltetra.TaldeRa.Core.Itm
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#PrlRateAttribute",
                 Values = new List<object> { ((CodeTierTag)clientInformationTag).PrlRate },
             });
-            // Appending three attributes each call means repeated initialization of one server tag
-            // duplicates them.
             body.Attributes.Add(new DataAttribute
             {
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#DbRateAttribute",
