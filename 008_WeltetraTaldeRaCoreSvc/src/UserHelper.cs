@@ -17,8 +17,8 @@ namespace Weltetra.TaldeRa.Core.Svc
 		/// <returns>SID</returns>
 		public static string GetSidFromLogin(string login)
 		{
-			WindowsIdentity wi = new WindowsIdentity(login);
-			return wi.User.ToString();
+			NTAccount account = new NTAccount(login);
+			return account.Translate(typeof(SecurityIdentifier)).ToString();
 		}
 
 		/// <summary>
