@@ -16,6 +16,7 @@ namespace Weltetra.TaldeRa.Tagging.Core.VisualStudio
         /// been run.
         /// </summary>
         private static ConcurrentQueue<Action<TagLogger>> mActions = new ConcurrentQueue<Action<TagLogger>>();
+        private static readonly object mLock = new object();
         private const string mExtensionName = "Tagging";
 
         #endregion
@@ -35,10 +36,13 @@ namespace Weltetra.TaldeRa.Tagging.Core.VisualStudio
         public static TagLogger Ensure(EnvDTE80.DTE2 dte)
         {
             if (dte == null) { throw new ArgumentNullException("dte"); }
-            if (Instance == null)
+            lock (mLock)
             {
-                Instance = new TagLogger(dte);
-                ExecuteActions();
+                if (Instance == null)
+                {
+                    Instance = new TagLogger(dte);
+                    ExecuteActions();
+                }
             }
             return Instance;
         }
@@ -57,9 +61,17 @@ namespace Weltetra.TaldeRa.Tagging.Core.VisualStudio
             }
             else
             {
-                // This relies on the queue still existing. After the logger is created this branch
-                // is no longer reached, because the instance is set before the queue is cleared.
-                mActions.Enqueue(action);
+                // The instance is checked again under the lock that Ensure holds while it sets the
+                // instance and clears the queue, so the queue still exists when it is used here.
+                lock (mLock)
+                {
+                    if (Instance == null)
+                    {
+                        mActions.Enqueue(action);
+                        return;
+                    }
+                }
+                action(Instance);
             }
         }
 
