@@ -24,6 +24,10 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
         /// </summary>
         private static Dictionary<ITextBuffer, DocumentManager> mDocumentManagers = new Dictionary<ITextBuffer, DocumentManager>();
         /// <summary>
+        /// Dictionary containing the number of open views for each <see cref="ITextBuffer"/>.
+        /// </summary>
+        private static Dictionary<ITextBuffer, int> mOpenViewCounts = new Dictionary<ITextBuffer, int>();
+        /// <summary>
         /// Type of dummy property added to <see cref="ITextBuffer"/> when it is closed.
         /// </summary>
         private static readonly Type mTextBufferClosedFlagType = typeof (ITextBufferClosedFlag);
@@ -65,6 +69,11 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
         {
             //subscribe the closed event for this view
             textView.Closed += textView_Closed;
+
+            //count the open views for this text buffer
+            int openViewCount;
+            mOpenViewCounts.TryGetValue(textView.TextBuffer, out openViewCount);
+            mOpenViewCounts[textView.TextBuffer] = openViewCount + 1;
         }
 
         #endregion
@@ -81,6 +90,15 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 
             //unsubscribe the closed event for this view
             textView.Closed -= textView_Closed;
+
+            //keep the document manager while other views for this text buffer are still open
+            int openViewCount;
+            if (mOpenViewCounts.TryGetValue(textView.TextBuffer, out openViewCount) && openViewCount > 1)
+            {
+                mOpenViewCounts[textView.TextBuffer] = openViewCount - 1;
+                return;
+            }
+            mOpenViewCounts.Remove(textView.TextBuffer);
 
             //mark the text buffer as closed
             if (!textView.TextBuffer.Properties.ContainsProperty(mTextBufferClosedFlagType))
