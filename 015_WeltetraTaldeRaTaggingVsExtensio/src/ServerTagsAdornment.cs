@@ -155,7 +155,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 			)
 		{
 			var adornment = TryCreateVisual(serverTag);
-			if (adornment != null)
+			if (adornment != null && serverTag.Span.End <= TextView.TextSnapshot.Length)
 			{
 				// The tag's span is applied to the current snapshot and must lie within that
 				// snapshot's length.
