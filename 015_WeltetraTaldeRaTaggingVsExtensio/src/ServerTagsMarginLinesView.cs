@@ -51,7 +51,9 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
                         Point lineStart = new Point(0.0, bounds.RenderTopInViewport + bounds.FirstVisibleLineRenderHeight / 2.0);
                         Point lineEnd = new Point(this.ActualWidth, this.GetServerTagContainerY(serverTag) + mServerTagContainerPointVerticalOffset);
 
-                        drawingContext.DrawLine(mPen, lineStart, lineEnd);
+                        if (!double.IsNaN(lineEnd.Y)) {
+                            drawingContext.DrawLine(mPen, lineStart, lineEnd);
+                        }
                     }
                 }
             }
@@ -61,6 +63,9 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
             // The container can be null when it has not been generated yet, such as under
             // virtualization.
             FrameworkElement serverTagContainer = (FrameworkElement)ServerTagsMarginItemsControl.ItemContainerGenerator.ContainerFromItem(serverTag);
+            if (serverTagContainer == null) {
+                return double.NaN;
+            }
 
             return serverTagContainer.TranslatePoint(new Point(), this).Y;
         }
