@@ -44,29 +44,35 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 		{
 			foreach (var span in spans)
 			{
-				// Only the line holding the span's start is looked up, so each span yields errors
-				// for that one line.
-				var line = span.Snapshot.GetLineFromPosition(span.Start.Position);
-				var lineNumber = line.LineNumber;
-				if (!mDocumentManager.TagErrorsByLine.TryGetValue(lineNumber, out var tagErrors))
+				// Every line touched by the span is looked up, so each span yields errors for all
+				// of its lines.
+				var firstLineNumber = span.Snapshot.GetLineNumberFromPosition(span.Start.Position);
+				var lastLineNumber = span.Snapshot.GetLineNumberFromPosition(
+					span.Length > 0 ? span.End.Position - 1 : span.End.Position
+					);
+				for (var lineNumber = firstLineNumber; lineNumber <= lastLineNumber; lineNumber++)
 				{
-					continue;
-				}
+					var line = span.Snapshot.GetLineFromLineNumber(lineNumber);
+					if (!mDocumentManager.TagErrorsByLine.TryGetValue(lineNumber, out var tagErrors))
+					{
+						continue;
+					}
 
-				var commentSpan = TryGetCommentSpan(line);
-				// A line with errors but no extractable comment, or no comment processor, gets no
-				// tag.
-				if (!commentSpan.HasValue)
-				{
-					continue;
-				}
+					var commentSpan = TryGetCommentSpan(line);
+					// A line with errors but no extractable comment, or no comment processor, gets no
+					// tag.
+					if (!commentSpan.HasValue)
+					{
+						continue;
+					}
 
-				foreach (var tagError in tagErrors)
-				{
-					yield return new TagSpan<TagErrorEditorTag>(
-						commentSpan.Value,
-						new TagErrorEditorTag(tagError.Message)
-						);
+					foreach (var tagError in tagErrors)
+					{
+						yield return new TagSpan<TagErrorEditorTag>(
+							commentSpan.Value,
+							new TagErrorEditorTag(tagError.Message)
+							);
+					}
 				}
 			}
 		}
