@@ -27,7 +27,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.RecommendationActions
                 String musicDirectory = "";
                 // Format is "type:path;". Only the first ':' separates, so "makeHappy:D:\Songs"
                 // gives the path "D:\Songs".
-                String[] prefs = prefString.Split(';');
+                String[] prefs = prefString.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach(String pref in prefs)
                 {
                     if ( pref.Substring(0, pref.IndexOf(':')) == RecommendationBase.Default.getRecommendationFromInt(emotion))
