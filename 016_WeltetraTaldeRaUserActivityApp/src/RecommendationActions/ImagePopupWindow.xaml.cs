@@ -60,11 +60,16 @@ namespace Weltetra.TaldeRa.UserActivity.App.RecommendationActions {
         }
 
         private void snoozeBtn_Click(object sender, RoutedEventArgs e) {
+            // Text that is not a whole number is ignored.
+            int minutes;
+            if (!int.TryParse(this.mSnoozeMinutes.Text, out minutes)) {
+                return;
+            }
             if (mode.Equals(FUN_PICTURE_MODE)) {
-                RecommendationBase.Default.snooze("ShowFunPictureAction", int.Parse(this.mSnoozeMinutes.Text));
+                RecommendationBase.Default.snooze("ShowFunPictureAction", minutes);
             }
             else if (mode.Equals(EXERCISE_MODE)) {
-                RecommendationBase.Default.snooze("ShowExerciseAction", int.Parse(this.mSnoozeMinutes.Text));
+                RecommendationBase.Default.snooze("ShowExerciseAction", minutes);
             }
             this.Close();
         }

@@ -31,6 +31,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.RecommendationActions
             if (Settings.Default.MusicDirectory.Equals("") || !Directory.Exists(directory))
             {
                 Close();
+                return;
             }
             var ext = new List<string> { ".mp3", ".wav", ".mp4" };
             // EndsWith is case-sensitive here, so ".MP3" does not match.
@@ -50,7 +51,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.RecommendationActions
             String url = "";
             // Allows only one playback thread. While it is alive nothing starts and an empty
             // string is returned.
-            if (soundThread == null || !soundThread.IsAlive)
+            if ((soundThread == null || !soundThread.IsAlive) && musicFiles.Length > 0)
             {
                 url = getNextUrl();
                 soundThread = new Thread(mp3Player.play);
@@ -136,9 +137,14 @@ namespace Weltetra.TaldeRa.UserActivity.App.RecommendationActions
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // The key must be the class name used by the actionTimeout lookup. int.Parse throws on
-            // text that is not a whole number.
-            RecommendationBase.Default.snooze("PlayMusicAction", int.Parse(this.mSnoozeMinutes.Text));
+            // The key must be the class name used by the actionTimeout lookup. Text that is not a
+            // whole number is ignored.
+            int minutes;
+            if (!int.TryParse(this.mSnoozeMinutes.Text, out minutes))
+            {
+                return;
+            }
+            RecommendationBase.Default.snooze("PlayMusicAction", minutes);
 
             Close();
         }
