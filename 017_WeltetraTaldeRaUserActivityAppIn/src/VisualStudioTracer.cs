@@ -47,7 +47,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.Interfaces
         /// <summary>
         /// Skips the first stack-trace lines (the Environment.StackTrace frames and this method) to
         /// find the caller's frame. It then drops the trailing '\r' and any " in file:line" part.
-        /// Without source info, IndexOf(" in ") returns -1 and Remove throws.
+        /// Without source info there is no " in " part, so the frame is kept as it is.
         /// </summary>
         public static void DebugTrace(params object[] messages)
         {
@@ -58,7 +58,11 @@ namespace Weltetra.TaldeRa.UserActivity.App.Interfaces
             idx = s.IndexOf(newLineChar, idx + 1);
             var caller = s.Remove(0, idx + 1);
             caller = caller.Remove(caller.IndexOf(newLineChar) - 1);
-            caller = caller.Remove(caller.IndexOf(" in "));
+            int inIdx = caller.IndexOf(" in ");
+            if (inIdx >= 0)
+            {
+                caller = caller.Remove(inIdx);
+            }
 
             var allMessages = new object[messages.Length + 1];
             allMessages[0] = caller;
