@@ -28,8 +28,8 @@ namespace Weltetra.WSFramework.Components.Reflection
         /// <param name="propertyInfo">Property metadata.</param>
         public PropertyAccessor(PropertyInfo propertyInfo)
         {
-            // All expression building happens here, so a property that cannot be read or written
-            // fails at construction, not on first use.
+            // All expression building happens here; only the accessors the property supports
+            // (readable, writable) are built.
             if (null == propertyInfo)
                 throw new ArgumentNullException("propertyInfo");
 
@@ -47,10 +47,12 @@ namespace Weltetra.WSFramework.Components.Reflection
             MemberExpression internalProperty = Expression.Property(instanceAsType, propertyInfo); // access the property
 
             // setter
-            mValueSetter = Expression.Lambda<ValueSetter>(Expression.Assign(internalProperty, valueAsType), pObject, pValue).Compile();
+            if (propertyInfo.CanWrite)
+                mValueSetter = Expression.Lambda<ValueSetter>(Expression.Assign(internalProperty, valueAsType), pObject, pValue).Compile();
 
             // getter
-            mValueGetter = Expression.Lambda<ValueGetter>(Expression.Convert(internalProperty, typeof(object)), pObject).Compile();
+            if (propertyInfo.CanRead)
+                mValueGetter = Expression.Lambda<ValueGetter>(Expression.Convert(internalProperty, typeof(object)), pObject).Compile();
         }
 
         /// <summary>Gets an object property value using dynamically build lambda.</summary>
