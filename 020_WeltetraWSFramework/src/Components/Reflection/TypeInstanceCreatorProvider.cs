@@ -18,7 +18,7 @@ namespace Weltetra.WSFramework.Components.Reflection
 
         public TypeInstanceCreator(Type type)
         {
-            mInstanceCreator = Expression.Lambda<InstanceCreator>(Expression.New(type)).Compile();
+            mInstanceCreator = Expression.Lambda<InstanceCreator>(Expression.Convert(Expression.New(type), typeof(object))).Compile();
         }
 
         public object Create()
