@@ -229,9 +229,8 @@ namespace Weltetra.WSFramework.Service
         }
         protected IList<T> GetHistoricalData<T>(WSEnumSearchMode mode) where T : IWSEnumCacheEntity
         {
-            // The callee returns List<IWSEnumCacheEntity>, which is not an IList<T> for a narrower
-            // T, so the 'as' gives null. Only T equal to IWSEnumCacheEntity yields a list.
-            return GetHistoricalData(mode, typeof(T)) as IList<T>;
+            // The callee returns List<IWSEnumCacheEntity>, so each entry is cast to T into a new list.
+            return GetHistoricalData(mode, typeof(T)).Cast<T>().ToList();
         }
         protected IList<IWSEnumCacheEntity> GetHistoricalData(WSEnumSearchMode mode, Type intrType)
         {
@@ -242,9 +241,8 @@ namespace Weltetra.WSFramework.Service
 
         protected IList<T> GetHistoricalData<T>(WSEnumSearchMode mode, DateTime time) where T : IWSEnumCacheEntity
         {
-            // The 'as' cast gives null unless T is IWSEnumCacheEntity, for the same reason as
-            // above.
-            return GetHistoricalData(mode, typeof(T), time) as IList<T>;
+            // Each entry is cast to T into a new list, for the same reason as above.
+            return GetHistoricalData(mode, typeof(T), time).Cast<T>().ToList();
         }
 
         protected IList<IWSEnumCacheEntity> GetHistoricalData(WSEnumSearchMode mode, Type intrType, DateTime time)
@@ -622,8 +620,9 @@ namespace Weltetra.WSFramework.Service
             lock (_sync)
             {
                 // Another thread may have stored a table during the load. That one is kept, and
-                // readTable is still returned.
-                if (!_cache.ContainsKey(map.interfaceEntityType))
+                // readTable is still returned. A table read inside the current transaction is not
+                // stored.
+                if (!contains && !_cache.ContainsKey(map.interfaceEntityType))
                     _cache.Add(map.interfaceEntityType, readTable);
             }
             return readTable;
