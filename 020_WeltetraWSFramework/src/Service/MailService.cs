@@ -143,9 +143,10 @@ namespace WelteTra.WSFramework.Service
             {
                 return;
             }
-            foreach (IWSMailMessage message in MessageQueue)
+            while (MessageQueue.Count > 0)
             {
-                Send(message);
+                Send(MessageQueue.Peek());
+                MessageQueue.Dequeue();
             }
             MessageQueue.Clear();
         }
