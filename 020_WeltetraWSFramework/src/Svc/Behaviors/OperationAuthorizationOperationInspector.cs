@@ -78,7 +78,7 @@ namespace Weltetra.WSFramework.Svc.Behaviors
         void IWcfOperationInspector.OnSubscribe(Type contractType, IList<MethodInfo> serviceOperations)
         {
             // One dictionary serves both WCF and REST, so a method subscribed through both
-            // interfaces makes the second Add throw.
+            // interfaces keeps the entry from its latest subscription.
             foreach (var method in serviceOperations)
             {
                 var attributes =
@@ -86,11 +86,11 @@ namespace Weltetra.WSFramework.Svc.Behaviors
                 // Only the first matching attribute is used, inherited ones included.
                 if (attributes != null && attributes.Length > 0)
                 {
-                    mSecuredOperationAtts.Add(method, ((WSSecuredObjectAttribute)attributes[0]));
+                    mSecuredOperationAtts[method] = (WSSecuredObjectAttribute)attributes[0];
                 }
                 else
                 {
-                    mSecuredOperationAtts.Add(method, null);
+                    mSecuredOperationAtts[method] = null;
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace Weltetra.WSFramework.Svc.Behaviors
                 WSSecuredObjectAttribute attSecured = metaInfo.GetAttribute<WSSecuredObjectAttribute>(null);
                 // Null is stored on purpose so the lookup in OnStart finds every subscribed
                 // operation.
-                mSecuredOperationAtts.Add(method, attSecured);
+                mSecuredOperationAtts[method] = attSecured;
             }
         }
 
