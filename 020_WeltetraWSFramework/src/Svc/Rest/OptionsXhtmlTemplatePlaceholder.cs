@@ -90,11 +90,16 @@ namespace Weltetra.WSFramework.Svc.Rest
         #endregion IXhtmlTemplatePlaceholder Implementations
 
         /// <summary>
-        /// Finds the element type from the first generic interface assignable to IList&lt;T&gt;, so
+        /// Finds the element type from the type itself or the first generic interface assignable to IList&lt;T&gt;, so
         /// arrays and List&lt;T&gt; both work.
         /// </summary>
         private static System.Type GetListItemType(System.Type listType)
         {
+
+            if (listType.IsGenericType && listType.GetGenericTypeDefinition() == typeof(IList<>))
+            {
+                return listType.GetGenericArguments()[0];
+            }
 
             foreach (System.Type itf in listType.GetInterfaces())
             {
