@@ -232,24 +232,34 @@ namespace Weltetra.WSFramework.Svc.Rest
                         }
                     }
                 }
+                if (!isFaultRaised)
+                {
+                    // Complete marks the scope and Dispose commits it, before the response is
+                    // written, so a commit failure becomes a fault response.
+                    if (transationScope != null)
+                    {
+                        try
+                        {
+                            transationScope.Complete();
+                            transationScope.Dispose();
+                            transationScope = null;
+                        }
+                        catch (Exception ex)
+                        {
+                            httpContext.Response.TrySkipIisCustomErrors = true;
+                            int httpStatus;
+                            IRestData responseData = serviceDesc.FaultProvider.ProvideFault(ex, out httpStatus);
+                            result = new RestResult(responseData, httpStatus);
+                        }
+                    }
+                }
                 if (restContext.IsRestCallDebugEnabled)
                 {
                     restContext.RestCallDebugOutput.SetResponse(result.ResultObject);
                 }
-                // The response is written before Complete; a commit failure then happens after the
-                // body was produced.
+                // The response is written after the transaction outcome is known.
                 result.ExecuteResult(httpContext.Response);
                 ModifyResponse(httpContext.Response);
-
-                if (!isFaultRaised)
-                {
-                    // Complete only marks the scope; the commit happens in Dispose in the finally
-                    // block.
-                    if (transationScope != null)
-                    {
-                        transationScope.Complete();
-                    }
-                }
             }
             finally
             {
