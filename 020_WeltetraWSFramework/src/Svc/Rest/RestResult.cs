@@ -67,7 +67,7 @@ namespace Weltetra.WSFramework.Svc.Rest
             // left in place.
             if (ResultObject != null || context.IsRestCallDebugEnabled)
             {
-                response.ContentEncoding = context.ResponseContentType.Encoding;
+                if (context.ResponseContentType != null) response.ContentEncoding = context.ResponseContentType.Encoding;
                 // Clear discards anything already buffered, so only the serializer's or debug
                 // page's output is sent.
                 response.Clear();
