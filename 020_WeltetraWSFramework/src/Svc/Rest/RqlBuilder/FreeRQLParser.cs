@@ -41,7 +41,9 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             }
         }
 
+        [ThreadStatic]
         private static Dictionary<object, object> topTermCache;
+        [ThreadStatic]
         private static Term term, topTerm;
 
         /**
@@ -58,25 +60,26 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             string result = new string(source.ToArray());
             object[] replaceArgs = null;
             string replacement;
-            int pos;
+            int pos, offset = 0;
             foreach (Match match in matches)
             {
                 replaceArgs = new object[match.Groups.Count + 1];
                 match.Groups.CopyTo(replaceArgs, 0);
                 replacement = replaceWith.function(replaceArgs);
-                pos = result.IndexOf(match.Value);
+                pos = match.Index + offset;
                 result = result.Substring(0, pos) + replacement + result.Substring(pos + match.Value.Length);
+                offset += replacement.Length - match.Value.Length;
             }
             return result;
         }
 
         private static void Call(Term newTerm)
         {
-            term.Args.AddFirst(newTerm);
+            term.Args.AddLast(newTerm);
             term = newTerm;
             if (lastSeen.IndexOf(term.Name) >= 0)
             {
-                topTermCache.Add(term.Name, term.Args);
+                topTermCache[term.Name] = term.Args;
             }
         }
 
@@ -128,6 +131,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
          */
         public static Dictionary<string, Converter> converters = new Dictionary<string, Converter>() { { "auto", new AutoConverter() }, { "autoEnhanced", new AutoEnhancedConverter() }, { "number", new NumberConverter() }, { "epoch", new EpochConverter() }, { "isodate", new IsodateConverter() }, { "boolean", new BooleanConverter() }, { "string", new StringConverter() }, { "date", new DateConverter() }, { "re", new ReConverter() }, { "RE", new REConverter() }, { "glob", new GlobConverter() }, { "default", new AutoEnhancedConverter() } };
 
+        [ThreadStatic]
         private static object[] parameters;
 
         public object Parse(string query, object[] parameters)
@@ -182,7 +186,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             public override string function(params object[] args)
             {
                 string group = args[0].ToString();
-                return "(" + group.Replace("\\/", ",") + ")"; // make instead of property test(F1,F2,F3) style
+                return "(" + group.Replace("/", ",") + ")"; // make instead of property test(F1,F2,F3) style
             }
         }
 
@@ -203,7 +207,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 }
                 else
                 { /* convert json-query style equalities (e.g. =lt=) into equalities supported here */
-                    eq = eq.Substring(1, eq.Length - 1);
+                    eq = eq.Substring(1, eq.Length - 2);
                 }
                 return eq + '(' + input + "," + value + ")";
             }
@@ -236,7 +240,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 else if (closedParan != null && closedParan.Length != 0)
                 {
                     // close a paren, but only if there is an opening paren
-                    bool isGroup = term.Name == null;
+                    bool isGroup = string.IsNullOrEmpty(term.Name);
                     term = term.Parent as Term;
                     if (term == null)
                     {
@@ -244,27 +248,27 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                     }
                     if (isGroup)
                     {
-                        LinkedList<object> firstArg = ((Term)term.Args.First.Value).Args;
-                        term.Args.RemoveFirst();
-                        term.Args.AddFirst(firstArg);
+                        LinkedList<object> firstArg = ((Term)term.Args.Last.Value).Args;
+                        term.Args.RemoveLast();
+                        term.Args.AddLast(firstArg);
                     }
                 }
                 else if ((propertyName != null && propertyName.Length != 0) || ",".Equals(conjunction))
                 {
                     // add an argument to the current Term
-                    term.Args.AddLast(propertyName);
+                    term.Args.AddLast(propertyName.Length != 0 ? StringToValue(propertyName, parameters) : propertyName);
                     if (lastSeen.IndexOf(term.Name) >= 0)
                     {
-                        topTermCache.Add(term.Name, term.Args);
+                        topTermCache[term.Name] = term.Args;
                     }
-                    if ("eq".Equals(term.Name) && term.Args.ElementAt(0).Equals(primaryKeyName) && term.Args.Count > 1)
+                    if ("eq".Equals(term.Name) && object.Equals(term.Args.ElementAt(0), primaryKeyName) && term.Args.Count > 1)
                     {
                         object id = term.Args.ElementAt(1);
                         if (id != null && !(id is Regex))
                         {
                             id = id.ToString();
                         }
-                        topTermCache.Add(primaryKeyName, id);
+                        topTermCache[primaryKeyName] = id;
                     }
                 }
                 return ""; // empty string will ignore it, because the whole Parse function iterator works on the JsReplace
@@ -401,8 +405,8 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             public override object convert(string str)
             {
                 str = SafeUriEncoder.decode(str);
-                string d = "0000".Substring(0, 4 - str.Length) + str;
-                d += "0000-01-01T00:00:00Z".Substring(d.Length);
+                string d = "0000".Substring(0, Math.Max(0, 4 - str.Length)) + str;
+                d += "0000-01-01T00:00:00Z".Substring(Math.Min(d.Length, "0000-01-01T00:00:00Z".Length));
                 return converters["date"].convert(d);
             }
         }
@@ -476,9 +480,9 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             public override object convert(string str)
             {
                 str = SafeUriEncoder.decode(str);
-                str = JsReplace(str, @"([\\|\||\(|\)|\[|\{|\^|\$|\*|\+|\?|\.|\<|\>])", new FunctionArgs(@"\\"));
+                str = JsReplace(str, @"([\\|\||\(|\)|\[|\{|\^|\$|\*|\+|\?|\.|\<|\>])", new FunctionArgs(@"\"));
                 str = JsReplace(str, @"\\\*", new Function(".*"));
-                str = JsReplace(str, @"\\\?", new Function(@".?'"));
+                str = JsReplace(str, @"\\\?", new Function(@".?"));
                 if (!".*".Equals(str.Substring(0, 2)))
                 {
                     str = '^' + str;
