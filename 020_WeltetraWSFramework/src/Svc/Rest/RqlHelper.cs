@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
@@ -110,7 +111,7 @@ namespace Weltetra.WSFramework.Svc.Rest
 				}
 				if (typeof (Double) == classType)
 				{
-					return Double.Parse(valueString);
+					return Double.Parse(valueString, CultureInfo.InvariantCulture);
 				}
 				if (typeof (Int64) == classType)
 				{
@@ -118,11 +119,11 @@ namespace Weltetra.WSFramework.Svc.Rest
 				}
 				if (typeof (Decimal) == classType)
 				{
-					return Decimal.Parse(valueString);
+					return Decimal.Parse(valueString, CultureInfo.InvariantCulture);
 				}
 				if (typeof (Single) == classType)
 				{
-					return Single.Parse(valueString);
+					return Single.Parse(valueString, CultureInfo.InvariantCulture);
 				}
 				if (typeof (DateTime) == classType)
 				{
@@ -148,7 +149,7 @@ namespace Weltetra.WSFramework.Svc.Rest
 				if (typeof (Nullable<Double>) == classType)
 				{
 					Double result;
-					return Double.TryParse(valueString, out result) ? (Nullable<Double>) result : null;
+					return Double.TryParse(valueString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result) ? (Nullable<Double>) result : null;
 				}
 				if (typeof (Nullable<Int64>) == classType)
 				{
@@ -158,12 +159,12 @@ namespace Weltetra.WSFramework.Svc.Rest
 				if (typeof (Nullable<Decimal>) == classType)
 				{
 					Decimal result;
-					return Decimal.TryParse(valueString, out result) ? (Nullable<Decimal>) result : null;
+					return Decimal.TryParse(valueString, NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? (Nullable<Decimal>) result : null;
 				}
 				if (typeof (Nullable<Single>) == classType)
 				{
 					Single result;
-					return Single.TryParse(valueString, out result) ? (Nullable<Single>) result : null;
+					return Single.TryParse(valueString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result) ? (Nullable<Single>) result : null;
 				}
 				if (typeof (Nullable<DateTime>) == classType)
 				{

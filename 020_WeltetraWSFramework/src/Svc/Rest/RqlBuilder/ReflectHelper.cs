@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Globalization;
 using Weltetra.Gems.Trace;
 using Weltetra.Component.Interfaces;
 using Weltetra.WSFramework.Entity;
@@ -238,7 +239,8 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 if (typeof(Boolean) == classType)
                 {
                     // Non-nullable types use Parse, so malformed input throws. Numbers and dates
-                    // are parsed with the current culture.
+                    // are parsed with the current culture, except Double, Decimal and Single, which use the
+                    // invariant culture.
                     return Boolean.Parse(valueString);
                 }
                 if (typeof(Int16) == classType)
@@ -251,7 +253,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 }
                 if (typeof(Double) == classType)
                 {
-                    return Double.Parse(valueString);
+                    return Double.Parse(valueString, CultureInfo.InvariantCulture);
                 }
                 if (typeof(Int64) == classType)
                 {
@@ -259,11 +261,11 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 }
                 if (typeof(Decimal) == classType)
                 {
-                    return Decimal.Parse(valueString);
+                    return Decimal.Parse(valueString, CultureInfo.InvariantCulture);
                 }
                 if (typeof(Single) == classType)
                 {
-                    return Single.Parse(valueString);
+                    return Single.Parse(valueString, CultureInfo.InvariantCulture);
                 }
                 if (typeof(DateTime) == classType)
                 {
@@ -292,7 +294,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 if (typeof(Double?) == classType)
                 {
                     double result;
-                    var success = Double.TryParse(valueString, out result);
+                    var success = Double.TryParse(valueString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
                     return success ? result : default(Double?);
                 }
                 if (typeof(Int64?) == classType)
@@ -304,13 +306,13 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 if (typeof(Decimal?) == classType)
                 {
                     decimal result;
-                    var success = Decimal.TryParse(valueString, out result);
+                    var success = Decimal.TryParse(valueString, NumberStyles.Number, CultureInfo.InvariantCulture, out result);
                     return success ? result : default(Decimal?);
                 }
                 if (typeof(Single?) == classType)
                 {
                     float result;
-                    var success = Single.TryParse(valueString, out result);
+                    var success = Single.TryParse(valueString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
                     return success ? result : default(Single?);
                 }
                 if (typeof(DateTime?) == classType)
