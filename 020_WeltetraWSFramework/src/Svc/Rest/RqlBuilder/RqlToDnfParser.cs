@@ -304,6 +304,11 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 throw new Exception("Incorrect form of expression: '" + s + "'. Correct form is: 'attribute=value'.");
             }
 
+            if (obj._operator == null)
+            {
+                throw new Exception("Incorrect form of expression: '" + s + "'. Correct form is: 'attribute=value'.");
+            }
+
             // For a node whose children are Expr, no attribute may repeat among them; the first
             // comparison sets the data type of the list.
             if (obj.data.Count() > 0)
