@@ -31,8 +31,8 @@ namespace Weltetra.WSFramework.Svc.Rest
 					RqlParser.Expr exprChild = (RqlParser.Expr)item;
 					if (exprChild.data.Count() == 0)
 					{
-						// Groups without data, such as comparisons that failed the pattern check,
-						// are skipped and produce no condition.
+						// Groups without data, such as empty parentheses, are skipped and produce no
+						// condition.
 						continue;
 					}
 

@@ -206,8 +206,8 @@ namespace Weltetra.WSFramework.Svc.Rest
 
 			else if (s.Contains(SqlOperatorEnum.GreaterThan))
 			{
-				// A comparison that fails the pattern check adds nothing and throws no error,
-				// which leaves an Expr with an empty data list.
+				// A comparison that fails the pattern check adds nothing and sets no operator, which
+				// is refused below.
 				if (isValidForm(s))
 				{
 					if (s.Contains(SqlOperatorEnum.GreaterEqual))
@@ -281,6 +281,11 @@ namespace Weltetra.WSFramework.Svc.Rest
 				throw new Exception("Incorrect form of expression: '" + s + "'. Correct form is: 'attribute=value'.");
 			}
 
+			if (obj._operator == null)
+			{
+				throw new Exception("Incorrect form of expression: '" + s + "'. Correct form is: 'attribute=value'.");
+			}
+
 			// The duplicate-attribute check applies only when the children are Exprs, meaning an
 			// And or Or group was split.
 			if ((count = obj.data.Count()) > 0)
@@ -312,7 +317,7 @@ namespace Weltetra.WSFramework.Svc.Rest
 		{
 			// This is an unanchored match, so a valid attribute=value pair anywhere in the string
 			// is enough.
-			String regex = @"[a-zA-Z0-9]+([=><]{1}|>=|<=|~=)[a-zA-Z0-9_+:]+";
+			String regex = @"[a-zA-Z0-9]+([=><]{1}|>=|<=|~=)[a-zA-Z0-9_+:%-]+";
 			Match match = Regex.Match(s, regex);
 			if (match.Success)
 			{
