@@ -91,7 +91,7 @@ namespace Weltetra.WSFramework.Svc.Wcf
 				// Async-pattern operations have no SyncMethod, so the Begin method is used as the
 				// key; the same key is handed to the parameter inspector and looked up in
 				// GetResponseBody.
-				MethodInfo key = operDesc.SyncMethod == null ? operDesc.BeginMethod : operDesc.SyncMethod;
+				MethodInfo key = operDesc.SyncMethod ?? operDesc.BeginMethod ?? operDesc.TaskMethod;
 				methods.Add(key);
 				// Dictionary.Add throws on a duplicate key, so two dispatch operations resolving
 				// to the same method would fail construction.
@@ -286,7 +286,9 @@ namespace Weltetra.WSFramework.Svc.Wcf
 			// Throws KeyNotFoundException if ServiceOperation was not set by OnOperationStart for
 			// this call.
 			var operationDesc = this.mOperationDescriptions[context.ServiceOperation];
-			System.Xml.Serialization.XmlSerializer serializer = XmlSerializerCache.Instance.GetSerializer(context.ServiceOperation.ReturnType);
+			Type returnType = operationDesc.SyncMethod == null && operationDesc.EndMethod != null && context.ServiceOperation == operationDesc.BeginMethod
+				? operationDesc.EndMethod.ReturnType : context.ServiceOperation.ReturnType;
+			System.Xml.Serialization.XmlSerializer serializer = XmlSerializerCache.Instance.GetSerializer(returnType);
 			using (var stringWriter = new System.IO.StringWriter())
 			{
 				using (var writer = System.Xml.XmlWriter.Create(stringWriter, this.mXmlWriterSettings))
