@@ -12,12 +12,12 @@ namespace Weltetra.WSFramework.Svc.WcfClient
 	public abstract class WcfClient<T> where T : class
 	{
 		/// <summary>
-		/// The three settings are static, so every instance of the same closed generic type shares
-		/// them and each constructor overwrites them with its own values.
+		/// The three settings are held per instance, so each client keeps the values read by its
+		/// own constructor.
 		/// </summary>
-		private static string mEndpointConfigurationName;
-		private static string mUserName;
-		private static string mPassword;
+		private string mEndpointConfigurationName;
+		private string mUserName;
+		private string mPassword;
 		/// <exclude/>
 		protected abstract void RegisterEndpointBehaviors(KeyedByTypeCollection<IEndpointBehavior> behaviors);
 		/// <exclude/>
