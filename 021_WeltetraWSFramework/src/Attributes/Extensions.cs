@@ -13,7 +13,7 @@ using System.ComponentModel;
 namespace Weltetra.WSFramework.Attributes
 {
     /// <summary>
-    /// Metadata helpers. The static caches below use plain dictionaries with no locking.
+    /// Metadata helpers. The static caches below use plain dictionaries guarded by locks.
     /// </summary>
     public static class Extensions
     {
@@ -85,47 +85,55 @@ namespace Weltetra.WSFramework.Attributes
         /// </summary>
         internal static IEnumerable<IPropertyMetaInfo> CopyProperties(this ITypeMetaInfo metaInfo)
         {
-            if (_CopyPropertiesCache.ContainsKey(metaInfo))
+            lock (_CopyPropertiesCache)
             {
+                if (_CopyPropertiesCache.ContainsKey(metaInfo))
+                {
+                    return _CopyPropertiesCache[metaInfo];
+                }
+
+                _CopyPropertiesCache.Add(metaInfo, metaInfo.Properties.ToList());
                 return _CopyPropertiesCache[metaInfo];
             }
-
-            _CopyPropertiesCache.Add(metaInfo, metaInfo.Properties.ToList());
-            return _CopyPropertiesCache[metaInfo];
         }
 
         internal static PropertyInfo GetSpecifiedProperty(this Type sourceType, PropertyInfo propertyInfo)
         {
-			// The key uses the name with the "String" suffix removed, but the lookup below uses
-			// the full name. So "XString" and "X" share one cache entry, and whichever is asked
-			// for first decides the value.
-			string searchKey = sourceType.FullName + "->" + propertyInfo.Name.GetPropertyNameWithoutConvertStringSuffix();
-			if (_SpecPropertiesCache2.ContainsKey(searchKey))
+			// The key uses the full property name, the same name the lookup below uses, so
+			// "XString" and "X" each have their own cache entry.
+			string searchKey = sourceType.FullName + "->" + propertyInfo.Name;
+			lock (_SpecPropertiesCache2)
 			{
+				if (_SpecPropertiesCache2.ContainsKey(searchKey))
+				{
+					return _SpecPropertiesCache2[searchKey];
+				}
+				// Looks for the "<name>Specified" property, for example Amount → AmountSpecified. A
+				// null result is cached too.
+				PropertyInfo pInfo = sourceType.GetProperty(propertyInfo.Name + SpecifiedSuffix);
+				_SpecPropertiesCache2.Add(searchKey, pInfo);
 				return _SpecPropertiesCache2[searchKey];
 			}
-			// Looks for the "<name>Specified" property, for example Amount → AmountSpecified. A
-			// null result is cached too.
-			PropertyInfo pInfo = sourceType.GetProperty(propertyInfo.Name + SpecifiedSuffix);
-			_SpecPropertiesCache2.Add(searchKey, pInfo);
-			return _SpecPropertiesCache2[searchKey];            
         }
 
         private static string GetPropertyNameWithoutConvertStringSuffix(this string name)
         {
-            if (_PropertyNameConvertStringSuffixCache2.ContainsKey(name))
+            lock (_PropertyNameConvertStringSuffixCache2)
             {
+                if (_PropertyNameConvertStringSuffixCache2.ContainsKey(name))
+                {
+                    return _PropertyNameConvertStringSuffixCache2[name];
+                }
+                string ret = name;
+                // Example: "AmountString" becomes "Amount"; names without the suffix stay as they are.
+                if (name.EndsWith(ConvertStringSuffix))
+                {
+                    ret = name.Substring(0, name.Length - ConvertStringSuffix.Length);
+                }
+
+                _PropertyNameConvertStringSuffixCache2.Add(name, ret);
                 return _PropertyNameConvertStringSuffixCache2[name];
             }
-            string ret = name;
-            // Example: "AmountString" becomes "Amount"; names without the suffix stay as they are.
-            if (name.EndsWith(ConvertStringSuffix))
-            {
-                ret = name.Substring(0, name.Length - ConvertStringSuffix.Length);
-            }
-
-            _PropertyNameConvertStringSuffixCache2.Add(name, ret);
-            return _PropertyNameConvertStringSuffixCache2[name];
         }
 
         public static CardinalityAttribute GetCardinality(this IPropertyMetaInfo metaInfo)
@@ -194,7 +202,7 @@ namespace Weltetra.WSFramework.Attributes
                 attr = metaInfo.GetPropertyTypeIntern();
             }
 
-            return attr.TemplateType;
+            return attr == null ? null : attr.TemplateType;
         }
       
         /// <summary>
@@ -227,7 +235,7 @@ namespace Weltetra.WSFramework.Attributes
                 return new PropertyTypeAttribute(typeof(IByteType));
             else if (propType == typeof(Nullable<Char>)) //char
                 return new PropertyTypeAttribute(typeof(ICharType));
-            else if (propType.IsEnum) // enum
+            else if (propType.IsEnum || (Nullable.GetUnderlyingType(propType) != null && Nullable.GetUnderlyingType(propType).IsEnum)) // enum
                 return new PropertyTypeAttribute(typeof(IEnumType));
             else if (propType == typeof(Nullable<UInt64>)) //UInt64
                 return new PropertyTypeAttribute(typeof(IUnsignedLongType));
