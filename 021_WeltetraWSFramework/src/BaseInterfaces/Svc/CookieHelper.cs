@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Web;
 using Weltetra.WSFramework.BaseInterfaces.Svc.Wcf;
 
@@ -25,7 +26,8 @@ namespace Weltetra.WSFramework.BaseInterfaces.Svc
 		{
 			// WCF is checked first, so a WCF call hosted under ASP.NET gets its cookies from the
 			// WCF message rather than from HttpContext.
-			if (OperationContext.Current != null)
+			if (OperationContext.Current != null
+				&& OperationContext.Current.IncomingMessageProperties.ContainsKey(HttpRequestMessageProperty.Name))
 			{
 				return WcfCookieParser.GetRequestCookies();
 			}
