@@ -18,8 +18,8 @@ namespace Weltetra.WSFramework.Svc
 
 		public SvcOperationTracingInfoProvider()
 		{
-			// May be null when no security provider is registered. The WCF GetPrincipal handles
-			// that case, but the REST GetPrincipal does not.
+			// May be null when no security provider is registered. Both GetPrincipal methods
+			// handle that case.
 			mWsSecurityProvider = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>();
 		}
 
@@ -38,7 +38,8 @@ namespace Weltetra.WSFramework.Svc
         string IWcfOperationTracingInfoProvider.ExceptionToString(System.Reflection.MethodInfo serviceOperation, Exception ex, string faultMsg, string faultMsgBody)
         {
             // For a FaultException, the Detail object is traced instead of the fault wrapper.
-            return UnfoldFaultException(ex).ToString();
+            object unfolded = UnfoldFaultException(ex);
+            return unfolded != null ? unfolded.ToString() : ex.ToString();
         }
 
         string IWcfOperationTracingInfoProvider.GetMethodName(MethodInfo serviceOperation)
@@ -118,6 +119,10 @@ namespace Weltetra.WSFramework.Svc
 
         string IRestOperationTracingInfoProvider.GetPrincipal()
         {
+            if (mWsSecurityProvider == null)
+            {
+                return "Unknown";
+            }
             IWsPrincipal prinicpal = mWsSecurityProvider.CurrentPrincipal;
             if (prinicpal == null
                 || prinicpal.Identity == null
