@@ -476,14 +476,14 @@ namespace Weltetra.WSFramework.Svc
         protected Type[] MergeProperties(IEnumerable<Type[]> properties, Type[] useProperties)
         {
             var mergeArray = new List<Type>();
-            // If any one group leaves this array null, the merged result is empty for every group,
-            // not just for the null one.
-            if (properties.Any(p => p == null))
+            // A group that leaves this array null adds nothing to the merge. The result is empty
+            // only when every group leaves it null.
+            if (properties.All(p => p == null))
             {
                 return mergeArray.ToArray();
             }
 
-            foreach (var propertyArray in properties)
+            foreach (var propertyArray in properties.Where(p => p != null))
             {
                 foreach (var property in propertyArray)
                 {
@@ -508,12 +508,12 @@ namespace Weltetra.WSFramework.Svc
                                                                 MgfCollectionPropertypDef[] useProperties)
         {
             var mergeArray = new List<MgfCollectionPropertypDef>();
-            if (properties.Any(p => p == null))
+            if (properties.All(p => p == null))
             {
                 return mergeArray.ToArray();
             }
 
-            foreach (var propertyArray in properties)
+            foreach (var propertyArray in properties.Where(p => p != null))
             {
                 foreach (var property in propertyArray)
                 {
@@ -567,11 +567,11 @@ namespace Weltetra.WSFramework.Svc
 
             foreach (var group in optionGroups)
             {
-                // Role names are matched by substring: only the part after the last '.' is used,
-                // and a group matches when its GroupName contains it. For example, a role
-                // "a.b.Admin" matches groups "Admin" and "SuperAdmin". A role without a dot gives
+                // Role names are matched by name: only the part after the last '.' is used,
+                // and a group matches when its GroupName equals it. For example, a role
+                // "a.b.Admin" matches group "Admin" but not "SuperAdmin". A role without a dot gives
                 // LastIndexOf -1, so the whole name is used.
-                if (contextRoles.Any(name => group.GroupName.Contains(name.Substring(name.LastIndexOf(".") + 1))))
+                if (contextRoles.Any(name => group.GroupName == name.Substring(name.LastIndexOf(".") + 1)))
                 {
                     validGroupByRole.Add(group);
                 }
