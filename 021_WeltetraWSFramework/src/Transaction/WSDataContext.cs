@@ -165,13 +165,14 @@ namespace Weltetra.WSFramework.Transaction
             DbCommand command = null;
             try
             {
+                var connection = this.Connection;
                 if (attributes.Length > 0)
                 {
-                    command = _driver.ExecuteProcedureReader(_connection, dbProcedureAttribute.SchemaName, dbProcedureAttribute.ProcedureName, paramList, out reader);
+                    command = _driver.ExecuteProcedureReader(connection, dbProcedureAttribute.SchemaName, dbProcedureAttribute.ProcedureName, paramList, out reader);
                 }
                 else
                 {
-                    command = _driver.ExecuteProcedureNonQuery(_connection, dbProcedureAttribute.SchemaName, dbProcedureAttribute.ProcedureName, paramList);
+                    command = _driver.ExecuteProcedureNonQuery(connection, dbProcedureAttribute.SchemaName, dbProcedureAttribute.ProcedureName, paramList);
                 }
             }
             catch (Exception ex)
