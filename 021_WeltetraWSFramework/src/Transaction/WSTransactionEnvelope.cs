@@ -117,7 +117,7 @@ namespace Weltetra.WSFramework.Transaction
             using (MemoryStream m = new MemoryStream())
             {
                 XmlWriterSettings useXmlWriterSettings = new XmlWriterSettings();
-                useXmlWriterSettings.Encoding = Encoding.UTF8;
+                useXmlWriterSettings.Encoding = new UTF8Encoding(false);
                 useXmlWriterSettings.OmitXmlDeclaration = true;
 
                 using (XmlWriter writer = XmlWriter.Create(m, useXmlWriterSettings))
@@ -186,7 +186,7 @@ namespace Weltetra.WSFramework.Transaction
                     // CodeBase is used instead of Location because it gives the original folder,
                     // not a shadow copy.
                     UriBuilder uri = new UriBuilder(typeof(WSTransactionEnvelope).Assembly.CodeBase);
-                    string binDirectory = Directory.GetParent(Path.GetDirectoryName(uri.Path)).FullName;
+                    string binDirectory = Directory.GetParent(Path.GetDirectoryName(Uri.UnescapeDataString(uri.Path))).FullName;
                     string schemaFile = Path.Combine(binDirectory, schemaFileRelativePath);
                     schemaSet.Add(LoadXmlSchemaFromFile(schemaFile));
                     _schemaFiles.Add(schemaFileRelativePath, schemaSet);
