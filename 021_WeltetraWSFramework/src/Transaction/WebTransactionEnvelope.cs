@@ -88,7 +88,7 @@ namespace Weltetra.WSFramework.Transaction
         public void WriteException(HttpResponse response, Exception ex, string xsltRelativePath)
         {
             response.Clear();
-            response.ContentType = "text/html";
+            response.ContentType = "text/xml";
             // Stops IIS from putting its own error page in place of this body.
             response.TrySkipIisCustomErrors = true;
             response.StatusCode = 500;
@@ -149,7 +149,7 @@ namespace Weltetra.WSFramework.Transaction
 
         public void WriteOutput<T>(HttpResponse response, IMetaClass source, string xsltRelativePath) where T : IMetaClass, new()
         {
-            response.ContentType = "text/html";
+            response.ContentType = "text/xml";
 
             response.Write("<?xml-stylesheet type=\"text/xsl\" href=\"");
             response.Write(xsltRelativePath);
