@@ -260,9 +260,9 @@ namespace Weltetra.WSFramework.Workflow
                 foreach (var item in res)
                 {
                     var itemTargetState = item.GetAttribute<TargetStateAttribute>();
-                    // Compares attribute references, so two transitions count as sharing a target
-                    // only when the metadata returns the same attribute instance.
-                    if (firstTargetState != itemTargetState)
+                    // Compares the target state types by full name, so two transitions count as
+                    // sharing a target when they lead to the same state.
+                    if (firstTargetState.State.FullName != itemTargetState.State.FullName)
                     {
                         throw new ArgumentException("Target state must be specified for create. There are more transitions from initial state");
                     }
