@@ -115,7 +115,7 @@ namespace Weltetra.Component
                     // Each type gets its own loader, which decides whether the type offers
                     // components at all.
                     IComponentLoader loader = new TypeComponentLoader(t);
-                    ComponentInfo[] cmp = loader.GetComponentsInfo();
+                    ComponentInfo[] cmp = loader.GetComponentsInfo() ?? new ComponentInfo[0];
                     // Only the first component of each type is tested, so all components a type
                     // reports are kept or dropped together. An empty result passes straight
                     // through and adds nothing to the list.
