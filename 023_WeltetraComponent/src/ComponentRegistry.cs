@@ -488,8 +488,7 @@ Failed to find constructor with argument(s) of type(s) <{2}>",
 
         /// <summary>
         /// A match needs the same live target, the same method name, and the same subject type
-        /// names in the same order. A name mismatch ends the search at once with -1 instead of
-        /// trying later entries.
+        /// names in the same order. A subject type name mismatch moves on to the next entry.
         /// </summary>
         private int FindSubscriberInfo(object subscriber, MethodInfo method, Type[] subjectTypes)
         {
@@ -500,14 +499,19 @@ Failed to find constructor with argument(s) of type(s) <{2}>",
                         subscriberInfo.Method.Name == method.Name &&
                         subscriberInfo.SubjectTypes.Length == subjectTypes.Length)
                 {
+                    bool match = true;
                     for (int i = 0; i < subjectTypes.Length; i++)
                     {
                         if (subjectTypes[i].FullName != subscriberInfo.SubjectTypes[i].FullName)
                         {
-                            return -1;
+                            match = false;
+                            break;
                         }
                     }
-                    return sidx;
+                    if (match)
+                    {
+                        return sidx;
+                    }
                 }
             }
             return -1;
@@ -546,9 +550,9 @@ Failed to find constructor with argument(s) of type(s) <{2}>",
             {
                 Type subjectType = subjectTypes[i];
                 Type paramType = pInfos[i].ParameterType;
-                // A parameter of type Object accepts any subject; otherwise the subject type must
-                // be assignable from the parameter type.
-                if (paramType != typeof(Object) && !subjectType.IsAssignableFrom(paramType))
+                // A parameter of type Object accepts any subject; otherwise the parameter type must
+                // be assignable from the subject type.
+                if (paramType != typeof(Object) && !paramType.IsAssignableFrom(subjectType))
                 {
                     throw new SubscribeError(String.Format("Invalid subscribtion arguments specified on method \"{0}\".\r\nSubject of type \"{1}\" is not assignable from method parameter \"{2}\" of type \"{3}\"", method.Name, subjectType.FullName, pInfos[i].Name, paramType.FullName));
                 }
