@@ -136,7 +136,7 @@ namespace Weltetra.Component
             }
             else if (File.Exists(m_folderOrFilePath))
             {
-                folder = Path.GetDirectoryName(m_folderOrFilePath);
+                folder = Path.GetDirectoryName(Path.GetFullPath(m_folderOrFilePath));
                 searchPattern = Path.GetFileName(m_folderOrFilePath);
             }
             else
