@@ -55,9 +55,12 @@ namespace Weltetra.Component
 			{
 				this.m_ComponentInfo.GUID = guid;
 			}
-			// Alias is always overwritten, so a null alias clears whatever the type's metadata
+			// Alias is overwritten only when provided, so a null alias keeps whatever the type's metadata
 			// supplied.
-			this.m_ComponentInfo.Alias = alias;
+			if (!String.IsNullOrEmpty(alias))
+			{
+				this.m_ComponentInfo.Alias = alias;
+			}
 			if (categories != null)
 			{
 				// A non-null categories array replaces the type's categories entirely; null
