@@ -319,7 +319,7 @@ namespace Weltetra.Component
             }
 
             // convert * to regex equivalent
-            string pattern = string.Format("^{0}$", version.Replace(".", @"\.").Replace("*", ".*"));
+            string pattern = string.Format(@"^{0}(\..*)?$", version.Replace(".", @"\.").Replace("*", ".*"));
             Regex regex = new Regex(pattern);
             Match m = regex.Match(ci.Version);
             return m.Success;
