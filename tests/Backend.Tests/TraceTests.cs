@@ -21,5 +21,15 @@ namespace Backend.Tests
       Assert.DoesNotContain("info " + marker, log);
       Assert.DoesNotContain("other " + marker, log);
     }
+
+    [Fact]
+    public void StopwatchDisposedWithoutBeginLeavesTheContextAsItWas()
+    {
+      OperationStopwatch current = OperationStopwatch.Current;
+      using (new OperationStopwatch("Weltetra"))
+      {
+      }
+      Assert.Same(current, OperationStopwatch.Current);
+    }
   }
 }

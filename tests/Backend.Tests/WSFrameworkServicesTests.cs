@@ -233,6 +233,17 @@ namespace Backend.Tests
     }
 
     [Fact]
+    public void RqlQueryBecomesATermTreeOfCallsInQueryOrderWithTypedValues()
+    {
+      Term top = new RQLParser().RQLtoTermTree("name=abc&age=lt=30&sort(-name)&limit(10)");
+
+      Assert.Equal(new[] { "eq", "lt", "sort", "limit" }, top.Args.Cast<Term>().Select(t => t.Name));
+      Assert.Equal(new object[] { "name", "abc" }, top.Args.Cast<Term>().First().Args);
+      Assert.Equal(new object[] { "age", 30.0 }, top.Args.Cast<Term>().ElementAt(1).Args);
+      Assert.Equal(new object[] { "-name" }, top.Args.Cast<Term>().ElementAt(2).Args);
+    }
+
+    [Fact]
     public void RbacStoreGivesRolesTheClaimsOfTheirClaimsChildren()
     {
       string file = Path.Combine(Path.GetTempPath(), "AzStore-" + Guid.NewGuid().ToString("N") + ".xml");
