@@ -27,7 +27,7 @@ namespace Backend.Tests
       Settings.Default.MinimumTimeBetweenRecommendations = TimeSpan.FromMilliseconds(200);
       Settings.Default.UserAnonymousName = "backend-tests-user";
       // Mono finds the contract named in App.config by Type.GetType and, failing that, by scanning the types
-      // of every loaded assembly, which throws on one holding WPF types (016, 004); this names the assemblies.
+      // of every loaded assembly, which throws on one holding WPF types (Weltetra.TaldeRa.UserActivity.App, Weltetra.TaldeRa.Core); this names the assemblies.
       var contractAssemblies = new[] { typeof(IActivitySvc).Assembly, typeof(IVsActivityWatcherService).Assembly };
       AppDomain.CurrentDomain.TypeResolve += (sender, e) => contractAssemblies.FirstOrDefault(a => a.GetType(e.Name) != null);
     }

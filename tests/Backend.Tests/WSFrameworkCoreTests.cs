@@ -48,7 +48,7 @@ namespace Backend.Tests
   }
 
   /// <summary>
-  /// Stand-in for the transaction service (020), which WSTransactionContext resolves once when
+  /// Stand-in for the transaction service (Weltetra.WSFramework.Implementation), which WSTransactionContext resolves once when
   /// its type is first used; nothing here calls it.
   /// </summary>
   [Component("0b6f3f4e-6c1d-4c57-9d4e-3f1f2a7c9e21")]

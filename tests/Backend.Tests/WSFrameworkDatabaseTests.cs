@@ -27,7 +27,7 @@ using Xunit;
 
 namespace Backend.Tests
 {
-  /// <summary>Handler of the tests' async jobs: the caller's part, run by 020's JobService.</summary>
+  /// <summary>Handler of the tests' async jobs: the caller's part, run by Weltetra.WSFramework.Implementation's JobService.</summary>
   [Component(Guid)]
   public class TestAsyncJobHandler : IWSJobHandler
   {
@@ -40,7 +40,7 @@ namespace Backend.Tests
     }
   }
 
-  /// <summary>Handler of the tests' scheduled jobs, run by 020's ScheduledJobService.</summary>
+  /// <summary>Handler of the tests' scheduled jobs, run by Weltetra.WSFramework.Implementation's ScheduledJobService.</summary>
   [Component(Guid)]
   public class TestScheduledJobHandler : IWSScheduledJobHanler
   {
@@ -77,8 +77,8 @@ namespace Backend.Tests
   }
 
   /// <summary>
-  /// The framework as a host starts it: 021's, 022's and 020's components in a registry, whose
-  /// services (jobs, scheduled jobs, cluster sync, enum cache, LOBs, mail, security) start as 020
+  /// The framework as a host starts it: Weltetra.WSFramework's, Components.Weltetra.WSFramework.NG.DataClasses's and Weltetra.WSFramework.Implementation's components in a registry, whose
+  /// services (jobs, scheduled jobs, cluster sync, enum cache, LOBs, mail, security) start as Weltetra.WSFramework.Implementation
   /// is registered; they reach MariaDB through App.config's connection string. The timer services
   /// stop at the end.
   /// </summary>
@@ -94,7 +94,7 @@ namespace Backend.Tests
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(WeltetraWSFrameworkNGDataContext).Assembly));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestAsyncJobHandler)));
       registry.RegisterComponents(new TypeComponentLoader(typeof(TestScheduledJobHandler)));
-      // 020's REST pieces (Weltetra.WSFramework.Svc.Rest.*) belong to a web host and stay out.
+      // Weltetra.WSFramework.Implementation's REST pieces (Weltetra.WSFramework.Svc.Rest.*) belong to a web host and stay out.
       registry.BeforeRegisterComponentEvent += (r, info) => !info.TypeFullName.StartsWith("Weltetra.WSFramework.Svc.Rest.");
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(JobService).Assembly));
       Registry = registry;

@@ -100,7 +100,7 @@ namespace Backend.Tests
     public string Ping(string text) { return Channel.Ping(text); }
   }
 
-  /// <summary>020's config-driven client: the connection string named after this type gives the
+  /// <summary>Weltetra.WSFramework.Implementation's config-driven client: the connection string named after this type gives the
   /// &lt;client&gt; endpoint (App.config).</summary>
   public class TestPingWcfClient : WcfClient<ITestPing>
   {
@@ -128,8 +128,8 @@ namespace Backend.Tests
 
     private static readonly Lazy<IComponentRegistry> SharedRegistry = new Lazy<IComponentRegistry>(() =>
     {
-      // 021's services, the test's REST service, then 020's REST pieces (the factories look the
-      // others up when they start). 020's timer-driven job services stay out.
+      // Weltetra.WSFramework's services, the test's REST service, then Weltetra.WSFramework.Implementation's REST pieces (the factories look the
+      // others up when they start). Weltetra.WSFramework.Implementation's timer-driven job services stay out.
       var registry = new ComponentRegistry();
       ComponentRegistryStorage.Instance = registry;
       registry.RegisterComponents(new AssemblyComponentLoader(typeof(MetaInfoCacheService).Assembly));

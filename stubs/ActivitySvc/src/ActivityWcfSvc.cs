@@ -1,4 +1,4 @@
-// Stand-in for the user-activity storage server behind IActivitySvc (018); the real server exists
+// Stand-in for the user-activity storage server behind IActivitySvc (Weltetra.TaldeRa.UserActivity.Svc.Interfaces); the real server exists
 // nowhere. It keeps the committed activities in memory for as long as it runs.
 namespace ActivitySvc
 {

@@ -1,4 +1,4 @@
-// Stand-in for the user-activity servers behind IActivitySvc and IRecommendationSvc (018): the
+// Stand-in for the user-activity servers behind IActivitySvc and IRecommendationSvc (Weltetra.TaldeRa.UserActivity.Svc.Interfaces): the
 // binding both endpoints use.
 namespace ActivitySvc
 {

@@ -1,4 +1,4 @@
-// Stand-in for the user-activity servers behind IActivitySvc and IRecommendationSvc (018): the
+// Stand-in for the user-activity servers behind IActivitySvc and IRecommendationSvc (Weltetra.TaldeRa.UserActivity.Svc.Interfaces): the
 // program that hosts both. Setting (appSettings in ActivitySvc.exe.config): BaseAddress, default
 // http://127.0.0.1:8790/. Runs until Enter, end of stdin or Ctrl+C; what it holds is gone then.
 namespace ActivitySvc

@@ -1,4 +1,4 @@
-// Stand-in for the recommendation server behind IRecommendationSvc (018); the real server exists
+// Stand-in for the recommendation server behind IRecommendationSvc (Weltetra.TaldeRa.UserActivity.Svc.Interfaces); the real server exists
 // nowhere. It recommends from the emotion the client sent last.
 namespace ActivitySvc
 {

@@ -1,6 +1,6 @@
-// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (002); the real server exists
-// nowhere. It serves the operations that 003's callers use (013 DocumentAstRcsFactory:
-// GetFilesByTfsIdentifiers, GetFileContent; 015 DocumentServerTagsManager: SearchCodeEntities
+// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (Weltetra.TaldeRa.AstRcs.Svc.Interfaces); the real server exists
+// nowhere. It serves the operations that Weltetra.TaldeRa.AstRcs.Svc.Proxy's callers use (Weltetra.TaldeRa.Tagging.Core.VisualStudio DocumentAstRcsFactory:
+// GetFilesByTfsIdentifiers, GetFileContent; Weltetra.TaldeRa.Tagging.VsExtension DocumentServerTagsManager: SearchCodeEntities
 // through LoadAllPages) plus GetChangeset, from a folder of changesets; every other operation
 // answers with a fault saying it is not supported.
 namespace AstRcsSvc

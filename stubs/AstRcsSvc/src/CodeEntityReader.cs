@@ -1,4 +1,4 @@
-// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (002): its C# import, which
+// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (Weltetra.TaldeRa.AstRcs.Svc.Interfaces): its C# import, which
 // turns a file snapshot into code entities (namespaces, types and their members) with Roslyn.
 namespace AstRcsSvc
 {

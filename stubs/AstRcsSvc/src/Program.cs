@@ -1,4 +1,4 @@
-// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (002): the program that hosts
+// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (Weltetra.TaldeRa.AstRcs.Svc.Interfaces): the program that hosts
 // AstRcsWcfSvc. Settings (appSettings in AstRcsSvc.exe.config): BaseAddress, default
 // http://127.0.0.1:8742/; DataFolder, default Changesets beside the exe; DefaultPageSize, default
 // 50. Runs until Enter, end of stdin or Ctrl+C.

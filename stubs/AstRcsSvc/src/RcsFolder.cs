@@ -1,4 +1,4 @@
-// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (002): its store, read once
+// Stand-in for the AST/RCS code-history server behind IAstRcsWcfSvc (Weltetra.TaldeRa.AstRcs.Svc.Interfaces): its store, read once
 // from a folder of changeset folders (layout: see Program.cs) into the DTOs the service returns.
 namespace AstRcsSvc
 {

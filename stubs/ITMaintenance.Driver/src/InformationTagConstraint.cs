@@ -1,4 +1,4 @@
-// Stand-in for ITMaintenance.Driver (client library of the information-tag service), written from its callers in 006/015; not the original library.
+// Stand-in for ITMaintenance.Driver (client library of the information-tag service), written from its callers in Weltetra.TaldeRa.Core.Itm/015; not the original library.
 using System;
 using System.Runtime.Serialization;
 using ITMaintenance.Driver.ITMServiceReference;

@@ -1,4 +1,4 @@
-// Stand-in for the information-tag (ITM) service behind IITMaintenance, written from its callers in 006/015; not the original server.
+// Stand-in for the information-tag (ITM) service behind IITMaintenance, written from its callers in Weltetra.TaldeRa.Core.Itm/015; not the original server.
 using System;
 using System.Configuration;
 using System.Threading;

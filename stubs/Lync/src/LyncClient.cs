@@ -1,4 +1,4 @@
-// Stand-in for the Lync client SDK (Microsoft.Lync.Model), written from its callers in 016
+// Stand-in for the Lync client SDK (Microsoft.Lync.Model), written from its callers in Weltetra.TaldeRa.UserActivity.App
 // (LyncStatusWatcher.cs); not the vendor's library.
 namespace Microsoft.Lync.Model
 {

@@ -1,4 +1,4 @@
-// Stand-in for MailBee.NET (namespace MailBee.Security), written from its callers in 020
+// Stand-in for MailBee.NET (namespace MailBee.Security), written from its callers in Weltetra.WSFramework.Implementation
 // (Service/MailService.cs, Settings.cs); not the vendor's library.
 namespace MailBee.Security
 {

@@ -1,4 +1,4 @@
-// Stand-in for the tag profile server behind ITagProfileWcfSvc (010): the program that hosts
+// Stand-in for the tag profile server behind ITagProfileWcfSvc (Weltetra.TaldeRa.Tagging.Admin.Interfaces): the program that hosts
 // TagProfileWcfSvc. Settings (appSettings in TagProfileSvc.exe.config): BaseAddress, default
 // http://127.0.0.1:8741/, and DataFolder, default Profiles beside the exe. Runs until Enter,
 // end of stdin or Ctrl+C.

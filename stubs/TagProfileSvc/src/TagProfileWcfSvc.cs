@@ -1,4 +1,4 @@
-// Stand-in for the tag profile server behind ITagProfileWcfSvc (010); the real server exists
+// Stand-in for the tag profile server behind ITagProfileWcfSvc (Weltetra.TaldeRa.Tagging.Admin.Interfaces); the real server exists
 // nowhere. It serves the profiles and line-comment formats kept as XML files in one folder.
 namespace TagProfileSvc
 {

@@ -1,6 +1,6 @@
 // Stand-in for the IDE's Team Foundation extension objects (Microsoft.VisualStudio.TeamFoundation,
-// ...TeamFoundation.VersionControl), written from their callers in 013 (DocumentAstRcsFactory.cs)
-// and 017 (TfsServerProxy.cs); not the vendor's library.
+// ...TeamFoundation.VersionControl), written from their callers in Weltetra.TaldeRa.Tagging.Core.VisualStudio (DocumentAstRcsFactory.cs)
+// and Weltetra.TaldeRa.UserActivity.App.Interfaces (TfsServerProxy.cs); not the vendor's library.
 namespace Microsoft.VisualStudio.TeamFoundation
 {
     /// <summary>

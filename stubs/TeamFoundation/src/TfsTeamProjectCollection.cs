@@ -1,5 +1,5 @@
-// Stand-in for the TFS client (Microsoft.TeamFoundation.Client), written from its callers in 013
-// (DocumentAstRcsFactory.cs) and 017 (TfsServerProxy.cs); not the vendor's library.
+// Stand-in for the TFS client (Microsoft.TeamFoundation.Client), written from its callers in Weltetra.TaldeRa.Tagging.Core.VisualStudio
+// (DocumentAstRcsFactory.cs) and Weltetra.TaldeRa.UserActivity.App.Interfaces (TfsServerProxy.cs); not the vendor's library.
 namespace Microsoft.TeamFoundation.Client
 {
     using System;

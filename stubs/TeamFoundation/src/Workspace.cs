@@ -1,5 +1,5 @@
 // Stand-in for the TFS version-control client (Microsoft.TeamFoundation.VersionControl.Client),
-// written from its callers in 013 (DocumentAstRcsFactory.cs) and 017 (TfsServerProxy.cs); not the
+// written from its callers in Weltetra.TaldeRa.Tagging.Core.VisualStudio (DocumentAstRcsFactory.cs) and Weltetra.TaldeRa.UserActivity.App.Interfaces (TfsServerProxy.cs); not the
 // vendor's library.
 namespace Microsoft.TeamFoundation.VersionControl.Client
 {

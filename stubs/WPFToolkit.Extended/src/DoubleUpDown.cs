@@ -1,5 +1,5 @@
 // Stand-in for the Extended WPF Toolkit's DoubleUpDown (Microsoft.Windows.Controls, assembly
-// WPFToolkit.Extended), written from its callers in 016 (SettingsDialog.xaml(.cs),
+// WPFToolkit.Extended), written from its callers in Weltetra.TaldeRa.UserActivity.App (SettingsDialog.xaml(.cs),
 // RecommendationActions/ImagePopupWindow.xaml(.cs), RecommendationActions/PlayMusicWindow.xaml(.cs));
 // not the vendor's library.
 namespace Microsoft.Windows.Controls
