@@ -15,8 +15,8 @@ namespace Weltetra.TaldeRa.Tagging.Core {
         public override bool Equals(object other) {
             if (other == null || !(other is TagIdKey))
                 return false;
-            var preimage = (TagIdKey)other;
-            return preimage.Creator == this.Creator && preimage.DateCreated == this.DateCreated;
+            var otherKey = (TagIdKey)other;
+            return otherKey.Creator == this.Creator && otherKey.DateCreated == this.DateCreated;
         }
         public override int GetHashCode() {
             return this.Creator.GetHashCode() ^ this.DateCreated.GetHashCode();

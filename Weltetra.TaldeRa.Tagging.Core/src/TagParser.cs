@@ -63,8 +63,8 @@ namespace Weltetra.TaldeRa.Tagging.Core
             if (String.IsNullOrWhiteSpace(commentContent)) { throw new ArgumentException("commentContent is empty or contains only whitespaces"); }
 
             List<TagParseError> parseErrors = new List<TagParseError>();
-            var bntParser = CreateAntlrParser(commentContent, parseErrors);
-            var tagContext = bntParser.tag();
+            var tagGrammarParser = CreateAntlrParser(commentContent, parseErrors);
+            var tagContext = tagGrammarParser.tag();
             // Stops at syntax errors before visiting, because the visitor expects a well-formed
             // tree.
             if (parseErrors.Count != 0)
@@ -114,8 +114,8 @@ namespace Weltetra.TaldeRa.Tagging.Core
 
             List<TagParseError> parseErrors = new List<TagParseError>();
             commentContent = mNewEndTagFormatRegex.Replace(commentContent, "@<");
-            var bntParser = CreateAntlrParser(commentContent, parseErrors);
-            var tagContext = bntParser.endTag();
+            var tagGrammarParser = CreateAntlrParser(commentContent, parseErrors);
+            var tagContext = tagGrammarParser.endTag();
             if (parseErrors.Count != 0)
             {
                 return new EndTagParseResult(parseErrors);
@@ -194,19 +194,19 @@ namespace Weltetra.TaldeRa.Tagging.Core
 
         private TagGrammarParser CreateAntlrParser(string commentContent, List<TagParseError> parseErrors)
         {
-            AntlrInputStream parser = new AntlrInputStream(commentContent);
-            TagGrammarLexer lexer = new TagGrammarLexer(parser);
+            AntlrInputStream inputStream = new AntlrInputStream(commentContent);
+            TagGrammarLexer lexer = new TagGrammarLexer(inputStream);
 
             // Removes ANTLR's default console listener so errors go only into parseErrors.
             lexer.RemoveErrorListeners();
             lexer.AddErrorListener(new TagAntlrParseErrorListener(parseErrors));
             CommonTokenStream tokens = new CommonTokenStream(lexer);
 
-            var bntParser = new TagGrammarParser(tokens);
-            bntParser.RemoveErrorListeners();
-            bntParser.AddErrorListener(new TagAntlrParseErrorListener(parseErrors));
+            var tagGrammarParser = new TagGrammarParser(tokens);
+            tagGrammarParser.RemoveErrorListeners();
+            tagGrammarParser.AddErrorListener(new TagAntlrParseErrorListener(parseErrors));
 
-            return bntParser;
+            return tagGrammarParser;
         }
 
         private StringTagAttributeInfo GetGenericAttribute(string name)

@@ -325,9 +325,9 @@ namespace Weltetra.TaldeRa.Tagging.VsAddIn
 			var documentPath = mDte.ActiveDocument.FullName;
 			try
 			{
-				var wasOpenOrText = string.IsNullOrWhiteSpace(documentPath) == false &&
+				var wasOpened = string.IsNullOrWhiteSpace(documentPath) == false &&
 					await DocumentAstRcsFactory.Instance.TryOpenDocumentAsync(documentPath, documentVersion, mDte);
-				if (wasOpenOrText == false)
+				if (wasOpened == false)
 					MessageBox.Show(Application.Current.MainWindow,
 						"The requested version of the document is not present in AST RCS.", "Not in AST RCS",
 						MessageBoxButton.OK, MessageBoxImage.Hand);

@@ -48,7 +48,7 @@ namespace Weltetra.TaldeRa.Tagging.VsAddIn
 			}
 			catch (Exception ex)
 			{
-				((VisualStudioLogger)TagLogger.Instance).WriteError(string.Format("Cannot search the file '{0}' for errors.", fileName), ex);
+				TagLogger.Instance.WriteError(string.Format("Cannot search the file '{0}' for errors.", fileName), ex);
 			}
 
 			return null;

@@ -24,8 +24,8 @@ namespace Weltetra.TaldeRa.Tagging.VsAddIn
 				var document = projectItem.Document.Object("TextDocument") as TextDocument;
 				if (document != null)
 				{
-					var lineStart = document.StartPoint.CreateEditPoint();
-					var documentContent = lineStart.GetText(document.EndPoint);
+					var documentStart = document.StartPoint.CreateEditPoint();
+					var documentContent = documentStart.GetText(document.EndPoint);
 					// An empty or whitespace-only buffer gives no reader, so that document is
 					// skipped. Any failure while copying the text also gives null.
 					if (string.IsNullOrWhiteSpace(documentContent) == false)

@@ -286,7 +286,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
         /// </summary>
         public override string TypeDisplayName
         {
-            get { return ((object)Tag).GetType().Name; }
+            get { return Tag.GetType().Name; }
         }
 
         /// <summary>

@@ -93,9 +93,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
 			if(TagParserCache.Instance.ActiveProfileTagParser == null || this.CommentProcessor == null)
 				return null;
 
-			TagParseStream tagParseStream = new TagParseStream(this.CommentProcessor, TagParserCache.Instance.ActiveProfileTagParser);
-
-			return tagParseStream;
+			return new TagParseStream(this.CommentProcessor, TagParserCache.Instance.ActiveProfileTagParser);
 		}
 
 		#region IDisposable 
@@ -139,8 +137,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
 
 			// True only when the processor instance was replaced, including a change to or from
 			// null.
-			bool value = this.CommentProcessor != oldCommentProcessor;
-			return value;
+			return this.CommentProcessor != oldCommentProcessor;
 		}
 
 		private void Document_FileActionOccurred(object sender, TextDocumentFileActionEventArgs e) {
@@ -179,8 +176,6 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
 		#region Private Methods 
 
 		private async void UpdateTagInfoAsync() {
-			Func<DocumentTagInfo> getDocumentTagInfo = null;
-
 			Guid updateTagInfoRunId = Guid.NewGuid();
 			// The snapshot is taken on the calling thread so the background parse reads one
 			// immutable version of the text while editing continues.
@@ -196,7 +191,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension {
 				// we don't have a reliable way of checking whether a previous call that is currently executing has been finished,
 				// so we can't cancel it.  instead, every call is executed and only the result of the latest call is applied.
 
-				DocumentTagInfo docTagInfo = await Task.Run(getDocumentTagInfo ?? (getDocumentTagInfo = () => this.GetDocumentTagInfo(snapshot, tagParseStream, updateTagInfoRunId)));
+				DocumentTagInfo docTagInfo = await Task.Run(() => this.GetDocumentTagInfo(snapshot, tagParseStream, updateTagInfoRunId));
 
 				// Every call parses to completion because a running parse cannot be cancelled.
 				// Only the run whose id is still the latest may publish, so a slow older parse

@@ -102,14 +102,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
                 })
                 .OrderBy(e => e.desiredTop)
                 .ThenBy(e => e.spanBounds.RenderBottomInViewport)
-                .ThenBy(e => ((AbstractInformationTag)e.serverTag.Tag).Generated.Ticks)
-                .Select(e => new
-                {
-                    e.tagContainer,
-                    e.serverTag,
-                    e.spanBounds,
-                    e.desiredTop
-                });
+                .ThenBy(e => ((AbstractInformationTag)e.serverTag.Tag).Generated.Ticks);
             double top = 0;
             foreach (var tagContainerWithDimensions in tags)
             {

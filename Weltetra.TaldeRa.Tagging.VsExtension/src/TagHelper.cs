@@ -124,8 +124,7 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
             {
                 if (lineText[i] != ' ')
                 {
-                    int commentStart = line.Start.Position + i;
-                    return commentStart;
+                    return line.Start.Position + i;
                 }
             }
 
