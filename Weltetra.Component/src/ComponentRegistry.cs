@@ -563,23 +563,23 @@ Failed to find constructor with argument(s) of type(s) <{2}>",
                 int sidx = FindSubscriberInfo(subscriber, method, subjectTypes);
                 if (sidx != -1)
                 {
-                    string s = "";
+                    string methodParamTypesInfo = "";
                     for (int i = 0; i < pInfos.Length; i++)
                     {
-                        if (s.Length > 0) s += ", ";
-                        s += pInfos[i].ParameterType.FullName;
+                        if (methodParamTypesInfo.Length > 0) methodParamTypesInfo += ", ";
+                        methodParamTypesInfo += pInfos[i].ParameterType.FullName;
                     }
-                    string st = "";
+                    string subjectTypesInfo = "";
                     for (int i = 0; i < subjectTypes.Length; i++)
                     {
-                        if (st.Length > 0) st += ", ";
-                        st += subjectTypes[i].FullName;
+                        if (subjectTypesInfo.Length > 0) subjectTypesInfo += ", ";
+                        subjectTypesInfo += subjectTypes[i].FullName;
                     }
                     throw new SubscribeError(String.Format(@"Instance of type <{0}> is allready subscribed.
 Method name: <{1}>
 Method parameter(s) type(s): <{2}>
 Subject(s) type(s): <{3}>",
-                        subscriber.GetType().FullName, method.Name, s, st));
+                        subscriber.GetType().FullName, method.Name, methodParamTypesInfo, subjectTypesInfo));
                 }
                 m_subscribers.Add(new SubscriberInfo()
                 {
@@ -1260,26 +1260,22 @@ Second Component Name found by query: ""{5}""",
 
         public IList<T> GetServices<T>() where T : class
         {
-            IList<T> services = GetServices<T>(null, null, false);
-            return services;
+            return GetServices<T>(null, null, false);
         }
 
         public IList<T> GetServices<T>(Type[] categories) where T : class
         {
-            IList<T> services = GetServices<T>(categories, null, false);
-            return services;
+            return GetServices<T>(categories, null, false);
         }
 
         public IList<T> GetServices<T>(Type[] categories, string alias) where T : class
         {
-            IList<T> services = GetServices<T>(categories, alias, false);
-            return services;
+            return GetServices<T>(categories, alias, false);
         }
 
         public IList<T> GetServices<T>(Type[] categories, string alias, bool requireAllCategories) where T : class
         {
-            IList<T> services = GetServicesHelper<T>(categories, alias, requireAllCategories);
-            return services;
+            return GetServicesHelper<T>(categories, alias, requireAllCategories);
         }
 
         protected IList<T> GetServicesHelper<T>(Type[] categories, string alias, bool requireAllCategories) where T : class

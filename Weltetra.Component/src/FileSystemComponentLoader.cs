@@ -93,8 +93,7 @@ namespace Weltetra.Component
         /// <returns>assembly</returns>
         public virtual Assembly LoadAssembly(String folderOrFilePath)
         {
-            Assembly assembly = Assembly.LoadFrom(folderOrFilePath);
-            return assembly;
+            return Assembly.LoadFrom(folderOrFilePath);
         }
 
         public string GUID

@@ -433,8 +433,7 @@ namespace Weltetra.Component
             ITypeMetaInfo ti = this.ParentMetaInfo as ITypeMetaInfo;
             // Gets metadata for the generic arguments of the property's type through the parent's
             // cache, so results stay consistent with other lookups made through that cache.
-            IList<ITypeMetaInfo> res = ti.MetaInfoCache.GetGenericTypeArgumentsMetaInfo(pi.PropertyType);
-            return res;
+            return ti.MetaInfoCache.GetGenericTypeArgumentsMetaInfo(pi.PropertyType);
 
         }
     }

@@ -69,8 +69,7 @@ namespace Weltetra.Component
 
         public virtual ITypeMetaInfo CreateTypeMetaInfo(Type typeToResolve)
         {
-            ITypeMetaInfo typeMetaInfo = new TypeMetaInfo(this, typeToResolve);
-            return typeMetaInfo;
+            return new TypeMetaInfo(this, typeToResolve);
         }
 
         /// <summary>

@@ -48,8 +48,7 @@ namespace Weltetra.Component
             ITypeMetaInfo parentTypeMetaInfo = this.ParentMetaInfo as ITypeMetaInfo;
 
 
-            ITypeMetaInfo returnTypeMetaInfo = parentTypeMetaInfo.MetaInfoCache.GetTypeMetaInfo(methodInfo.ReturnType);
-            return returnTypeMetaInfo;
+            return parentTypeMetaInfo.MetaInfoCache.GetTypeMetaInfo(methodInfo.ReturnType);
         }
 
         public IList<ITypeMetaInfo> GetReturnTypeGenericArgumentsMetaInfo()
@@ -59,8 +58,7 @@ namespace Weltetra.Component
 
             // Yields an empty list when the return type is not generic or none of its arguments
             // are resolvable.
-            IList<ITypeMetaInfo> returnTypeGenericArgsMetaInfo = parentTypeMetaInfo.MetaInfoCache.GetGenericTypeArgumentsMetaInfo(methodInfo.ReturnType);
-            return returnTypeGenericArgsMetaInfo;
+            return parentTypeMetaInfo.MetaInfoCache.GetGenericTypeArgumentsMetaInfo(methodInfo.ReturnType);
         }
 
 

@@ -35,14 +35,12 @@ namespace Weltetra.Component
         /// </summary>
         public virtual IPropertyMetaInfo CreatePropertyMetaInfo(MetaInfoResolver.MemberAttributesInfo memberAttributesInfo)
         {
-            IPropertyMetaInfo propertyMetaInfo = new PropertyMetaInfo(this, memberAttributesInfo);
-            return propertyMetaInfo;
+            return new PropertyMetaInfo(this, memberAttributesInfo);
         }
 
         public virtual IMethodMetaInfo CreateMethodMetaInfo(MetaInfoResolver.MemberAttributesInfo memberAttributesInfo)
         {
-            IMethodMetaInfo methodMetaInfo = new MethodMetaInfo(this, memberAttributesInfo);
-            return methodMetaInfo;
+            return new MethodMetaInfo(this, memberAttributesInfo);
         }
 
 

@@ -93,8 +93,7 @@ namespace Weltetra.Component
         public static TypeDefinition GetTypeDefinition(Type type)
         {
             ModuleDefinition md = ModuleDefinition.ReadModule(type.Assembly.Location);
-            TypeDefinition td = md.GetAllTypes().First(t => t.FullName == Utils.FullNameFromReflectionToCecil(type));
-            return td;
+            return md.GetAllTypes().First(t => t.FullName == Utils.FullNameFromReflectionToCecil(type));
         }
 
         public static bool TryGetCustomAttribute(TypeDefinition typeDef, Type attributeType, out CustomAttribute result)

@@ -174,8 +174,7 @@ namespace Weltetra.Gems.Trace
             // With no validation handler, schema errors throw while the document is read, so they
             // surface inside LoadConfiguration, not here.
             settings.ValidationType = ValidationType.Schema;
-            XmlReader reader = XmlReader.Create(mCfgFile, settings);
-            return reader;
+            return XmlReader.Create(mCfgFile, settings);
         }
 
         /// <summary>

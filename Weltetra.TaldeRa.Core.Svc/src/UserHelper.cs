@@ -36,9 +36,9 @@ namespace Weltetra.TaldeRa.Core.Svc
 				ds.PropertiesToLoad.Add("displayName");
 				SearchResult result = ds.FindOne();
 				if (result == null) return null;
-				ResultPropertyValueCollection result2 = result.Properties["displayName"];
-				if (result2.Count == 0) return null;
-				return result2[0].ToString();
+				ResultPropertyValueCollection displayNames = result.Properties["displayName"];
+				if (displayNames.Count == 0) return null;
+				return displayNames[0].ToString();
 			}
 
 		}

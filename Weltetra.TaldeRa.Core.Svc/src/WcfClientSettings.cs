@@ -76,8 +76,8 @@ namespace Weltetra.TaldeRa.Core.Svc
 					bindingHttp.Security = this.SecurityMode.CreateBasicHttpSecurity();
 					bindingHttp.UseDefaultWebProxy = !this.BypassProxy;
 					// buffers to maximum sizes
-					bindingHttp.MaxBufferPoolSize = 2147483647L;
-					bindingHttp.MaxReceivedMessageSize = 2147483647L;
+					bindingHttp.MaxBufferPoolSize = Int32.MaxValue;
+					bindingHttp.MaxReceivedMessageSize = Int32.MaxValue;
 					bindingHttp.MaxBufferSize = Int32.MaxValue;
 					return bindingHttp;
 				default:

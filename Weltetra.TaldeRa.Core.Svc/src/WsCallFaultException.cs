@@ -46,11 +46,10 @@ namespace Weltetra.TaldeRa.Core.Svc
 			// fault info to string
 			if (fault.HasDetail)
 			{
-				using (var memento = fault.GetReaderAtDetailContents())
+				using (var detailReader = fault.GetReaderAtDetailContents())
 				{
-					var detail = memento.ReadInnerXml();
-					var message = ex.Message + " Detail = " + detail;
-					return message;
+					var detail = detailReader.ReadInnerXml();
+					return ex.Message + " Detail = " + detail;
 				}
 			}
 			return ex.Message;

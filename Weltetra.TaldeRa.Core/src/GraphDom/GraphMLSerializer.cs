@@ -109,10 +109,10 @@ namespace Weltetra.TaldeRa.Core.GraphDom
                 ? graph.Nodes.Select(node => node.GetType()).Distinct() 
                 : graph.Relations.Select(relation => relation.GetType()).Distinct();
 
-            foreach (Type nodeType in valueTypes)
+            foreach (Type elementType in valueTypes)
             {
-                var nodePropertyValueWriters = new List<PropertyValueWriter>();
-                foreach (PropertyAccessor propertyAccessor in TypeAccessorProvider.GetTypeAccessor(nodeType).PropertyAccessors)
+                var elementPropertyValueWriters = new List<PropertyValueWriter>();
+                foreach (PropertyAccessor propertyAccessor in TypeAccessorProvider.GetTypeAccessor(elementType).PropertyAccessors)
                 {
                     var typeName = GetGraphMLAttributeTypeName(propertyAccessor.PropertyInfo);
                     // Properties of other types, such as collections or node references, are left
@@ -124,12 +124,12 @@ namespace Weltetra.TaldeRa.Core.GraphDom
                         if (definedAttributes.Add(id))
                             WriteGraphMLAttributeDefinition(id, domain, id, typeName, writer);
 
-                        nodePropertyValueWriters.Add(new PropertyValueWriter(propertyAccessor, id));
+                        elementPropertyValueWriters.Add(new PropertyValueWriter(propertyAccessor, id));
                     }
                 }
                 // Each concrete type is looked up here by WritePropertyValues; a type with no
                 // supported properties still gets an empty list.
-                propertyValueWriters.Add(nodeType, nodePropertyValueWriters);
+                propertyValueWriters.Add(elementType, elementPropertyValueWriters);
             }
         }
         private String GetGraphMLAttributeTypeName(PropertyInfo propertyInfo)

@@ -135,7 +135,7 @@ namespace Weltetra.TaldeRa.Core.GraphDom
 		/// </summary>
 		public void ReapplyNodeFilter()
 		{
-			var mustKeep = new HashSet<INode>();
+			var mustSkip = new HashSet<INode>();
 			// This walks backwards so that RemoveAt(i) only shifts items that have already been
 			// visited.
 			for (Int32 i = this.Nodes.Count - 1; i >= 0; i--)
@@ -151,13 +151,13 @@ namespace Weltetra.TaldeRa.Core.GraphDom
 				// Every node examined goes into the set, whether it was kept or removed. The pass
 				// below then only tests nodes the view did not hold before. Removed nodes failed
 				// the filter, so they need no second look.
-				mustKeep.Add(node);
+				mustSkip.Add(node);
 			}
 
 			// generate nodes that pass the filter
 			foreach (var node in this.InnerGraph.Nodes)
 			{
-				if (!mustKeep.Contains(node))
+				if (!mustSkip.Contains(node))
 				{
 					if (this.MeetsNodeFilter(node))
 					{

@@ -14,11 +14,11 @@ namespace Weltetra.TaldeRa.Core.Reflection
 		public static Type GetBaseDeclaringType(this PropertyInfo propertyInfo)
 		{
 			MethodInfo[] accessors = propertyInfo.GetAccessors(true);
-			MethodInfo setMethod = accessors[0];
+			MethodInfo firstAccessor = accessors[0];
 
 			// GetBaseDefinition follows overrides back to the first declaration. For a non-virtual
 			// accessor it returns the accessor itself, giving the property's own declaring type.
-			MethodInfo baseMethod = setMethod.GetBaseDefinition();
+			MethodInfo baseMethod = firstAccessor.GetBaseDefinition();
 			return baseMethod.DeclaringType;
 		}
 	}

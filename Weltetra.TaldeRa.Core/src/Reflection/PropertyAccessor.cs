@@ -31,7 +31,7 @@ namespace Weltetra.TaldeRa.Core.Reflection
 
 			PropertyInfo = propertyInfo;
 
-			var baseDeclaringType = propertyInfo.DeclaringType;
+			var declaringType = propertyInfo.DeclaringType;
 			var objParam = Expression.Parameter(typeof(object), "obj");
 			var valueParam = Expression.Parameter(typeof(object), "value");
 			// value is converted to the property type on each set; for a value-type property, a
@@ -39,7 +39,7 @@ namespace Weltetra.TaldeRa.Core.Reflection
 			var convertedValueExpr = Expression.Convert(valueParam, propertyInfo.PropertyType);
 			// An obj that is not of the declaring type makes the delegate throw
 			// InvalidCastException.
-			var convertedObjExpr = Expression.Convert(objParam, baseDeclaringType);
+			var convertedObjExpr = Expression.Convert(objParam, declaringType);
 
 			if (propertyInfo.GetIndexParameters().Length == 0)
 			{

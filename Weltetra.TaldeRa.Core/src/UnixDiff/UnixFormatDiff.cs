@@ -155,14 +155,14 @@ namespace Weltetra.TaldeRa.Core.UnixDiff
                         var beforeLineCnt = oldTo - oldFrom + 1;
                         var afterLineCnt = newTo - newFrom + 1;
 
-                        List<string> linesFromStart = null;
-                        List<string> linesAfterChange = null;
+                        List<string> beforeLines = null;
+                        List<string> afterLines = null;
                         
                         // Only Delete and Change carry old lines; Change must then have a "---"
                         // line before its new lines.
                         if (DiffChangeType.Add != changeType)
                         {
-                            linesFromStart = this.ReadChangeContentLines(reader, beforeLineCnt);
+                            beforeLines = this.ReadChangeContentLines(reader, beforeLineCnt);
 
                             if (DiffChangeType.Change == changeType)
                             {
@@ -174,11 +174,11 @@ namespace Weltetra.TaldeRa.Core.UnixDiff
 
                         if (DiffChangeType.Delete != changeType)
                         {
-                            linesAfterChange = this.ReadChangeContentLines(reader, afterLineCnt);
+                            afterLines = this.ReadChangeContentLines(reader, afterLineCnt);
                         }
 
 
-                        codeChanges.Add(new DiffChange(ParseChangeType(match.Groups["ChangeType"].Value[0]), oldFrom, oldTo, newFrom, newTo, linesFromStart, linesAfterChange));
+                        codeChanges.Add(new DiffChange(ParseChangeType(match.Groups["ChangeType"].Value[0]), oldFrom, oldTo, newFrom, newTo, beforeLines, afterLines));
                     }
                     // Lines that are neither commands nor consumed as content are skipped.
                     readLine = reader.ReadLine();

@@ -24,8 +24,7 @@ namespace Weltetra.TaldeRa.Core.Wpf {
 				// ContainerFromItem below finds nothing for a level that was just expanded.
 				parentTreeViewItem.UpdateLayout();
 			}
-			TreeViewItem item2 = (TreeViewItem)parentTreeViewItem.ItemContainerGenerator.ContainerFromItem(item);
-			return item2;
+			return (TreeViewItem)parentTreeViewItem.ItemContainerGenerator.ContainerFromItem(item);
 		}
 
 		/// <summary>

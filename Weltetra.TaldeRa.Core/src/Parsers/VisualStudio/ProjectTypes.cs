@@ -83,11 +83,11 @@ namespace Weltetra.TaldeRa.Core.Parsers.VisualStudio
 			Type projectTypeType = typeof(ProjectType);
 			// GetFields returns only public fields, so the private dictionary is never visited.
 			// The type check skips any other public field.
-			foreach (var pi in typeof(ProjectTypes).GetFields())
+			foreach (var field in typeof(ProjectTypes).GetFields())
 			{
-				if (pi.FieldType == projectTypeType)
+				if (field.FieldType == projectTypeType)
 				{
-					ProjectType pt = (ProjectType)pi.GetValue(null);
+					ProjectType pt = (ProjectType)field.GetValue(null);
 					if (!string.IsNullOrWhiteSpace(pt.Guid))
 					{
 						// Keys are trimmed and lower-cased to match GetProjectType. Two fields

@@ -27,7 +27,7 @@ namespace Weltetra.TaldeRa.Core.Parsers.VisualStudio
 				var projectName = m.Groups["ProjectName"].Value;
 				var projectFileName = m.Groups["ProjectFileName"].Value;
 				var projectGuid = m.Groups["ProjectGuid"].Value;
-				var projectTypeGuid = ProjectTypes.GetProjectType(m.Groups["ProjectTypeGuid"].Value);
+				var projectType = ProjectTypes.GetProjectType(m.Groups["ProjectTypeGuid"].Value);
 
 				// Relative paths are combined with the solution's directory; ".." parts are kept,
 				// not normalised.
@@ -36,7 +36,7 @@ namespace Weltetra.TaldeRa.Core.Parsers.VisualStudio
 					projectFileName = Path.Combine(directoryName, projectFileName);
 				}
 
-				projects.Add(new SolutionProjectInfo(projectName, projectFileName, projectGuid, projectTypeGuid));
+				projects.Add(new SolutionProjectInfo(projectName, projectFileName, projectGuid, projectType));
 			}
 
 			return new SolutionInfo(solutionFileName, projects);
