@@ -35,8 +35,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.Interfaces
                 throw new ArgumentException(string.Format("Invalid path '{0}' syntax - unable to parse root project", path));
             }
 
-            var result = "$/" + projectMatch.Groups["Project"].Value;
-            return result;
+            return "$/" + projectMatch.Groups["Project"].Value;
         }
 
         public static string EnsureTfsUriWithoutDefaultCollection(string tfsUri)

@@ -65,10 +65,10 @@ namespace Weltetra.TaldeRa.UserActivity.App
 						// A failing watcher is only logged. The others still run, and its state is
 						// left out.
 						try {
-							var n = w.OnActivityFinishing();
-                            if (n != null)
+							var state = w.OnActivityFinishing();
+                            if (state != null)
                             {
-                                ActivityCache.Instance.CurrentActivity.States.Add(n);
+                                ActivityCache.Instance.CurrentActivity.States.Add(state);
                             }
 						}
 						catch (Exception ex) {

@@ -56,7 +56,7 @@ namespace Weltetra.TaldeRa.UserActivity.App
             catch (Exception ex)
             {
                 AppTracer.Instance.WriteError(ex);
-                RestValues();
+                ResetValues();
             }
             finally
             {
@@ -110,7 +110,7 @@ namespace Weltetra.TaldeRa.UserActivity.App
             }
         }
 
-        private void RestValues()
+        private void ResetValues()
         {
             mCpuPeak = 0;
             mCpuSum = 0;
@@ -144,7 +144,7 @@ namespace Weltetra.TaldeRa.UserActivity.App
                     mMemPerformanceCounter = null;
                 }
 
-                RestValues();
+                ResetValues();
             }
         }
 
@@ -164,7 +164,7 @@ namespace Weltetra.TaldeRa.UserActivity.App
                                   AvgMemUsage = (byte)(mMemSum/mSampleCnt) 
                                   };
 
-                RestValues();                
+                ResetValues();                
             }
             return hwUsage;
         }

@@ -237,8 +237,7 @@ using System;
                 var rec = GetSupportedRecommendations();
                 enabledActions.Clear();
                 foreach(var st in rec){
-                    var actionlist = GetActions(st);
-                    enabledActions[st] = actionlist;
+                    enabledActions[st] = GetActions(st);
                 }
             }
             catch (Exception)

@@ -47,8 +47,7 @@ namespace Weltetra.TaldeRa.UserActivity.Svc.Interfaces
 		{
 			if (writer == null) throw new ArgumentNullException("writer");
 			// write start position
-			MousePosDto posStart = StartPos;
-			posStart.Write(writer);
+			StartPos.Write(writer);
 			// write end position
 			EndPos.Write(writer);
 			// write move duration
@@ -75,8 +74,7 @@ namespace Weltetra.TaldeRa.UserActivity.Svc.Interfaces
 			:base(reader)
 		{
 			// Only one byte is stored, so enum values above 255 cannot round-trip.
-			int tmp = reader.ReadByte();
-			MouseButton = (MouseButtonTypeEnum)tmp;
+			MouseButton = (MouseButtonTypeEnum)reader.ReadByte();
 		}
 
 		/// <summary>
