@@ -115,8 +115,7 @@ namespace Weltetra.WSFramework.Entity {
 
 
         protected System.Type GetInterfaceFromProperty(string propName) {
-            System.Type t = GetType().GetInterface("I" + propName);
-            return t;
+            return GetType().GetInterface("I" + propName);
         }
 
 
@@ -140,10 +139,9 @@ namespace Weltetra.WSFramework.Entity {
         }
 
         public static TAttribute GetTypeCustomAttribute<TAttribute>(Type type) where TAttribute : Attribute {
-            TAttribute[] attreqq = (TAttribute[])type.GetCustomAttributes(typeof(TAttribute), true);
-            if (attreqq != null && attreqq.Length > 0) {
-                TAttribute attr = attreqq[0];
-                return attr;
+            TAttribute[] attrs = (TAttribute[])type.GetCustomAttributes(typeof(TAttribute), true);
+            if (attrs != null && attrs.Length > 0) {
+                return attrs[0];
             }
             return null;
         }
@@ -153,10 +151,9 @@ namespace Weltetra.WSFramework.Entity {
         }
 
         public static TAttribute GetCustomAttribute<TAttribute>(ICustomAttributeProvider source) where TAttribute : Attribute {
-            TAttribute[] attreqq = (TAttribute[])source.GetCustomAttributes(typeof(TAttribute), true);
-            if (attreqq != null && attreqq.Length > 0) {
-                TAttribute attr = attreqq[0];
-                return attr;
+            TAttribute[] attrs = (TAttribute[])source.GetCustomAttributes(typeof(TAttribute), true);
+            if (attrs != null && attrs.Length > 0) {
+                return attrs[0];
             }
             return null;
         }
@@ -454,7 +451,7 @@ namespace Weltetra.WSFramework.Entity {
                     }
                     Component.Interfaces.ITypeMetaInfo et = genericTypes[0];
 
-                    PropertyInfo srcchild = (srcmi.DeclaringType as Type).GetProperty(srcprop.Name);
+                    PropertyInfo srcchild = srcmi.DeclaringType.GetProperty(srcprop.Name);
                     if (IsSpecified(source, srcchild)) {
                         object children = srcchild.GetValue(source, new object[] { });
 
@@ -468,7 +465,7 @@ namespace Weltetra.WSFramework.Entity {
                     }
                 }
                 else if (typeof(IMetaInterface).IsAssignableFrom(parentProp.PropertyType)) {
-                    PropertyInfo srcchild = (srcmi.DeclaringType as Type).GetProperty(srcprop.Name);
+                    PropertyInfo srcchild = srcmi.DeclaringType.GetProperty(srcprop.Name);
                     if (IsSpecified(source, srcchild)) {
                         object child = srcchild.GetValue(source, new object[] { });
                         if (child != null) {
@@ -573,9 +570,9 @@ namespace Weltetra.WSFramework.Entity {
                     }
 
                     if (et != null) {
-                        PropertyInfo srcChildren = (srcmi.DeclaringType as Type).GetProperty(srcprop.Name);
+                        PropertyInfo srcChildren = srcmi.DeclaringType.GetProperty(srcprop.Name);
                         if (IsSpecified(source, srcChildren)) {
-                            PropertyInfo dstServiceChildren = (dstmi.DeclaringType as Type).GetProperty(destProp.Name);
+                            PropertyInfo dstServiceChildren = dstmi.DeclaringType.GetProperty(destProp.Name);
                             object children = srcChildren.GetValue(source, new object[] { });
 
                             if (children != null && children is IList) {
@@ -587,15 +584,15 @@ namespace Weltetra.WSFramework.Entity {
                                 dstServiceChildren.SetValue(dest, dstc, new object[] { });
                                 int index = 1;
                                 foreach (object src in srcs) {
-                                    object extraObject = Activator.CreateInstance(et.DeclaringType as Type);
-                                    dstc.Add(extraObject);
+                                    object destChild = Activator.CreateInstance(et.DeclaringType);
+                                    dstc.Add(destChild);
 
                                     string tmpinstpath = null;
                                     if (setInstancePath) {
                                         tmpinstpath = string.Format("{0}[{1}]", instPath, index.ToString());
                                     }
 
-                                    CopyTreeRecursive(src, extraObject, flatList, nsPrefix, tmpinstpath, setInstancePath, lookupEnumValues);
+                                    CopyTreeRecursive(src, destChild, flatList, nsPrefix, tmpinstpath, setInstancePath, lookupEnumValues);
                                     index++;
                                 }
                             }
@@ -608,14 +605,14 @@ namespace Weltetra.WSFramework.Entity {
                     }
                     else if (typeof(IMetaInterface).IsAssignableFrom(childProp.PropertyType)) {
                         et = destProp.GetPropertyTypeMetaInfo();
-                        PropertyInfo srcchild = (srcmi.DeclaringType as Type).GetProperty(srcprop.Name);
+                        PropertyInfo srcchild = srcmi.DeclaringType.GetProperty(srcprop.Name);
                         if (IsSpecified(source, srcchild)) {
                             object child = srcchild.GetValue(source, new object[] { });
                             if (child != null) {
-                                PropertyInfo dstchild = (dstmi.DeclaringType as Type).GetProperty(destProp.Name);
-                                object extraObject = Activator.CreateInstance(et.DeclaringType as Type);
-                                dstchild.SetValue(dest, extraObject, new object[] { });
-                                CopyTreeRecursive(child, extraObject, flatList, nsPrefix, instPath, setInstancePath, lookupEnumValues);
+                                PropertyInfo dstchild = dstmi.DeclaringType.GetProperty(destProp.Name);
+                                object destChild = Activator.CreateInstance(et.DeclaringType);
+                                dstchild.SetValue(dest, destChild, new object[] { });
+                                CopyTreeRecursive(child, destChild, flatList, nsPrefix, instPath, setInstancePath, lookupEnumValues);
                             }
                         }
                     }
@@ -648,7 +645,7 @@ namespace Weltetra.WSFramework.Entity {
             }
 
             T ret = new T();
-            List<object> formaList = new List<object>();
+            List<object> flatItems = new List<object>();
             string instnacePath = null;
             string nsPrefix = null;
 
@@ -659,8 +656,8 @@ namespace Weltetra.WSFramework.Entity {
                 instnacePath = string.Format("/{0}:{1}", nsPrefix, xmlroot.ElementName);
             }
 
-            CopyTreeRecursive(source, ret, formaList, nsPrefix, instnacePath, setInstancePath, lookupEnumValues);
-            flatList = formaList;
+            CopyTreeRecursive(source, ret, flatItems, nsPrefix, instnacePath, setInstancePath, lookupEnumValues);
+            flatList = flatItems;
             return ret;
         }
 
@@ -674,8 +671,7 @@ namespace Weltetra.WSFramework.Entity {
             if (props.Length != 1) {
                 throw new ArgumentException(string.Format("Property interface {0} must contain exactly one property", propertyInterface.FullName));
             }
-            PropertyInfo pinfo = props[0];
-            return pinfo;
+            return props[0];
         }
 
         public static PropertyInfo GetPropertyFromPropertyInterface(object source, Type propertyInterface) {
@@ -727,9 +723,7 @@ namespace Weltetra.WSFramework.Entity {
             if (ret == null) {
 				return true;
             }
-            bool specified = (bool)ret.GetValue(source, new object[] { });
-
-            return specified;
+            return (bool)ret.GetValue(source, new object[] { });
         }
 
         #region Spojka kvoli zachovaniu spatej kompatibility 
@@ -740,8 +734,7 @@ namespace Weltetra.WSFramework.Entity {
             if(specProperty == null) {
                 return true;
             }
-            bool specified = (bool)specProperty.GetValue(source, new object[] { });
-            return specified;
+            return (bool)specProperty.GetValue(source, new object[] { });
         }
         #endregion
 
@@ -814,15 +807,15 @@ namespace Weltetra.WSFramework.Entity {
             IEnumerable source1 = sources[0];
             List<T> ret = new List<T>();
             foreach (var item1 in source1) {
-                T lreteszt = new T();
-                lreteszt.CopyFrom(item1);
+                T merged = new T();
+                merged.CopyFrom(item1);
 
                 foreach (IEnumerator iter in iters) {
                     if (iter.MoveNext()) {
-                        lreteszt.CopyFrom(iter.Current);
+                        merged.CopyFrom(iter.Current);
                     }
                 }
-                ret.Add(lreteszt);
+                ret.Add(merged);
             }
             return ret;
         }
@@ -1077,10 +1070,10 @@ namespace Weltetra.WSFramework.Entity {
         /// or differs from parentId by Equals.
         /// </summary>
         public void CheckReferenceProperty<TFk>(object parentId) {
-            object v1 = GetReferencePropertyId<TFk>();
-            if (v1 != null) {
-                if (!v1.Equals(parentId)) {
-                    throw new Exception(string.Format("Reference property '{0}' has different value '{1}' from parent value '{2}'", typeof(TFk).FullName, v1.ToString(), parentId.ToString()));
+            object referenceId = GetReferencePropertyId<TFk>();
+            if (referenceId != null) {
+                if (!referenceId.Equals(parentId)) {
+                    throw new Exception(string.Format("Reference property '{0}' has different value '{1}' from parent value '{2}'", typeof(TFk).FullName, referenceId.ToString(), parentId.ToString()));
                 }
             }
             else {
@@ -1408,7 +1401,7 @@ namespace Weltetra.WSFramework.Entity {
                             // equals the property type. For example, an int default does not go
                             // onto an int? property.
                             if(!this.IsSpecified(this.GetType().GetProperty(mi.Name)) || this.GetProperty(mi.Name)==null){                                
-                                if(0 == dfltAttr.SpecialValue)
+                                if(DefaultSpecialValueEnum.None == dfltAttr.SpecialValue)
                                     if ((mi.DeclaringMember as PropertyInfo).PropertyType == dfltAttr.Value.GetType()){
                                         this.SetProperty(mi.Name, dfltAttr.Value);
                                     }                                                              

@@ -34,8 +34,7 @@ namespace Weltetra.WSFramework.Service
         public override ITypeMetaInfo CreateTypeMetaInfo(Type typeToResolve)
         {
             // Each type the cache resolves gets a WFTypeMetaInfo.
-            ITypeMetaInfo result = new WFTypeMetaInfo(this, typeToResolve);                                    
-            return result;
+            return new WFTypeMetaInfo(this, typeToResolve);
         }
 
     }

@@ -103,8 +103,8 @@ namespace Weltetra.WSFramework.Svc
             var container = ComponentRegistryStorage.Instance;                        
             foreach (var item in container.QueryComponentsInfo(typeof(IRestLinkHrefTemplateParam)))
             {                        
-                var textKeyword = container.GetComponent<IRestLinkHrefTemplateParam>(item.GUID);
-                mHrefTemplateParams.Add(textKeyword.Name, textKeyword);
+                var templateParam = container.GetComponent<IRestLinkHrefTemplateParam>(item.GUID);
+                mHrefTemplateParams.Add(templateParam.Name, templateParam);
             }
 
         }

@@ -50,8 +50,7 @@ namespace Weltetra.WSFramework.Svc
             }
             // The SOAP Action header stands in for the method name, so serviceOperation is not
             // used here.
-            string methodName = OperationContext.Current.IncomingMessageHeaders.Action;
-            return methodName;
+            return OperationContext.Current.IncomingMessageHeaders.Action;
         }
 
         string IWcfOperationTracingInfoProvider.GetPrincipal()

@@ -48,8 +48,8 @@ namespace Weltetra.WSFramework.Svc
             // The item validator is looked up by component name on every call. It decides what is
             // valid for each operation.
             var entityClassName = "Weltetra.BRADETRA.APPGTI.Core.Svc.Impl.CollectionValidator";
-            var componentInfo = ((Weltetra.Component.Interfaces.IComponentAPI)ComponentRegistryStorage.Instance).QueryComponentInfoByName(entityClassName);
-            IWSCollectionItemValidator collectionValidatorService = ((Weltetra.Component.Interfaces.IComponentAPI)ComponentRegistryStorage.Instance).GetComponent<IWSCollectionItemValidator>(componentInfo.GUID);
+            var componentInfo = ComponentRegistryStorage.Instance.QueryComponentInfoByName(entityClassName);
+            IWSCollectionItemValidator collectionValidatorService = ComponentRegistryStorage.Instance.GetComponent<IWSCollectionItemValidator>(componentInfo.GUID);
 
             // Insert
             if (entity.GetProperty("Id") == null)
@@ -110,8 +110,8 @@ namespace Weltetra.WSFramework.Svc
             var posibleToGet = GetMergeValidGroupByRole(optionGroupsGet);
 
             var updateReqProp = new List<string>();
-            var updateOptioProp = new List<string>();
-            var getOptioProp = new List<string>();
+            var disabledProps = new List<string>();
+            var hiddenProps = new List<string>();
 
             foreach (var reqProp in posibleToUpdate.RequiredProperties)
             {
@@ -126,7 +126,7 @@ namespace Weltetra.WSFramework.Svc
                 if (!(posibleToUpdate.RequiredProperties.Any(a => a.Name == "I" + instProp.Name) ||
                     posibleToUpdate.OptionalProperties.Any(a => a.Name == "I" + instProp.Name)))
                 {
-                    updateOptioProp.Add(instProp.Name);
+                    disabledProps.Add(instProp.Name);
                 }
             }
 
@@ -137,7 +137,7 @@ namespace Weltetra.WSFramework.Svc
                 if (!(posibleToGet.RequiredProperties.Any(a => a.Name == "I" + instProp.Name) ||
                       posibleToGet.OptionalProperties.Any(a => a.Name == "I" + instProp.Name)))
                 {
-                    getOptioProp.Add(instProp.Name);
+                    hiddenProps.Add(instProp.Name);
                 }
             }
 
@@ -147,7 +147,7 @@ namespace Weltetra.WSFramework.Svc
 
             // The array order is fixed: required, then disabled, then hidden.
             // GenerateValidationMatrixScript reads the slots by these indexes.
-            statePropertiesDictionary.Add(stateName, new[] { updateReqProp, updateOptioProp, getOptioProp });
+            statePropertiesDictionary.Add(stateName, new[] { updateReqProp, disabledProps, hiddenProps });
         }
 
         /// <summary>
@@ -174,15 +174,15 @@ namespace Weltetra.WSFramework.Svc
                                                   "required");
                 }
 
-                foreach (var requiredProperty in statePropertiesDictionary[state][1])
+                foreach (var disabledProperty in statePropertiesDictionary[state][1])
                 {
-                    propertyHtml += string.Format(propertyFormat, requiredProperty,
+                    propertyHtml += string.Format(propertyFormat, disabledProperty,
                                                   "disabled");
                 }
 
-                foreach (var requiredProperty in statePropertiesDictionary[state][2])
+                foreach (var hiddenProperty in statePropertiesDictionary[state][2])
                 {
-                    propertyHtml += string.Format(propertyFormat, requiredProperty,
+                    propertyHtml += string.Format(propertyFormat, hiddenProperty,
                                                   "hidden");
                 }
 
@@ -335,7 +335,7 @@ namespace Weltetra.WSFramework.Svc
         /// </summary>
         protected List<PropertyInfo> GetEntityPropertyInfo(CommonEntityBase instance)
         {
-            var wmdcs = ((Weltetra.Component.Interfaces.IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWSMetaInfoCacheService>();
+            var wmdcs = ComponentRegistryStorage.Instance.GetService<IWSMetaInfoCacheService>();
             var instPropertyList = new List<PropertyInfo>();
 
             var metaInfo = wmdcs.GetMetaInfo(instance.GetType());

@@ -18,7 +18,7 @@ namespace Weltetra.WSFramework.Transaction
         public TimerTransactionEnvelope(string resourceName, bool useNewTicket) : base(resourceName)
         {
             // Impersonation comes first so the client name traced below is the system account.
-            var secMdl = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWsSecurityProvider>() as IWsSecurityProvider;
+            var secMdl = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>();
             secMdl.ImpersonateSystemAccount();
 
 
@@ -78,7 +78,7 @@ namespace Weltetra.WSFramework.Transaction
 
         public JobTransactionEnvelope(string resourceName, bool useNewTicket) : base(resourceName)
         {
-			var secMdl = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWsSecurityProvider>() as IWsSecurityProvider;
+			var secMdl = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>();
             secMdl.ImpersonateSystemAccount();
 
 

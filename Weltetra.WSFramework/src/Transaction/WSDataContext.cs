@@ -95,7 +95,7 @@ namespace Weltetra.WSFramework.Transaction
         /// </summary>
         public WSProcedureResultset ExecuteProcedure(MethodInfo methodInfo, params object[] parameters)
         {
-            var mi = ComponentRegistryStorage.Instance.GetService<IWSMetaInfoCacheService>();
+            var metaSvc = ComponentRegistryStorage.Instance.GetService<IWSMetaInfoCacheService>();
 
             // Create list of WSParameters
             List<IWSParameterInfo> paramList = new List<IWSParameterInfo>();
@@ -108,7 +108,7 @@ namespace Weltetra.WSFramework.Transaction
                 parameter.Nullable = dbParamAttribute.Nullable;
                 parameter.Name = dbParamAttribute.Name;
 
-                var sfInterfaceMetaInfo = mi.GetMetaInfo(dbParamAttribute.PropertyInterface);
+                var sfInterfaceMetaInfo = metaSvc.GetMetaInfo(dbParamAttribute.PropertyInterface);
 
                 // Size and precision fall back to 0 when the property has no Size or Precision
                 // attribute.
@@ -181,9 +181,7 @@ namespace Weltetra.WSFramework.Transaction
                 throw ex;
             }
 
-            var resultset = new WSProcedureResultset(this._driver, command, reader, paramList, timer);
-
-            return resultset;
+            return new WSProcedureResultset(this._driver, command, reader, paramList, timer);
            
         }
 

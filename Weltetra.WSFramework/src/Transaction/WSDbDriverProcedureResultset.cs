@@ -97,7 +97,7 @@ namespace Weltetra.WSFramework.Transaction
 
             foreach (var prop in _typeMI.Properties)
             {
-                // The result is discarded. The type is read again on line 1182.
+                // The result is discarded. The type is read again below, for info.PropertyType.
                 prop.GetPropertyType();
                 var dbColumnAttribute = prop.GetAttribute<DbColumnAttribute>();
                 if (dbColumnAttribute != null)

@@ -21,7 +21,7 @@ namespace Weltetra.WSFramework.Transaction
         /// Resolved once, when the type is initialized, and shared by every context. Later registry
         /// changes are not seen.
         /// </summary>
-        private static IWSTransactionService _tranSvc = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWSTransactionService>();
+        private static IWSTransactionService _tranSvc = ComponentRegistryStorage.Instance.GetService<IWSTransactionService>();
 
         private IWsPrincipal mWsPrincipal;
         #region Transaction scope
@@ -125,8 +125,7 @@ namespace Weltetra.WSFramework.Transaction
         public WSTransactionContext()
         {
             _tranScopeStack = new Stack<WSTransactionScope>();
-            Guid moduleId = Guid.Empty;
-            _ModuleId = moduleId.ToString("B");
+            _ModuleId = Guid.Empty.ToString("B");
         }
 
         /// <summary>
@@ -158,7 +157,7 @@ namespace Weltetra.WSFramework.Transaction
             ctx.OperationId = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.Action;
 
             // récupérer et cacher identité du user courant
-            IWsIdentity ident = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWsSecurityProvider>().CurrentPrincipal.WsIdentity;
+            IWsIdentity ident = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>().CurrentPrincipal.WsIdentity;
             // Name and SID are copied once here. WsPrincipal is fetched separately on its first
             // use.
             ctx.CurrentUser = ident.Name;
@@ -202,8 +201,7 @@ namespace Weltetra.WSFramework.Transaction
             }
             // A value of another type under this key yields null, even when throwException is
             // true.
-            WSTransactionContext ctx = ctxi as WSTransactionContext;
-            return ctx;
+            return ctxi as WSTransactionContext;
         }
 
         public static IWSTransactionContext GetTransactionContext()
@@ -280,7 +278,7 @@ namespace Weltetra.WSFramework.Transaction
                 // Resolved on first use and kept for the life of the context.
                 if (mWsPrincipal == null)
                 {
-                    mWsPrincipal = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWsSecurityProvider>().CurrentPrincipal;
+                    mWsPrincipal = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>().CurrentPrincipal;
                 }
                 return mWsPrincipal;
             }

@@ -224,10 +224,10 @@ namespace Weltetra.WSFramework.Transaction
             }
 
             // Sort by partial order
-            var r = new EntityComparer();
+            var comparer = new EntityComparer();
 
-            var m = new PartialOrdering<ICommonDataEntityBase>(r);
-            var orderedModifications = m.Sort(nodeList);
+            var ordering = new PartialOrdering<ICommonDataEntityBase>(comparer);
+            var orderedModifications = ordering.Sort(nodeList);
 
             foreach (CommonDataEntityBase entity in orderedModifications)
             {

@@ -178,7 +178,7 @@ namespace Weltetra.WSFramework.Transaction
 
         private string GetPrincipal()
         {
-			var wsSecurityProvider = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWsSecurityProvider>() as IWsSecurityProvider;
+			var wsSecurityProvider = ComponentRegistryStorage.Instance.GetService<IWsSecurityProvider>();
             IWsPrincipal wsPrincipal = wsSecurityProvider.CurrentPrincipal;
             // A missing principal, identity or name is logged as "Unknown".
             if (wsPrincipal == null || wsPrincipal.Identity == null || string.IsNullOrEmpty(wsPrincipal.Identity.Name))

@@ -140,8 +140,8 @@ namespace Weltetra.WSFramework.Transaction
             {
                
               var mi = metaSvc.GetMetaInfo(attrFK.ParentType);
-              var attrs = mi.GetAttribute<WSFramework.Attributes.CachedAttribute>(null);
-              if (attrs != null)
+              var cachedAttr = mi.GetAttribute<WSFramework.Attributes.CachedAttribute>(null);
+              if (cachedAttr != null)
               {
                  var pi = item.GetType().GetProperty(ipmi.Name);
                  if (Weltetra.WSFramework.Entity.CommonEntityBase.IsSpecified(item, pi))
@@ -159,18 +159,18 @@ namespace Weltetra.WSFramework.Transaction
                      if (cde != null)
                      {
                        var cdemi = metaSvc.GetMetaInfo(cde.GetType());
-                       foreach (var iaux in cdemi.Properties)
+                       foreach (var cdeProp in cdemi.Properties)
                        {
-                         if (iaux.HasAttribute<WSFramework.Attributes.DisplayColumnAttribute>()
-                             && iaux.GetAttribute<WSFramework.Attributes.DisplayColumnAttribute>().Value)
+                         if (cdeProp.HasAttribute<WSFramework.Attributes.DisplayColumnAttribute>()
+                             && cdeProp.GetAttribute<WSFramework.Attributes.DisplayColumnAttribute>().Value)
                          {
                            // Display values go to a sibling property named after the key and the
                            // display column, e.g. key CountryId with column Name fills
                            // CountryId_Name.
-                           string fieldName = pi.Name + "_" + iaux.Name;
+                           string fieldName = pi.Name + "_" + cdeProp.Name;
                            var piWithDisplayAtrribute = item.GetType().GetProperty(fieldName);
-                           var dataSrh = cde.GetType().GetProperty(iaux.Name);
-                           piWithDisplayAtrribute.SetValue(item, dataSrh.GetValue(cde, null), null);
+                           var displayColumnProp = cde.GetType().GetProperty(cdeProp.Name);
+                           piWithDisplayAtrribute.SetValue(item, displayColumnProp.GetValue(cde, null), null);
                          }
                        }
                      }
@@ -224,7 +224,7 @@ namespace Weltetra.WSFramework.Transaction
       }
 
       //Begin for DBAttr attributes
-      var propsWithAttrCounter = new Dictionary<Type, System.Reflection.PropertyInfo>();
+      var lookupListProps = new Dictionary<Type, System.Reflection.PropertyInfo>();
       // Maps each LookupEnumAttribute enum type to the root property that collects its lookup
       // rows; two properties with the same enum type make Add throw.
       object[] attrs;
@@ -233,13 +233,13 @@ namespace Weltetra.WSFramework.Transaction
         attrs = item.GetCustomAttributes(typeof(WSFramework.Attributes.LookupEnumAttribute), false);
         if (attrs != null && attrs.Length == 1)
         {
-          propsWithAttrCounter.Add(((WSFramework.Attributes.LookupEnumAttribute)attrs[0]).EnumType, item);
+          lookupListProps.Add(((WSFramework.Attributes.LookupEnumAttribute)attrs[0]).EnumType, item);
         }
       }
 
       // Without any collecting property on T there is nowhere to put lookup rows, so the rest of
       // the pass is skipped.
-      if (propsWithAttrCounter.Count == 0)
+      if (lookupListProps.Count == 0)
       {
         return wsEntity;
       }
@@ -257,7 +257,7 @@ namespace Weltetra.WSFramework.Transaction
         IoC.ComponentRegistryStorage.Instance.
           GetService<WSFramework.Interface.IWsEntityValidationService>(null, null, false, null);
 
-      var cdeCounter = new HashSet<string>();
+      var addedCdeVersions = new HashSet<string>();
       for (int i = 0; i < entities.Count; i++)
       {
         var item = entities[i];
@@ -282,10 +282,10 @@ namespace Weltetra.WSFramework.Transaction
           if (attrFK != null)
           {
             var mi = metaSvc.GetMetaInfo(attrFK.ParentType);
-            var attrs2 = mi.GetAttribute<WSFramework.Attributes.CachedAttribute>(null);
+            var cachedAttr = mi.GetAttribute<WSFramework.Attributes.CachedAttribute>(null);
             System.Reflection.PropertyInfo attributePropertyInfo;
-            if (attrs2 != null
-              && propsWithAttrCounter.TryGetValue(attrFK.ParentType, out attributePropertyInfo)
+            if (cachedAttr != null
+              && lookupListProps.TryGetValue(attrFK.ParentType, out attributePropertyInfo)
               && Weltetra.WSFramework.Entity.CommonEntityBase.IsSpecified(item, pi))
             {
               var val = pi.GetValue(item, null);
@@ -299,7 +299,7 @@ namespace Weltetra.WSFramework.Transaction
                 // Rows are deduplicated by Version, so a coded value referenced by many entities
                 // is added to the root list once.
                 var cdeVersion = cde.Version;
-                if (!cdeCounter.Contains(cdeVersion))
+                if (!addedCdeVersions.Contains(cdeVersion))
                 {
                   var list = (System.Collections.IList)attributePropertyInfo.GetValue(wsEntity, null);
                   if (list == null)
@@ -329,7 +329,7 @@ namespace Weltetra.WSFramework.Transaction
                   // The coded entity is appended to the list being iterated, so it is also
                   // visited, validated and may add its own lookup rows.
                   entities.Add(cde);
-                  cdeCounter.Add(cdeVersion);
+                  addedCdeVersions.Add(cdeVersion);
                 }
               }
             }
@@ -403,8 +403,7 @@ namespace Weltetra.WSFramework.Transaction
     {
       var t = WSTransactionContext.GetTransactionContextInternal();
       t.TransactionService.Done(source);
-      var retVal = CopyTreeOutInternal<T>(source);
-      return retVal;
+      return CopyTreeOutInternal<T>(source);
     }
 #endregion
   }

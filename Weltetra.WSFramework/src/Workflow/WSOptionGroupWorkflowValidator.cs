@@ -89,7 +89,7 @@ namespace Weltetra.WSFramework.Workflow
                 var readableTransitionGroups = workFlow.GetReadPermissionsGroupsByState();
                 var stateName = workFlow.State.Name;
                 var mergedTransitionGroup = GetMergeValidGroupByState(readableTransitionGroups, optionGroupsGet, wfName);
-                var visibleReadAttributes = new List<string>();
+                var hiddenReadAttributes = new List<string>();
                 foreach (var pi in properties)
                 {
                     if (!mergedTransitionGroup.RequiredProperties.Any(a => a.Name == "I" + pi.Name) &&
@@ -97,9 +97,8 @@ namespace Weltetra.WSFramework.Workflow
                         !mergedTransitionGroup.RequiredCollectionProperties.Any(a => a.Property.Name == "I" + pi.Name) &&
                         !mergedTransitionGroup.OptionalCollectionProperties.Any(a => a.Property.Name == "I" + pi.Name))
                     {
-                        // Despite the name, this collects the properties that are not readable in
-                        // the target state.
-                        visibleReadAttributes.Add(pi.Name);
+                        // Collects the properties that are not readable in the target state.
+                        hiddenReadAttributes.Add(pi.Name);
                     }
                 }
 
@@ -107,11 +106,11 @@ namespace Weltetra.WSFramework.Workflow
                 // overwritten.
                 if (!validGroupsByState.Keys.Contains(stateName))
                 {
-                    validGroupsByState.Add(stateName, new List<string>[] { requiredAttributes, disabledAttributes, visibleReadAttributes });
+                    validGroupsByState.Add(stateName, new List<string>[] { requiredAttributes, disabledAttributes, hiddenReadAttributes });
                 }
                 else
                 {
-                    var currentState = MergeStateProperties(validGroupsByState[stateName], new List<string>[] { requiredAttributes, disabledAttributes, visibleReadAttributes });
+                    var currentState = MergeStateProperties(validGroupsByState[stateName], new List<string>[] { requiredAttributes, disabledAttributes, hiddenReadAttributes });
                     validGroupsByState.Remove(stateName);
                     validGroupsByState.Add(stateName, currentState);
                 }
@@ -215,8 +214,8 @@ namespace Weltetra.WSFramework.Workflow
                 errors.Add(string.Format("Structure {0} does not match any group", instance.GetType().Name));
                 return errors;
             }
-            var group2 = MergeValidGroups(validGroups);
-            errors = ValidateGroup(instance, group2);
+            var mergedGroup = MergeValidGroups(validGroups);
+            errors = ValidateGroup(instance, mergedGroup);
             return errors;
         }
     }

@@ -99,7 +99,7 @@ namespace Weltetra.WSFramework.Workflow
                 {
                     // Matches on the state's declaring type, so State must be set first; with
                     // State null this line throws a NullReferenceException.
-                    if (state.State == (Type)State.DeclaringType)
+                    if (state.State == State.DeclaringType)
                     {
                         return state.StateId;
                     }

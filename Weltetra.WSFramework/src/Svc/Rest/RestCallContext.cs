@@ -1,7 +1,7 @@
 using System;
 using System.Web.Routing;
 
-#if !SLVERLIGHT
+#if !SILVERLIGHT
 #endif
 
 namespace Weltetra.WSFramework.Svc.Rest
@@ -9,7 +9,7 @@ namespace Weltetra.WSFramework.Svc.Rest
   /// <summary>
   /// Provides access to context information for the current REST call.
   /// </summary>
-#if !SLVERLIGHT
+#if !SILVERLIGHT
   /// Context is stored in CallContext. Right flow of CallContext is guaranteed.
 #endif
   public class RestCallContext
@@ -30,8 +30,7 @@ namespace Weltetra.WSFramework.Svc.Rest
       get
       {
         //Data is set in <see cref="RestOperationHandlerContext"/>.
-        RestCallContext context = (RestCallContext)CallContextManager.GetData(DataSlotName);
-        return context;
+        return (RestCallContext)CallContextManager.GetData(DataSlotName);
       }
     }
 

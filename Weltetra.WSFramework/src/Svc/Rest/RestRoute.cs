@@ -95,10 +95,8 @@ namespace Weltetra.WSFramework.Svc.Rest
         /// </summary>
         protected static string ExtractSimpleUrl(string url)
         {
-            var simpleUrl =
-                RegexUrlRegex.Replace(url,
-                                      match => string.Format("{{{0}}}", match.Groups["Param"].Value.Trim()));
-            return simpleUrl;
+            return RegexUrlRegex.Replace(url,
+                                         match => string.Format("{{{0}}}", match.Groups["Param"].Value.Trim()));
         }
     }
 }
