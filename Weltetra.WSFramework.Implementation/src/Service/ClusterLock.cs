@@ -47,14 +47,14 @@ namespace Weltetra.WSFramework.Service
 			this._lockOperationStopwatch = new OperationStopwatch(ClusterLockTraceSources.ClusterLock, resourceName, string.Format("mode:'{0}' timeout(milisec): {1}", lockMode.ToString(), NlLockTimeout));
 
 			//explicitly supported SST_GetLock returns
-			int? gretLockRes;
+			int? lockResult;
 			// The lock is requested inside the constructor; a canceled, deadlocked or failed
 			// request throws before the object is returned, so no Dispose follows.
-			this._dataCtx.SpGetLockSST(resourceName, lockMode.ToString(), NlLockTimeout, out gretLockRes);
+			this._dataCtx.SpGetLockSST(resourceName, lockMode.ToString(), NlLockTimeout, out lockResult);
 
-			if (gretLockRes.HasValue)
+			if (lockResult.HasValue)
 			{
-				switch ((int)gretLockRes)
+				switch ((int)lockResult)
 				{
 					case 0: {
 						_lockResult = ClusterLockEnum.Granted;

@@ -383,8 +383,7 @@ namespace Weltetra.WSFramework.Service
         public T GetDataByPk<T>(string pk, bool throwException) where T : IWSEnumCacheEntity
         {
             // Defaults to the current version only.
-            var result = GetDataByPk<T>(pk, WSEnumSearchMode.CurrentByXXX, throwException);
-            return result;
+            return GetDataByPk<T>(pk, WSEnumSearchMode.CurrentByXXX, throwException);
         }
         /// <exception cref="WSInfrastructureException">thrown when entity with given key not found, and
         /// throwing exception was not surpressed</exception>
@@ -462,8 +461,7 @@ namespace Weltetra.WSFramework.Service
         public T GetDataByColumn<T, P>(object val, bool throwException) where T : IWSEnumCacheEntity
             where P : IMetaInterface
         {
-            var result = GetDataByColumn<T, P>(val, WSEnumSearchMode.CurrentByXXX, throwException);
-            return result;
+            return GetDataByColumn<T, P>(val, WSEnumSearchMode.CurrentByXXX, throwException);
         }
 
         /// <exception cref="WSInfrastructureException">thrown when matching entity is not found, and
@@ -548,8 +546,7 @@ namespace Weltetra.WSFramework.Service
             IWSEnumCacheEntity enumPattern = Activator.CreateInstance(map.commonDataEntityType) as IWSEnumCacheEntity;
             // The pattern holds only the key, so the provider returns all versions of that key.
             enumPattern.Pk = pk;
-            var table = SelectFromProviderByPattern(enumPattern, map);
-            return table;
+            return SelectFromProviderByPattern(enumPattern, map);
         }
 
         /// <exception cref="WSInfrastructureException">thrown when cache is not configured</exception>
@@ -607,10 +604,10 @@ namespace Weltetra.WSFramework.Service
             DataEntityValues readTable;
             if (!contains)
             {
-                using (WSTransactionScope trnN = new WSTransactionScope())
+                using (WSTransactionScope scope = new WSTransactionScope())
                 {
                     readTable = LoadCacheFromProvider(map);
-                    trnN.Complete();
+                    scope.Complete();
                 }
             }
             else
@@ -660,13 +657,13 @@ namespace Weltetra.WSFramework.Service
                 storage.AllItems.Add(item);
                 // A null Pk makes the dictionary lookup throw ArgumentNullException.
                 string key = item.Pk;
-                EntityChunk table2;
-                if (!storage.KeyIndex.TryGetValue(key, out table2))
+                EntityChunk chunk;
+                if (!storage.KeyIndex.TryGetValue(key, out chunk))
                 {
-                    table2 = new EntityChunk() { Chunk = new List<IWSEnumCacheEntity>(), InitialLoad = initialLoad, LastAccessed = time };
-                    storage.KeyIndex.Add(key, table2);
+                    chunk = new EntityChunk() { Chunk = new List<IWSEnumCacheEntity>(), InitialLoad = initialLoad, LastAccessed = time };
+                    storage.KeyIndex.Add(key, chunk);
                 }
-                table2.Chunk.Add(item);
+                chunk.Chunk.Add(item);
             }
             return storage;
         }
@@ -701,17 +698,17 @@ namespace Weltetra.WSFramework.Service
         /// Collects the specified, persistent data-column properties of the pattern. Technical
         /// columns are excluded, so they never take part in matching.
         /// </summary>
-        private static IDictionary<string, object> ResolveSpecifiedProperty(Type intrTypeMI, IWSEnumCacheEntity pattern)
+        private static IDictionary<string, object> ResolveSpecifiedProperty(Type intrType, IWSEnumCacheEntity pattern)
         {
             if (pattern == null)
                 return null;
             IDictionary<string, object> result = new Dictionary<string, object>();
             var cacheServ = ComponentRegistryStorage.Instance.GetService<IWSMetaInfoCacheService>();
-            var intrTypeMIOb = cacheServ.GetMetaInfo(intrTypeMI);
+            var intrTypeMI = cacheServ.GetMetaInfo(intrType);
             // This checks the type argument, not the meta info just fetched.
-            if (intrTypeMI == null)
+            if (intrType == null)
                 return null;
-            foreach (var item in intrTypeMIOb.Properties)
+            foreach (var item in intrTypeMI.Properties)
             {
                 if (item.IsTrue<PersistentAttribute>())
                 {
@@ -799,15 +796,15 @@ namespace Weltetra.WSFramework.Service
                 throw new NotImplementedException("Structures can contain only one template type ");
             IList transProps = (IList)listProp.GetValue(transEnvOut, null);
             IList entityCopyList = CommonEntityBase.CopyList(new Type[] { interfaceTp }, listEnums, listOutMetaInfos[0].ResolvedType);
-            PropertyInfo requestName = null;
+            PropertyInfo requestIdProp = null;
             foreach (var item in entityCopyList)
             {
                 // The property is looked up once, on the first copy, and reused for all copies.
-                if (requestName == null)
-                    requestName = item.GetType().GetProperty("SvRequestId");
-                if (requestName == null)
+                if (requestIdProp == null)
+                    requestIdProp = item.GetType().GetProperty("SvRequestId");
+                if (requestIdProp == null)
                     throw new InvalidOperationException("Property SvRequestId is required");
-                requestName.SetValue(item, string.Concat(propName, '_', requestId.ToString()), null);
+                requestIdProp.SetValue(item, string.Concat(propName, '_', requestId.ToString()), null);
             }
             if (transProps == null)
             {
@@ -815,9 +812,9 @@ namespace Weltetra.WSFramework.Service
             }
             else
             {
-                foreach (var transList in entityCopyList)
+                foreach (var entityCopy in entityCopyList)
                 {
-                    transProps.Add(transList);
+                    transProps.Add(entityCopy);
                 }
             }
         }
@@ -937,15 +934,15 @@ namespace Weltetra.WSFramework.Service
                 }
                 // Keys are collected first, because removing from _cache while enumerating its
                 // keys would throw.
-                List<Type> remS = new List<Type>();
+                List<Type> typesToRemove = new List<Type>();
                 foreach (var item in _cache.Keys)
                 {
                     if (changedRegisterList.Contains(item.FullName))
                     {
-                        remS.Add(item);
+                        typesToRemove.Add(item);
                     }
                 }
-                foreach (var item in remS)
+                foreach (var item in typesToRemove)
                 {
                     _cache.Remove(item);
                 }

@@ -104,14 +104,14 @@ namespace Weltetra.WSFramework.Service {
                             {
                                 // Re-reads the job under the lock; if another node already ran and
                                 // deleted it, the result is empty and nothing runs.
-                                var rr = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>().SpGetAsyncJobSST(job.NjAsyncJobId, ctx.TransactionTime, GetKey(ctx));
+                                var response = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>().SpGetAsyncJobSST(job.NjAsyncJobId, ctx.TransactionTime, GetKey(ctx));
 
-                                var j2l = rr.tAsyncJob;
+                                var asyncJobs = response.tAsyncJob;
 
-                                if (j2l.Count == 1)
+                                if (asyncJobs.Count == 1)
                                 {
                                     IWSJobHandler handler = (IWSJobHandler)ComponentRegistryStorage.Instance.CreateComponent(job.UuComponent.Value);
-                                    envelope.Job = (IWSAsyncJob)job;
+                                    envelope.Job = job;
                                     handler.ExecuteJob(envelope);
 
                                     // The delete is committed with the handler's work by the
@@ -162,11 +162,11 @@ namespace Weltetra.WSFramework.Service {
                     {
                         IWSTransactionContext ctx = WSTransactionContext.GetTransactionContext();
 
-                        var rr = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>().SpGetAsyncJobSST(null, ctx.TransactionTime, GetKey(ctx));
+                        var response = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>().SpGetAsyncJobSST(null, ctx.TransactionTime, GetKey(ctx));
 
-                        var j2l = rr.tAsyncJob;
+                        var asyncJobs = response.tAsyncJob;
 
-                        foreach (var job in j2l)
+                        foreach (var job in asyncJobs)
                         {
                             var del = new ExecuteOneJobDelegate(ExecuteOneJob);
                             var ac = new AsyncCallback(Callback);

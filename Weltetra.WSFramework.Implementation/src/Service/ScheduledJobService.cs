@@ -209,7 +209,7 @@ namespace Weltetra.WSFramework.Service
         }
 
         public delegate void ExecuteScheduledJobDelegate(TScheduledJobSST job);
-        private Dictionary<long, TScheduledJobSST> _ScheduledServices = new Dictionary<long, TScheduledJobSST>();
+        private Dictionary<long, TScheduledJobSST> _scheduledJobs = new Dictionary<long, TScheduledJobSST>();
         internal object loaderlock = new object();
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace Weltetra.WSFramework.Service
                 {
                     callId = CorrelationManager.ActualOperationId;
                     IWSTransactionContext ctx = WSTransactionContext.GetTransactionContext();
-                    _ScheduledServices.Clear();
+                    _scheduledJobs.Clear();
 
                     RunTime = ctx.BusinessTime;
                     WeltetraWSFrameworkNGDataContext db = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>();
@@ -245,7 +245,7 @@ namespace Weltetra.WSFramework.Service
                         {
                             // A duplicate NjJobId makes Add throw. The outer catch then logs it
                             // and nothing is dispatched in this pass.
-                            _ScheduledServices.Add(availJob.NjJobId.Value, availJob);
+                            _scheduledJobs.Add(availJob.NjJobId.Value, availJob);
                         }
                     }
                     trans.Commit();
@@ -253,7 +253,7 @@ namespace Weltetra.WSFramework.Service
 
                 try
                 {
-                    foreach (TScheduledJobSST availJob in _ScheduledServices.Values)
+                    foreach (TScheduledJobSST availJob in _scheduledJobs.Values)
                     {
                         // A null TsRunAt compares as false, so a job without a run time is never
                         // dispatched.
@@ -372,9 +372,7 @@ namespace Weltetra.WSFramework.Service
                 mem.Seek(0, SeekOrigin.Begin);
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
                 XmlReader reader = new XmlTextReader(mem);
-                T rebuildInfo = (T)serializer.Deserialize(reader);
-
-                return rebuildInfo;
+                return (T)serializer.Deserialize(reader);
             }
         }
     }

@@ -23,15 +23,13 @@ namespace Weltetra.WSFramework.Service
             // The LOB name is "schema.name". The size is passed as given by the caller and is not
             // measured from the file.
             ctx.SpCreateLobFromFileSST(schema + "." + name, filePath, contentType, size, out blobId);
-            WSBlobInfo blobInfo = new WSBlobInfo
+            return new WSBlobInfo
             {
                 BlobId = blobId,
                 ContentType = contentType,
                 Size = size,
                 FileName = filePath
             };
-
-            return blobInfo;
         }
 
         public WSBlobInfo CreateClobFromString(string clobValue, string contentType, string schema, string name)
@@ -42,9 +40,7 @@ namespace Weltetra.WSFramework.Service
             string blobId;
             // The string length in characters is stored as the size.
             ctx.SpDirectInsertClobSST(schema + "." + name, clobValue, contentType, clobValue.Length, out blobId);
-            WSBlobInfo blobInfo = new WSBlobInfo { BlobId = blobId, ContentType = contentType, Size = clobValue.Length, FileName = null };
-
-            return blobInfo;
+            return new WSBlobInfo { BlobId = blobId, ContentType = contentType, Size = clobValue.Length, FileName = null };
         }
 
         public void GetFileFromBlob(string blobId, string filePath)

@@ -81,8 +81,7 @@ namespace Weltetra.WSFramework.Service
         {
             get
             {
-                FileStream fileStream = new FileStream(FilePath, FileMode.Open);
-                return fileStream;
+                return new FileStream(FilePath, FileMode.Open);
             }
         }
 
@@ -209,9 +208,9 @@ namespace Weltetra.WSFramework.Service
             }
             fileId = fileId.Substring(4);
             string tmpFolder = UploadFileFolder;
-            string tmpFile = Path.Combine(tmpFolder, fileId);
+            string fileIdFolder = Path.Combine(tmpFolder, fileId);
             string fileInfoName = Path.Combine(tmpFolder, fileId + ".FileInfo.xml");
-            if (!IsInsideFolder(tmpFolder, tmpFile) || !IsInsideFolder(tmpFolder, fileInfoName))
+            if (!IsInsideFolder(tmpFolder, fileIdFolder) || !IsInsideFolder(tmpFolder, fileInfoName))
             {
                 throw new ArgumentException("Invalid format of fileId:" + fileId);
             }
@@ -222,11 +221,11 @@ namespace Weltetra.WSFramework.Service
                     XmlSerializer fileInfoSerializer = new XmlSerializer(typeof(UploadFileInfoRoot));
                     UploadFileInfoRoot fileInfo = (UploadFileInfoRoot)fileInfoSerializer.Deserialize(textReader);
                     fileInfo.FilePath = fileInfoName;
-                    fileInfo.FileIdFolder = tmpFile;
+                    fileInfo.FileIdFolder = fileIdFolder;
                     foreach (UploadFileInfo fileItem in fileInfo.Files)
                     {
-                        fileInfoName = Path.Combine(tmpFile, fileItem.FileName);
-                        if (!IsInsideFolder(tmpFile, fileInfoName))
+                        fileInfoName = Path.Combine(fileIdFolder, fileItem.FileName);
+                        if (!IsInsideFolder(fileIdFolder, fileInfoName))
                         {
                             throw new ArgumentException("Invalid file name:" + fileItem.FileName);
                         }
@@ -271,11 +270,11 @@ namespace Weltetra.WSFramework.Service
                 if (_lastCheckTime.AddMinutes(MinutesToCheckDelete) < now)
                 {
                     _lastCheckTime = now;
-                    string oldFiles = Path.Combine(WSApplicationSettings.GetSetting(ApplicationSettingsEnum.LocalTemp), "UploadFile");
-                    if (Directory.Exists(oldFiles))
+                    string uploadFolder = Path.Combine(WSApplicationSettings.GetSetting(ApplicationSettingsEnum.LocalTemp), "UploadFile");
+                    if (Directory.Exists(uploadFolder))
                     {
                         //remove directories
-                        string[] directoryList = Directory.GetDirectories(oldFiles);
+                        string[] directoryList = Directory.GetDirectories(uploadFolder);
                         foreach (string directory in directoryList)
                         {
                             DateTime creationTime = Directory.GetCreationTimeUtc(directory);
@@ -286,7 +285,7 @@ namespace Weltetra.WSFramework.Service
                         }
 
                         //remove files
-                        string[] fileList = Directory.GetFiles(oldFiles);
+                        string[] fileList = Directory.GetFiles(uploadFolder);
                         foreach (string file in fileList)
                         {
                             DateTime creationTime = File.GetCreationTimeUtc(file);

@@ -194,10 +194,10 @@ namespace Weltetra.WSFramework.Service
 			WSTransactionContext context = WSTransactionContext.GetTransactionContextInternal();
 			if (transEnvIn is ITransEnvUpdateIn)
 			{
-				ITransEnvUpdateIn olnupdate = transEnvIn as ITransEnvUpdateIn;
-				if (!olnupdate.SvTicketEmpty)
+				ITransEnvUpdateIn updateIn = transEnvIn as ITransEnvUpdateIn;
+				if (!updateIn.SvTicketEmpty)
 				{
-					context.TransactionTicket = olnupdate.SvTicket;
+					context.TransactionTicket = updateIn.SvTicket;
 				}
 			}
 			if (transEnvIn is ITransEnvTimeIn)

@@ -15,7 +15,7 @@ namespace Weltetra.WSFramework.Svc
 
         int IWcfOperationInspector.Priority
         {
-            get { return 0; }
+            get { return DefaultPriorities.CallIdGen; }
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Weltetra.WSFramework.Svc
         int IRestOperationInspector.Priority
         {
             // Same priority as the WCF side, so both pipelines order this inspector alike.
-            get { return 32767; }
+            get { return DefaultPriorities.TraceMsgInsp; }
         }
         #endregion Priority
         #region OnStart
@@ -51,20 +51,20 @@ namespace Weltetra.WSFramework.Svc
         void IRestOperationInspector.OnStart(
             IRestServiceOperationDesc serviceOperation, object req, string requestContent, string xmlRequestMsg)
         {
-            var instance = (this as IRestTracingOperationInspector).InfoProvider;
-			if (instance == null)
+            var infoProvider = (this as IRestTracingOperationInspector).InfoProvider;
+			if (infoProvider == null)
 				throw new ArgumentNullException("InfoProvider");
 
             // Needs an ASP.NET request; HttpContext.Current is null outside one and this line then
             // throws.
             var request = HttpContext.Current.Request;
-            var service = new OperationStopwatch(
+            var stopwatch = new OperationStopwatch(
                  TraceSources.SvcOper, 
-                 instance.GetMethodName(serviceOperation), 
+                 infoProvider.GetMethodName(serviceOperation), 
                  String.Format(
                     "url:'{0}' httpMethod:'{1}' client:'{2}'", request.Url.ToString(),
                     serviceOperation.HttpMethod, 
-                    instance.GetPrincipal()));
+                    infoProvider.GetPrincipal()));
 
             // Keyed by the operation's MethodInfo; an operation not passed to OnSubscribe makes
             // the lookup throw.
@@ -73,7 +73,7 @@ namespace Weltetra.WSFramework.Svc
             {
                 if (attTrace == null || attTrace.TraceRequest)
                 {
-                    service.WriteInfo(TraceSources.SvcReq, instance.RequestToString(serviceOperation, req, requestContent));
+                    stopwatch.WriteInfo(TraceSources.SvcReq, infoProvider.RequestToString(serviceOperation, req, requestContent));
                 }
             }
 
@@ -83,12 +83,12 @@ namespace Weltetra.WSFramework.Svc
             {
                 if (attTrace == null || attTrace.TraceXmlRequest)
                 {
-                    service.WriteInfo(
-                        TraceSources.SvcReqXml, instance.XmlRequestMsgToString(serviceOperation, req, xmlRequestMsg));
+                    stopwatch.WriteInfo(
+                        TraceSources.SvcReqXml, infoProvider.XmlRequestMsgToString(serviceOperation, req, xmlRequestMsg));
                 }
             }
 
-            CallContextManager.SetData(ServiceOperationStopwatchCustomDataKey, service);
+            CallContextManager.SetData(ServiceOperationStopwatchCustomDataKey, stopwatch);
         }
 
         #endregion OnStart
@@ -100,11 +100,11 @@ namespace Weltetra.WSFramework.Svc
         {
             // Assumes OnStart stored a stopwatch; otherwise the Dispose in finally throws
             // NullReferenceException.
-            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            var stopwatch = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
             try
             {
-                var instance = (this as IRestTracingOperationInspector).InfoProvider;
-				if (instance == null)
+                var infoProvider = (this as IRestTracingOperationInspector).InfoProvider;
+				if (infoProvider == null)
 					throw new ArgumentNullException("InfoProvider");
 
                 var attTrace = mRestOperationTracingAttributes[serviceOperation.MethodInfo];
@@ -115,8 +115,8 @@ namespace Weltetra.WSFramework.Svc
                 {
                     if (attTrace == null || attTrace.TraceXmlReply)
                     {
-                        service.WriteInfo(
-                            TraceSources.SvcReplXml, instance.XmlRequestMsgToString(serviceOperation, repl, xmlReplyMsg));
+                        stopwatch.WriteInfo(
+                            TraceSources.SvcReplXml, infoProvider.XmlRequestMsgToString(serviceOperation, repl, xmlReplyMsg));
                     }
                 }
 
@@ -124,7 +124,7 @@ namespace Weltetra.WSFramework.Svc
                 {
                     if (attTrace == null || attTrace.TraceReply)
                     {
-                        service.WriteInfo(TraceSources.SvcRepl, instance.ReplyToString(serviceOperation, repl, replyContent));
+                        stopwatch.WriteInfo(TraceSources.SvcRepl, infoProvider.ReplyToString(serviceOperation, repl, replyContent));
                     }
                 }
             }
@@ -132,7 +132,7 @@ namespace Weltetra.WSFramework.Svc
             {
                 // Always closes the stopwatch, even when a trace write or the provider check
                 // throws.
-                service.Dispose();
+                stopwatch.Dispose();
             }
         }
 
@@ -144,15 +144,15 @@ namespace Weltetra.WSFramework.Svc
             IRestServiceOperationDesc serviceOperation, Exception error, string replyContent, string xmlReplyMsg)
         {
             string replyMessageBody;
-            var instance = (this as IRestTracingOperationInspector).InfoProvider;
-			if (instance == null)
+            var infoProvider = (this as IRestTracingOperationInspector).InfoProvider;
+			if (infoProvider == null)
 				throw new ArgumentNullException("InfoProvider");
 
             if (error != null)
             {
                 try
                 {
-                    replyMessageBody = instance.ExceptionToString(serviceOperation, error, replyContent);
+                    replyMessageBody = infoProvider.ExceptionToString(serviceOperation, error, replyContent);
                 }
                 catch (Exception ex)
                 {
@@ -180,36 +180,36 @@ namespace Weltetra.WSFramework.Svc
                 CorrelationManager.StartLogicalOperation();
             }
 
-            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
-            if (service != null)
+            var stopwatch = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            if (stopwatch != null)
             {
                 // Ended stopwatches take no more entries; a new one at Error level records the fault
                 // instead.
-                if (service.HasEnded)
+                if (stopwatch.HasEnded)
                 {
                     // create new
-                    service = new OperationStopwatch(TraceSources.SvcOper);
-                    service.TracingLevel = TraceSource.TracingLevel.Error;
-                    service.Begin(
-                        instance.GetMethodName(serviceOperation), 
+                    stopwatch = new OperationStopwatch(TraceSources.SvcOper);
+                    stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+                    stopwatch.Begin(
+                        infoProvider.GetMethodName(serviceOperation), 
                         String.Format(
                             "client:'{0}' Existing stopwatch hsa been already disposed. This start was traced from OnFail.", 
-                            instance.GetPrincipal()));
+                            infoProvider.GetPrincipal()));
                 }
             }
             else
             {
-                service = new OperationStopwatch(TraceSources.SvcOper);
-                service.TracingLevel = TraceSource.TracingLevel.Error;
-                service.Begin(
-                    instance.GetMethodName(serviceOperation), 
-                    String.Format("client:'{0}' Operation start was not detected. This start was traced from OnFail.", instance.GetPrincipal()));
+                stopwatch = new OperationStopwatch(TraceSources.SvcOper);
+                stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+                stopwatch.Begin(
+                    infoProvider.GetMethodName(serviceOperation), 
+                    String.Format("client:'{0}' Operation start was not detected. This start was traced from OnFail.", infoProvider.GetPrincipal()));
             }
 
             // Raised to Error, the level every enabled source writes, so the fault entry is written.
-            service.TracingLevel = TraceSource.TracingLevel.Error;
-            service.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyMessageBody));
-            service.Dispose();
+            stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+            stopwatch.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyMessageBody));
+            stopwatch.Dispose();
         }
 
         #endregion OnFault

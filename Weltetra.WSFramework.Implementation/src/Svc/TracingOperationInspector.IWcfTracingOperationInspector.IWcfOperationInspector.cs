@@ -61,7 +61,7 @@ namespace Weltetra.WSFramework.Svc
         {
             // Fixed priority shared with the REST side of this class; it sets this inspector's
             // place among other inspectors only as far as the caller orders by this value.
-            get { return 32767;
+            get { return DefaultPriorities.TraceMsgInsp;
             }
         }
         #endregion Priority
@@ -72,8 +72,8 @@ namespace Weltetra.WSFramework.Svc
         {
             // The provider is set from outside after construction, so every hook checks it and
             // fails with ArgumentNullException when it was never assigned.
-            var instance = (this as IWcfTracingOperationInspector).InfoProvider;
-			if (instance == null)
+            var infoProvider = (this as IWcfTracingOperationInspector).InfoProvider;
+			if (infoProvider == null)
 				throw new ArgumentNullException("InfoProvider");
 
             var sb = new StringBuilder();
@@ -82,12 +82,12 @@ namespace Weltetra.WSFramework.Svc
             var clientCallId = this.GetClientCallId();
             if (clientCallId != null)
                 sb.Append("ClientCallId: '").Append(clientCallId).Append("' ");
-            sb.Append("client:'").Append(instance.GetPrincipal()).Append('\'');
+            sb.Append("client:'").Append(infoProvider.GetPrincipal()).Append('\'');
             // The stopwatch is created here and lives until OnSuccessfulEnd or OnFault disposes
             // it; it carries the call id and principal as start text.
-            var service = new OperationStopwatch(
+            var stopwatch = new OperationStopwatch(
                 TraceSources.SvcOper,
-                instance.GetMethodName(serviceOperation),
+                infoProvider.GetMethodName(serviceOperation),
                 sb.ToString());
 
             // The indexer throws KeyNotFoundException for a method that OnSubscribe never saw; a
@@ -99,14 +99,14 @@ namespace Weltetra.WSFramework.Svc
                 // decides.
                 if (attTrace == null || attTrace.TraceRequest)
                 {
-                    service.WriteInfo(
+                    stopwatch.WriteInfo(
                         TraceSources.SvcReq, 
-                        instance.RequestToString(serviceOperation, req, requestMessageBody, requestMessageBody));
+                        infoProvider.RequestToString(serviceOperation, req, requestMessageBody, requestMessageBody));
                 }
             }
             // Stored in the call context so the end and fault hooks of the same call can find and
             // close this stopwatch.
-            CallContextManager.SetData(ServiceOperationStopwatchCustomDataKey, service);
+            CallContextManager.SetData(ServiceOperationStopwatchCustomDataKey, stopwatch);
         }
 
         #endregion OnStart
@@ -117,11 +117,11 @@ namespace Weltetra.WSFramework.Svc
         {
             // Assumes OnStart ran for this call; if no stopwatch was stored, the Dispose in
             // finally throws NullReferenceException.
-            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            var stopwatch = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
             try
             {
-                var instance = (this as IWcfTracingOperationInspector).InfoProvider;
-				if (instance == null)
+                var infoProvider = (this as IWcfTracingOperationInspector).InfoProvider;
+				if (infoProvider == null)
 					throw new ArgumentNullException("InfoProvider");
 
                 var attTrace = mWcfOperationTracingAttributes[serviceOperation];
@@ -129,9 +129,9 @@ namespace Weltetra.WSFramework.Svc
                 {
                     if (attTrace == null || attTrace.TraceReply)
                     {
-                        service.WriteInfo(
+                        stopwatch.WriteInfo(
                             TraceSources.SvcRepl, 
-                            instance.ReplyToString(serviceOperation, reply, replyMessageBody, replyMessageBody));
+                            infoProvider.ReplyToString(serviceOperation, reply, replyMessageBody, replyMessageBody));
                     }
                 }
             }
@@ -139,7 +139,7 @@ namespace Weltetra.WSFramework.Svc
             {
                 // Disposed in finally so the timing entry is closed even when reply formatting or
                 // the provider check throws.
-                service.Dispose();
+                stopwatch.Dispose();
             }
         }
 
@@ -152,15 +152,15 @@ namespace Weltetra.WSFramework.Svc
             // The fault text falls back to the raw fault body when there is no exception or when
             // formatting it fails.
             string replyContent;
-            var instance = (this as IWcfTracingOperationInspector).InfoProvider;
-			if (instance == null)
+            var infoProvider = (this as IWcfTracingOperationInspector).InfoProvider;
+			if (infoProvider == null)
 				throw new ArgumentNullException("InfoProvider");
 
             if (error != null)
             {
                 try
                 {
-                    replyContent = instance.ExceptionToString(serviceOperation, error, faultMessageBody, faultMessageBody);
+                    replyContent = infoProvider.ExceptionToString(serviceOperation, error, faultMessageBody, faultMessageBody);
                 }
                 catch (Exception ex)
                 {
@@ -189,40 +189,40 @@ namespace Weltetra.WSFramework.Svc
                 CorrelationManager.StartLogicalOperation();
             }
 
-            var service = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
-            if (service != null)
+            var stopwatch = (OperationStopwatch) CallContextManager.GetData(ServiceOperationStopwatchCustomDataKey);
+            if (stopwatch != null)
             {
                 // A stopwatch already ended by OnSuccessfulEnd cannot take more entries, so a
                 // fresh one is begun at Error level to record the fault.
-                if (service.HasEnded)
+                if (stopwatch.HasEnded)
                 {
                     // create new
-                    service = new OperationStopwatch(TraceSources.SvcOper);
-                    service.TracingLevel = TraceSource.TracingLevel.Error;
-                    service.Begin(
-                        instance.GetMethodName(serviceOperation), 
+                    stopwatch = new OperationStopwatch(TraceSources.SvcOper);
+                    stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+                    stopwatch.Begin(
+                        infoProvider.GetMethodName(serviceOperation), 
                         String.Format(
                             "client:'{0}' Existing stopwatch hsa been already disposed. This start was traced from OnOperationFail.", 
-                            instance.GetPrincipal()));
+                            infoProvider.GetPrincipal()));
                 }
             }
             else
             {
                 // No stopwatch means OnStart never ran for this call; a new one is begun so the
                 // fault still has a timed entry.
-                service = new OperationStopwatch(TraceSources.SvcOper);
-                service.TracingLevel = TraceSource.TracingLevel.Error;
-                service.Begin(
-                    instance.GetMethodName(null), 
+                stopwatch = new OperationStopwatch(TraceSources.SvcOper);
+                stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+                stopwatch.Begin(
+                    infoProvider.GetMethodName(null), 
                     String.Format(
                         "client:'{0}' Operation start was not detected. This start was traced from OnOperationFail.", 
-                        instance.GetPrincipal()));
+                        infoProvider.GetPrincipal()));
             }
 
             // Faults are written at Error, the level every enabled source writes.
-            service.TracingLevel = TraceSource.TracingLevel.Error;
-            service.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyContent));
-            service.Dispose();
+            stopwatch.TracingLevel = TraceSource.TracingLevel.Error;
+            stopwatch.WriteError(TraceSources.SvcFault, String.Format("{0}{1}", Environment.NewLine, replyContent));
+            stopwatch.Dispose();
         }
 
         #endregion OnFault

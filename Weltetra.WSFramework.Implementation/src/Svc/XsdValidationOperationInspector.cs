@@ -57,7 +57,7 @@ namespace Weltetra.WSFramework.Svc
         {
             get
             {
-                return 32867;
+                return DefaultPriorities.XsdValidation;
             }
         }
 
@@ -65,7 +65,7 @@ namespace Weltetra.WSFramework.Svc
         {
             get
             {
-                return 32867;
+                return DefaultPriorities.XsdValidation;
             }
         }
 

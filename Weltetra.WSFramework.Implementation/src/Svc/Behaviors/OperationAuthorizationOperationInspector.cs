@@ -34,7 +34,7 @@ namespace Weltetra.WSFramework.Svc.Behaviors
             // the claim check and tracing run in a fixed order relative to each other.
             get 
             { 
-                return 42767; 
+                return DefaultPriorities.OpAuthorizationInsp; 
             }
         }
         #endregion Priority
@@ -108,7 +108,7 @@ namespace Weltetra.WSFramework.Svc.Behaviors
             // Same priority as the WCF side of this inspector.
             get 
             { 
-                return 42767; 
+                return DefaultPriorities.OpAuthorizationInsp; 
             }
         }
         #endregion Priority

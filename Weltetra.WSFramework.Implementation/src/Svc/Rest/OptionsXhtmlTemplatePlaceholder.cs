@@ -66,7 +66,7 @@ namespace Weltetra.WSFramework.Svc.Rest
 
             // The selected value is read once from the outer object and compared with each item's
             // value by Equals.
-            object selectByProp = PropertyAccessorProvider.GetPropertyAccessor(objTypeMetaInfo.ResolvedType, mSelectByPropertyName).GetValue(obj);
+            object selectedValue = PropertyAccessorProvider.GetPropertyAccessor(objTypeMetaInfo.ResolvedType, mSelectByPropertyName).GetValue(obj);
 
             // The property must hold an IList; another collection type fails this cast, and a null
             // list throws.
@@ -78,7 +78,7 @@ namespace Weltetra.WSFramework.Svc.Rest
                 // Value and label are HTML encoded; dates render as ISO 8601 UTC strings.
                 output.Write("<option value=\"{0}\"", ObjectToHtmlEncodedString(itemValue));
 
-                if (selectByProp != null && selectByProp.Equals(itemValue))
+                if (selectedValue != null && selectedValue.Equals(itemValue))
                 {
                     output.Write(" selected=\"selected\"");
                 }

@@ -171,9 +171,7 @@ namespace Weltetra.WSFramework.Svc.Rest
                     if (0 < restContext.ServiceDesc.OperationInpsectors.Count)
                     {
                         // inspectors exist
-                        string serializedOutObj = null;
-
-                        serializedOutObj = result.SerializeToXml();
+                        string serializedOutObj = result.SerializeToXml();
 
                         var serializedOutStr = result.SerializeToString();
 

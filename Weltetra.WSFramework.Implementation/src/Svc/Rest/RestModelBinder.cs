@@ -292,8 +292,7 @@ namespace Weltetra.WSFramework.Svc.Rest
                     oldPropVal = prop.PropertyAccessor.GetValue(value);
                 }
 
-                object propVal = oldPropVal;
-                propVal = prop.Process(msvc, propVal);
+                object propVal = prop.Process(msvc, oldPropVal);
                 // This is a reference comparison, so a boxed value type is always counted as
                 // changed and gets written back.
                 if (propVal != oldPropVal)
@@ -343,8 +342,7 @@ namespace Weltetra.WSFramework.Svc.Rest
                         return null;
                     }
 
-                    var result = RestRequestTypeProcessor.CreateIfNecessary(t, msvc);
-                    return result;
+                    return RestRequestTypeProcessor.CreateIfNecessary(t, msvc);
                 });
         }
     }

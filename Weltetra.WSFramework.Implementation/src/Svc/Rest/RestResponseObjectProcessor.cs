@@ -67,30 +67,30 @@ namespace Weltetra.WSFramework.Svc.Rest
         /// </summary>
         public static RestResponsePropertyProcessor CreateIfNecessary(IPropertyMetaInfo metaInfo, IWSMetaInfoCacheService msvc, RestResponseTypeProcessorProvider provider, Dictionary<Type, RestResponseTypeProcessor> loadingCache)
         {
-            var mas = metaInfo.GetAttributes<RestResponsePropertyModificatorAttribute>();
+            var modifyAttributes = metaInfo.GetAttributes<RestResponsePropertyModificatorAttribute>();
             // An empty attribute list becomes null so one null check covers both cases.
-            if (mas != null && mas.Count == 0)
-                mas = null;
+            if (modifyAttributes != null && modifyAttributes.Count == 0)
+                modifyAttributes = null;
 
             var type = ((PropertyInfo)metaInfo.DeclaringMember).PropertyType;
             Type listType;
             var isList = TryResolveTypeAsRestDataList(type, out listType);
-            RestResponseTypeProcessor ty = null;
+            RestResponseTypeProcessor typeProcessor = null;
             if (isList)
             {
                 // loadingCache is passed down so a type that refers back to itself reuses the
                 // processor being built instead of recursing forever.
-                ty = provider.GetTypeProcessor(listType, msvc, loadingCache);
+                typeProcessor = provider.GetTypeProcessor(listType, msvc, loadingCache);
             } 
             else if (typeof(IRestData).IsAssignableFrom(type))
             {
-                ty = provider.GetTypeProcessor(type, msvc, loadingCache);
+                typeProcessor = provider.GetTypeProcessor(type, msvc, loadingCache);
             }
 
-            if (ty == null && mas == null)
+            if (typeProcessor == null && modifyAttributes == null)
                 return null;
 
-            return new RestResponsePropertyProcessor(metaInfo, ty, mas, isList);
+            return new RestResponsePropertyProcessor(metaInfo, typeProcessor, modifyAttributes, isList);
         }
 
         public void Process(IWSMetaInfoCacheService msvc, IRestData obj)

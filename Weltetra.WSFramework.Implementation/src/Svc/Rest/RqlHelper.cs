@@ -71,17 +71,17 @@ namespace Weltetra.WSFramework.Svc.Rest
 			PropertyInfo propertyInfo = type.GetProperty(fieldName);
 			IWSMetaInfoCacheService ms = ((IComponentAPI)ComponentRegistryStorage.Instance).GetService<IWSMetaInfoCacheService>();
 			ITypeMetaInfo metaInfo = ms.GetMetaInfo(target.GetType());
-			IPropertyMetaInfo metaInfo1 = metaInfo.GetPropertyMetaInfo(fieldName);
+			IPropertyMetaInfo propertyMetaInfo = metaInfo.GetPropertyMetaInfo(fieldName);
 			
 			// The property must exist both in reflection and in the meta-info cache; the operator
 			// is recorded under the meta-info name.
-			if (propertyInfo != null && metaInfo1 != null)
+			if (propertyInfo != null && propertyMetaInfo != null)
 			{
 				object value = StringToAnything(valueString, propertyInfo.PropertyType);
 				propertyInfo.SetValue(target, value, null);
 				CommonEntityBase cEntity = target as CommonEntityBase;
 				// The target is assumed to be a CommonEntityBase.
-				cEntity.SetOperator(metaInfo1.Name, new SqlOperatorEnum(_operator));
+				cEntity.SetOperator(propertyMetaInfo.Name, new SqlOperatorEnum(_operator));
 			}
 			else
 			{

@@ -66,7 +66,7 @@ namespace Weltetra.WSFramework.Svc.WcfClient
             ClientRuntime clientRuntime)
         {
             // we're looking for messages!
-            clientRuntime.MessageInspectors.Add((IClientMessageInspector)this);
+            clientRuntime.MessageInspectors.Add(this);
         }
 
         public void ApplyDispatchBehavior(

@@ -159,16 +159,16 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             }
             if (query.IndexOf("/") > -1)
             {
-                query = FreeRQLParser.JsReplace(query, "[\\+\\*\\$\\-:\\w%\\._]*\\/[\\+\\*\\$\\-:\\w%\\._\\/]*", new Function1());
+                query = FreeRQLParser.JsReplace(query, "[\\+\\*\\$\\-:\\w%\\._]*\\/[\\+\\*\\$\\-:\\w%\\._\\/]*", new SlashedGroupToArgs());
             }
 
             /* convert = operator ( complex values (array, call, object literal "(" "[" "{" ) or single values ) )  */
-            query = FreeRQLParser.JsReplace(query, "(\\([\\+\\*\\$\\-:\\w%\\._,]+\\)|[\\+\\*\\$\\-:\\w%\\._]*|)([<>!]?=(?:[\\w]*=)?|>|<)(\\([\\+\\*\\$\\-:\\w%\\._,]+\\)|[\\+\\*\\$\\-:\\w%\\._]*|)", new Function2());
+            query = FreeRQLParser.JsReplace(query, "(\\([\\+\\*\\$\\-:\\w%\\._,]+\\)|[\\+\\*\\$\\-:\\w%\\._]*|)([<>!]?=(?:[\\w]*=)?|>|<)(\\([\\+\\*\\$\\-:\\w%\\._,]+\\)|[\\+\\*\\$\\-:\\w%\\._]*|)", new ComparisonToCall());
             if (query.IndexOf('?') == 0)
             {
                 query = query.Substring(1); // remove initial '?';
             }
-            string leftOver = FreeRQLParser.JsReplace(query, "(\\))|([&\\|,])?([\\+\\*\\$\\-:\\w%\\._]*)(\\(?)", new Function3());
+            string leftOver = FreeRQLParser.JsReplace(query, "(\\))|([&\\|,])?([\\+\\*\\$\\-:\\w%\\._]*)(\\(?)", new TermTreeBuilder());
             if (term.Parent != null)
             {
                 throw new Exception("Opening paranthesis without a closing paranthesis");
@@ -181,7 +181,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             return topTerm;
         }
 
-        private class Function1 : Callback
+        private class SlashedGroupToArgs : Callback
         {
             public override string function(params object[] args)
             {
@@ -190,30 +190,30 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             }
         }
 
-        private class Function2 : Callback
+        private class ComparisonToCall : Callback
         {/* convert comparisions into operators */
             public override string function(params object[] args)
             {
                 string input = args[1].ToString();
-                string eq = args[2].ToString();
+                string op = args[2].ToString();
                 string value = args[3].ToString();
-                if (eq.Length < 3)
+                if (op.Length < 3)
                 {
-                    if (!operatorMap.Keys.Contains(eq))
+                    if (!operatorMap.Keys.Contains(op))
                     {
-                        throw new Exception("Illegal operator " + eq);
+                        throw new Exception("Illegal operator " + op);
                     }
-                    eq = operatorMap[eq];
+                    op = operatorMap[op];
                 }
                 else
                 { /* convert json-query style equalities (e.g. =lt=) into equalities supported here */
-                    eq = eq.Substring(1, eq.Length - 2);
+                    op = op.Substring(1, op.Length - 2);
                 }
-                return eq + '(' + input + "," + value + ")";
+                return op + '(' + input + "," + value + ")";
             }
         }
 
-        private class Function3 : Callback
+        private class TermTreeBuilder : Callback
         {/* cration of tree structure */
 
             public override string function(params object[] args)
@@ -248,9 +248,9 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                     }
                     if (isGroup)
                     {
-                        LinkedList<object> firstArg = ((Term)term.Args.Last.Value).Args;
+                        LinkedList<object> groupArgs = ((Term)term.Args.Last.Value).Args;
                         term.Args.RemoveLast();
-                        term.Args.AddLast(firstArg);
+                        term.Args.AddLast(groupArgs);
                     }
                 }
                 else if ((propertyName != null && propertyName.Length != 0) || ",".Equals(conjunction))
@@ -424,8 +424,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
 
                 try
                 {
-                    var a = DateTime.Parse(str);
-                    return a;
+                    return DateTime.Parse(str);
                 }
                 catch (System.Exception)
                 {
@@ -461,8 +460,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         {
             public override object convert(string str)
             {
-                Regex lex = new Regex(SafeUriEncoder.decode(str), RegexOptions.IgnoreCase);
-                return lex;
+                return new Regex(SafeUriEncoder.decode(str), RegexOptions.IgnoreCase);
             }
         }
 
@@ -470,8 +468,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         {
             public override object convert(string str)
             {
-                Regex lex = new Regex(SafeUriEncoder.decode(str));
-                return lex;
+                return new Regex(SafeUriEncoder.decode(str));
             }
         }
 

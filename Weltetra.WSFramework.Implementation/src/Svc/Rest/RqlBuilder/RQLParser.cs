@@ -49,9 +49,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             RqlToDnfParser RqlParserDnf = new RqlToDnfParser();
 			Expr expressions = RqlParserDnf.ParseQuery(GetQueryFromUrl(url));
 
-            List<T> entityList = ReflectHelper.CreateConditionList<T>(expressions);
-
-			return entityList;
+            return ReflectHelper.CreateConditionList<T>(expressions);
 		}
 
 		/// <summary>
@@ -63,9 +61,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
 		{
 			RqlToDnfParser RqlParserDnf = new RqlToDnfParser();
 			Expr expressions = RqlParserDnf.ParseQuery(query);
-			T entity = ReflectHelper.CreateConditionEntity<T>(expressions);
-
-			return entity;
+			return ReflectHelper.CreateConditionEntity<T>(expressions);
 
 		}
 
@@ -76,9 +72,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <param name="r">RQL dotaz jako interface</param>
         public T RQLtoConditionEntity<T>(IRql r)
         {
-            T entity = ReflectHelper.CreateConditionEntity<T>(r);
-
-            return entity;
+            return ReflectHelper.CreateConditionEntity<T>(r);
 
         }
 

@@ -129,16 +129,15 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <param name="condObj">Nova entita</param>
         private static T CreateConditionEntity<T>( ITerm term, T condObj )
         {
-            // Each argument is cast to ITerm and its Args to LinkedList<object>, so any other
-            // argument shape throws.
-            foreach( ITerm item in (LinkedList<object>)term.Args ) {
+            // Each argument is cast to ITerm, so any other argument shape throws.
+            foreach( ITerm item in term.Args ) {
                 try {
-                    if( ((LinkedList<object>)item.Args).Count() == 0 ) continue;
+                    if( item.Args.Count() == 0 ) continue;
 
-                    if( !((LinkedList<object>)item.Args).ElementAt(0).GetType().IsAssignableFrom( typeof( Term ) ) ) {
+                    if( !item.Args.ElementAt(0).GetType().IsAssignableFrom( typeof( Term ) ) ) {
                         // For terms, the term name acts as the operator, and the first two
                         // arguments are the field and the value.
-                        SetterCall( condObj, ((LinkedList<object>)item.Args).ElementAt(0).ToString(), ((LinkedList<object>)item.Args).ElementAt(1).ToString(), item.Name );
+                        SetterCall( condObj, item.Args.ElementAt(0).ToString(), item.Args.ElementAt(1).ToString(), item.Name );
                     } else {
                         condObj = CreateConditionEntity<T>( item, condObj );
                     }

@@ -40,7 +40,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             // so the builder methods can change them later.
             this.topTerm = parser.RQLtoTermTree(s);
 
-            List<Term> rqlSpecific = new List<Term>();
+            List<Term> mergedDuplicates = new List<Term>();
             // Repeated select, distinct or sort parts are merged into the first one found. For
             // example, "select(a)&select(b)" ends up as a single select(a,b) in the position of
             // the first select.
@@ -68,7 +68,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                             // The duplicate is only noted here. Removing it from topTerm.Args
                             // inside the foreach would change the collection while it is being
                             // enumerated.
-                            rqlSpecific.Add(t);
+                            mergedDuplicates.Add(t);
                         }
                     }
                     if ("distinct".Equals(t.Name))
@@ -78,7 +78,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                         else
                         {
                             this.distinctTerm.Args = new LinkedList<Object>(this.distinctTerm.Args.Concat(t.Args));
-                            rqlSpecific.Add(t);
+                            mergedDuplicates.Add(t);
                         }
                     }
                     if ("sort".Equals(t.Name))
@@ -88,7 +88,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                         else
                         {
                             this.sortByTerm.Args = new LinkedList<Object>(this.sortByTerm.Args.Concat(t.Args));
-                            rqlSpecific.Add(t);
+                            mergedDuplicates.Add(t);
                         }
                     }
                 }
@@ -96,7 +96,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
 
             // Duplicates are removed only after the loop has finished. Only the merged-away copies
             // go; the first term of each kind stays.
-            foreach (var t in rqlSpecific)
+            foreach (var t in mergedDuplicates)
             {
                 this.topTerm.Args.Remove(t);
             }
@@ -573,9 +573,8 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Eq(String column, Object value)
         {
-            // The new methods hide the base versions only to return IRql. Each cast depends on the
-            // base method returning this instance.
-            return (IRql)base.Eq(column, value);
+            // The new methods hide the base versions only to return IRql.
+            return base.Eq(column, value);
         }
 
         /// <summary>
@@ -586,7 +585,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Ne(String column, Object value)
         {
-            return (IRql)base.Ne(column, value);
+            return base.Ne(column, value);
         }
 
         /// <summary>
@@ -597,7 +596,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Lt(String column, Object value)
         {
-            return (IRql)base.Lt(column, value);
+            return base.Lt(column, value);
         }
 
         /// <summary>
@@ -608,7 +607,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Gt(String column, Object value)
         {
-            return (IRql)base.Gt(column, value);
+            return base.Gt(column, value);
         }
 
         /// <summary>
@@ -619,7 +618,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Le(String column, Object value)
         {
-            return (IRql)base.Le(column, value);
+            return base.Le(column, value);
         }
 
         /// <summary>
@@ -630,7 +629,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Ge(String column, Object value)
         {
-            return (IRql)base.Ge(column, value);
+            return base.Ge(column, value);
         }
 
         /// <summary>
@@ -641,7 +640,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql In(String column, Object[] values)
         {
-            return (IRql)base.In(column, values);
+            return base.In(column, values);
         }
 
         /// <summary>
@@ -652,7 +651,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Out(String column, Object[] values)
         {
-            return (IRql)base.Out(column, values);
+            return base.Out(column, values);
         }
 
         /// <summary>
@@ -662,7 +661,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql Or(IConditionList list)
         {
-            return (IRql)base.Or(list);
+            return base.Or(list);
         }
 
         /// <summary>
@@ -672,7 +671,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         /// <returns>Rql</returns>
         public new IRql And(IConditionList list)
         {
-            return (IRql)base.And(list);
+            return base.And(list);
         }
         #endregion
     }

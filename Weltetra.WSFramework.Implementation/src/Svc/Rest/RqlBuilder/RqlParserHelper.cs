@@ -18,16 +18,16 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
 
             Term topTerm = (Term)parser.Parse(query, null);
 
-            Dictionary<string, object> mkas = new Dictionary<string, object>();
+            Dictionary<string, object> attributeValues = new Dictionary<string, object>();
             foreach (object obj in topTerm.Args)
             {
                 Term termOper = (Term)obj;
                 // Each child term must have at least two args, the attribute name and its value; a
                 // repeated name makes Add throw.
-                mkas.Add(termOper.Args.ElementAt(0).ToString(), termOper.Args.ElementAt(1));
+                attributeValues.Add(termOper.Args.ElementAt(0).ToString(), termOper.Args.ElementAt(1));
             }
            
-            return mkas;
+            return attributeValues;
         }
 
         public static List<Dictionary<string, Object>> ParseRqlToList(String query)

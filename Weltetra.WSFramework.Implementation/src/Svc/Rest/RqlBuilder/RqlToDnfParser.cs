@@ -353,7 +353,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
         {
             var set = new HashSet<string>();
 
-            foreach (Expr obj in (List<object>)e.data)
+            foreach (Expr obj in e.data)
             {
                 string o = (string)obj.data[0];
                 if (set.Contains(o))
