@@ -67,12 +67,23 @@ namespace Backend.Tests
     {
       string dir = Path.Combine(Path.GetTempPath(), "CoreTests-" + Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(Path.Combine(dir, "Proj"));
+      Directory.CreateDirectory(Path.Combine(dir, "Other"));
       try
       {
+        // Proj's entry holds a nested section, as a project with build dependencies has.
         File.WriteAllText(Path.Combine(dir, "All.sln"),
           "Microsoft Visual Studio Solution File, Format Version 12.00\r\n" +
           "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"Proj\", \"Proj/Proj.csproj\", \"{11111111-2222-3333-4444-555555555555}\"\r\n" +
+          "\tProjectSection(ProjectDependencies) = postProject\r\n" +
+          "\t\t{66666666-2222-3333-4444-555555555555} = {66666666-2222-3333-4444-555555555555}\r\n" +
+          "\tEndProjectSection\r\n" +
+          "EndProject\r\n" +
+          "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = \"Other\", \"Other/Other.csproj\", \"{66666666-2222-3333-4444-555555555555}\"\r\n" +
           "EndProject\r\n");
+        File.WriteAllText(Path.Combine(dir, "Other", "Other.csproj"),
+          "<Project ToolsVersion=\"4.0\" xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">" +
+          "<PropertyGroup><ProjectGuid>{66666666-2222-3333-4444-555555555555}</ProjectGuid></PropertyGroup>" +
+          "</Project>");
         File.WriteAllText(Path.Combine(dir, "Proj", "Proj.csproj"),
           "<Project ToolsVersion=\"4.0\" xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">" +
           "<PropertyGroup><ProjectGuid>{11111111-2222-3333-4444-555555555555}</ProjectGuid></PropertyGroup>" +
@@ -83,8 +94,8 @@ namespace Backend.Tests
         Assert.True(factory.IsFileExtensionSupported("csproj", SourceCodeAggregatorType.Project));
         var aggregations = factory.CreateSourceCodeAggregatorParser("sln").Parse(Path.Combine(dir, "All.sln"), SourceCodeFileNameType.Absolute);
 
-        var project = Assert.Single(aggregations);
-        Assert.Equal("Proj", project.AggregatorName);
+        Assert.Equal(new[] { "Proj", "Other" }, aggregations.Select(a => a.AggregatorName));
+        var project = aggregations[0];
         Assert.Equal("{11111111-2222-3333-4444-555555555555}", project.AggregatorId);
         Assert.Equal(new[] { "Class1.cs", "../Shared/Common.cs" }, project.SourceCodeFiles.Select(f => f.FileNameInAggregator));
         Assert.Equal(Path.Combine(dir, "Proj", "Class1.cs"), project.SourceCodeFiles[0].FileName);
@@ -103,6 +114,8 @@ namespace Backend.Tests
 
       Assert.Equal(new List<DiffChangeType> { DiffChangeType.Change, DiffChangeType.Delete, DiffChangeType.Add }, diff.Changes.Select(c => c.ChangeType));
       Assert.Equal(new[] { "a", "B", "c", "e", "f", "g" }, diff.Apply("a\nb\nc\nd\ne\n"));
+      // A file that a changeset adds starts from no lines.
+      Assert.Equal(new[] { "a", "b" }, new UnixFormatDiff("0a1,2\n> a\n> b\n").Apply(new List<string>()));
     }
 
     [Fact]
