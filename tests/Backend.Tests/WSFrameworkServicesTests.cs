@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.Routing;
@@ -63,6 +65,7 @@ namespace Backend.Tests
   {
     public string Name { get; set; }
     public int? Age { get; set; }
+    public double? Weight { get; set; }
   }
 
   /// <summary>Collects the text of every price element and counts the elements it saw.</summary>
@@ -230,6 +233,18 @@ namespace Backend.Tests
       Assert.Null(filters[1].Name);
       Assert.Equal(65, filters[1].Age);
       Assert.Equal(">=", filters[1]._operators.Single(o => o.Key.Name == "Age").Value.ToString());
+
+      // A value in the URL has '.' for its decimal point, whatever the server's culture.
+      CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+      Thread.CurrentThread.CurrentCulture = new CultureInfo("cs-CZ");
+      try
+      {
+        Assert.Equal(1.5, new RQLParser().RQLtoDNF<TestItemFilter>("test/items?((Weight=1.5))").Single().Weight);
+      }
+      finally
+      {
+        Thread.CurrentThread.CurrentCulture = culture;
+      }
     }
 
     [Fact]
