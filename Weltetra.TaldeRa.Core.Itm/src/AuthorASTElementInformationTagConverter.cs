@@ -94,15 +94,9 @@ namespace Weltetra.TaldeRa.Core.Itm
             body = serverInformationTag.HasBody;
             // Existing author and commit attributes are removed before the current values are
             // appended, so the reader finds only the current entries.
-            for (int i = body.Attributes.Count - 1; i >= 0; i--)
-            {
-                var propertyUri = body.Attributes[i].PropertyUri;
-                if (propertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CodeAuthorAttribute" ||
-                    propertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CommitCountAttribute")
-                {
-                    body.Attributes.RemoveAt(i);
-                }
-            }
+            body.Attributes.RemoveAll(attribute =>
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CodeAuthorAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#CommitCountAttribute");
             body.Attributes.Add(new DataAttribute
             {
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#CodeAuthorAttribute",

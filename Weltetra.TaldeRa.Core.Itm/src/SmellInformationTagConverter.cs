@@ -88,20 +88,10 @@ namespace Weltetra.TaldeRa.Core.Itm
             }
             body = serverInformationTag.HasBody;
             // The three attributes are added on every call; any earlier values are removed first.
-            var staleAttributes = new List<DataAttribute>();
-            foreach (var attribute in body.Attributes)
-            {
-                if (attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#RuleAttribute" ||
-                    attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#ExternalInfoAttribute" ||
-                    attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#MessageAttribute")
-                {
-                    staleAttributes.Add(attribute);
-                }
-            }
-            foreach (var attribute in staleAttributes)
-            {
-                body.Attributes.Remove(attribute);
-            }
+            body.Attributes.RemoveAll(attribute =>
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#RuleAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#ExternalInfoAttribute" ||
+                attribute.PropertyUri == "http://taldera.dordelix.stuba.sk/ITM/core#MessageAttribute");
             body.Attributes.Add(new DataAttribute
             {
                 PropertyUri = "http://taldera.dordelix.stuba.sk/ITM/core#RuleAttribute",
