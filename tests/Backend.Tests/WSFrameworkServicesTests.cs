@@ -256,6 +256,8 @@ namespace Backend.Tests
       Assert.Equal(new object[] { "name", "abc" }, top.Args.Cast<Term>().First().Args);
       Assert.Equal(new object[] { "age", 30.0 }, top.Args.Cast<Term>().ElementAt(1).Args);
       Assert.Equal(new object[] { "-name" }, top.Args.Cast<Term>().ElementAt(2).Args);
+      Assert.Equal("a$", new RQLParser().RQLtoTermTree("name=glob:*a").Args.Cast<Term>().Single().Args.Last().ToString());
+      Assert.Equal("^a$", new RQLParser().RQLtoTermTree("name=glob:a").Args.Cast<Term>().Single().Args.Last().ToString());
     }
 
     [Fact]

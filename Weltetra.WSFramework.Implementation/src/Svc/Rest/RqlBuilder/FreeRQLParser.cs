@@ -480,7 +480,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 str = JsReplace(str, @"([\\|\||\(|\)|\[|\{|\^|\$|\*|\+|\?|\.|\<|\>])", new FunctionArgs(@"\"));
                 str = JsReplace(str, @"\\\*", new Function(".*"));
                 str = JsReplace(str, @"\\\?", new Function(@".?"));
-                if (!".*".Equals(str.Substring(0, 2)))
+                if (!str.StartsWith(".*", StringComparison.Ordinal))
                 {
                     str = '^' + str;
                 }
@@ -488,7 +488,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 {
                     str = str.Substring(2);
                 }
-                if (!".*".Equals(str.Substring(str.Length - 2)))
+                if (!str.EndsWith(".*", StringComparison.Ordinal))
                 {
                     str = str + '$';
                 }
