@@ -110,6 +110,9 @@ namespace Weltetra.Gems.Trace
         // path changes nothing.
         if (Path.GetFullPath(mDirectory) != Path.GetFullPath(newDirectory))
         {
+          // The file in the old directory is archived there before switching to the new one.
+          mTraceFile.Refresh();
+          ArchiveTraceFile();
           mDirectory = newDirectory;
 
           if (!System.IO.Directory.Exists(mDirectory))
@@ -117,9 +120,6 @@ namespace Weltetra.Gems.Trace
             System.IO.Directory.CreateDirectory(mDirectory);
           }
 
-          // The file in the old directory is archived there before switching to the new one.
-          mTraceFile.Refresh();
-          ArchiveTraceFile();
           mTraceFile = new FileInfo(Path.Combine(mDirectory, CurrentTraceFileName));
 
           // The existing trace file in the new directory may already be due for rotation.
