@@ -100,9 +100,9 @@ namespace WelteTra.WSFramework.Service
                     }
                     else
                     {
-                        // After initialisation, a register whose counter moved forward is marked
-                        // not updated; a known register with no forward move is marked updated.
-                        if (newCounter > rs.Counter && _initialized)
+                        // After initialisation, a known register with no forward move is marked
+                        // not updated; a register whose counter moved forward is marked updated.
+                        if (newCounter <= rs.Counter && _initialized)
                         {
                             rs.Updated = false;
                         }
@@ -214,23 +214,29 @@ namespace WelteTra.WSFramework.Service
                     var option = item.Value.Owner.Substring(0, 1);
                     var owner = item.Value.Owner.Substring(1);
                     var currentCluster = string.Format("{0}_{1}", Environment.MachineName, Process.GetCurrentProcess().Id);
+                    // The owner's machine: its key without the "_pid" end.
+                    var ownerServer = owner.Substring(0, Math.Max(0, owner.LastIndexOf('_')));
 
                     switch (option)
                     {
                         case "#": // Options.OnlyThisServer
-                            notify = true;
+                            // Notifies only when the owner is a process of this machine.
+                            if (Environment.MachineName == ownerServer)
+                            {
+                                notify = true;
+                            }
                             break;
                         case "!": // Options.AllExceptServer
-                            // Notifies only when the owner differs from this machine and process
-                            // key.
-                            if (currentCluster != owner)
+                            // Notifies only when the owner is on another machine.
+                            if (Environment.MachineName != ownerServer)
                             {
                                 notify = true;
                             }
                             break;
                         case "$": // Options.AllExceptProcess
-                            // Notifies only when the owner matches this machine and process key.
-                            if (currentCluster == owner)
+                            // Notifies only when the owner differs from this machine and process
+                            // key.
+                            if (currentCluster != owner)
                             {
                                 notify = true;
                             }
