@@ -224,7 +224,8 @@ namespace Backend.Tests
       {
         const string cron = "0/2 * * * * ?";
         IWSScheduledJob job = mRegistry.GetService<IWSScheduledJobService>().CreateJob(
-          "Backend.Tests.Scheduled." + Guid.NewGuid(), new Guid(TestScheduledJobHandler.Guid), null, cron, "<data/>", false);
+          "Backend.Tests.Scheduled." + Guid.NewGuid(), new Guid(TestScheduledJobHandler.Guid), null, cron,
+          ScheduledJobService.SerializeJobInfo(new TestItemResponse { Id = 3, Name = "nightly" }), false);
         long id = job.NjJobId.Value;
         try
         {
@@ -233,6 +234,7 @@ namespace Backend.Tests
             TScheduledJobSST stored = DataContext.SpGetScheduledJobSST(id, null).tScheduledJob.Single();
             Assert.Equal(cron, stored.SvCronSchedule);
             Assert.Equal(0, stored.NlDone);
+            Assert.Equal("nightly", ScheduledJobService.DeserializeJobinfo<TestItemResponse>(stored.UvUserDataIn).Name);
             // The service may have run it already and set the next time.
             Assert.True(stored.TsRunAt >= job.TsRunAt);
             envelope.Commit();
@@ -260,6 +262,8 @@ namespace Backend.Tests
           }
         }
       });
+      // A service whose timer never started (period zero or not a number) stops all the same.
+      new ScheduledJobService().StopService();
     }
 
     private static ClusterLockEnum TryLock(string resource)
@@ -323,6 +327,18 @@ namespace Backend.Tests
           sync.UnsubscribeRecipient(subscriber);
         }
       });
+
+      // The owner's prefix names who is told: # its server only, ! all but its server, $ all but
+      // its process. Owners are "machine_pid".
+      var cluster = new WelteTra.WSFramework.Service.ClusterSyncService();
+      var told = new TestSyncSubscriber();
+      string thisProcess = Environment.MachineName + "_" + System.Diagnostics.Process.GetCurrentProcess().Id;
+      string otherProcess = Environment.MachineName + "_0", otherServer = "Backend-Tests-Other-Host_1";
+      string[] owners = { "#" + otherProcess, "#" + otherServer, "!" + otherProcess, "!" + otherServer, "$" + thisProcess, "$" + otherProcess };
+      foreach (string owner in owners)
+        cluster.SubscribeRecipient(owner, told);
+      cluster.UpdateSynchPoints(owners.Select((owner, i) => (IWSSynchPoint)new TSynchPointSST { SvName = owner, SvOwner = owner, NjCounter = i + 1 }).ToList());
+      Assert.Equal(new[] { "!" + otherServer, "#" + otherProcess, "$" + otherProcess }, told.Changed.OrderBy(n => n, StringComparer.Ordinal));
     }
 
     [Fact]

@@ -234,13 +234,15 @@ namespace Weltetra.WSFramework.Service
                 {
                     callId = CorrelationManager.ActualOperationId;
                     IWSTransactionContext ctx = WSTransactionContext.GetTransactionContext();
-                    _scheduledJobs.Clear();
 
                     RunTime = ctx.BusinessTime;
                     WeltetraWSFrameworkNGDataContext db = ctx.GetDataContext<WeltetraWSFrameworkNGDataContext>();
                     SpGetScheduledJobSSTResponse response = db.SpGetScheduledJobSST(null, ctx.BusinessTime);
+                    // A timer tick and a cluster notification may run passes at once; the shared
+                    // list is cleared, filled and read only under the lock.
                     lock (loaderlock)
                     {
+                        _scheduledJobs.Clear();
                         foreach (TScheduledJobSST availJob in response.tScheduledJob)
                         {
                             // A duplicate NjJobId makes Add throw. The outer catch then logs it
@@ -253,15 +255,18 @@ namespace Weltetra.WSFramework.Service
 
                 try
                 {
-                    foreach (TScheduledJobSST availJob in _scheduledJobs.Values)
+                    lock (loaderlock)
                     {
-                        // A null TsRunAt compares as false, so a job without a run time is never
-                        // dispatched.
-                        if (availJob.TsRunAt < RunTime && (availJob.NlDone != 1))
+                        foreach (TScheduledJobSST availJob in _scheduledJobs.Values)
                         {
-                            ExecuteScheduledJobDelegate worker = new ExecuteScheduledJobDelegate(this.ExecuteScheduledJob);
-                            AsyncCallback cb = new AsyncCallback(this.Callback);
-                            worker.BeginInvoke(availJob, cb, worker);
+                            // A null TsRunAt compares as false, so a job without a run time is never
+                            // dispatched.
+                            if (availJob.TsRunAt < RunTime && (availJob.NlDone != 1))
+                            {
+                                ExecuteScheduledJobDelegate worker = new ExecuteScheduledJobDelegate(this.ExecuteScheduledJob);
+                                AsyncCallback cb = new AsyncCallback(this.Callback);
+                                worker.BeginInvoke(availJob, cb, worker);
+                            }
                         }
                     }
                 }
@@ -325,8 +330,12 @@ namespace Weltetra.WSFramework.Service
 
         public void StopService()
         {
-            _timer.Stop();
-            _timer.Dispose();
+            // No timer was started when the period was zero, negative or did not parse.
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+            }
         }
 
         #endregion
@@ -354,15 +363,21 @@ namespace Weltetra.WSFramework.Service
             return ret;
         }
 
+        // Puts every element of the data in no namespace; attributes are copied as they are.
+        private const string StripNamespacesXslt =
+            "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">" +
+            "<xsl:template match=\"*\"><xsl:element name=\"{local-name()}\"><xsl:copy-of select=\"@*\"/><xsl:apply-templates/></xsl:element></xsl:template>" +
+            "</xsl:stylesheet>";
+
         public static T DeserializeJobinfo<T>(string data)
         {
             XslCompiledTransform xslStrip = new XslCompiledTransform();
-            StringReader xslin = new StringReader(data);
+            StringReader xslin = new StringReader(StripNamespacesXslt);
             XmlTextReader xslreader = new XmlTextReader(xslin);
             // A null resolver stops external references in the input from being fetched.
             xslreader.XmlResolver = null;
             xslStrip.Load(xslreader);
-            XmlTextReader xmlreader = new XmlTextReader(data);
+            XmlTextReader xmlreader = new XmlTextReader(new StringReader(data));
             xmlreader.XmlResolver = null;
 
             using (MemoryStream mem = new MemoryStream())
