@@ -43,6 +43,12 @@ namespace Backend.Tests
     public int Id { get; set; }
   }
 
+  /// <summary>A request body; no property of it carries a modifier attribute.</summary>
+  public class TestItemNote : IRestData, IMetaClass, IMetaInterface
+  {
+    public string Name { get; set; }
+  }
+
   public class TestItemResponse : IRestData, IMetaClass, IMetaInterface
   {
     public int Id { get; set; }
@@ -57,6 +63,12 @@ namespace Backend.Tests
     public TestItemResponse Get(TestItemRequest request)
     {
       return new TestItemResponse { Id = request.Id, Name = "item " + request.Id };
+    }
+
+    [RestOperation("POST", "notes")]
+    public TestItemResponse Post(TestItemNote request)
+    {
+      return new TestItemResponse { Name = "noted " + request.Name };
     }
   }
 
@@ -73,7 +85,13 @@ namespace Backend.Tests
   {
     public bool ValidateRegistration(IWSXmlProcessor xmlProcessor) { return true; }
     public void ProcessStart(IWSXmlProcessor xmlProcessor, Dictionary<string, object> processingContext) { processingContext["prices"] = new List<string>(); processingContext["elements"] = 0; }
-    public bool ProcessElement(LightXmlElement element, ReadOnlyCollection<LightXmlElement> path, Dictionary<string, object> processingContext) { processingContext["elements"] = (int)processingContext["elements"] + 1; return true; }
+    public bool ProcessElement(LightXmlElement element, ReadOnlyCollection<LightXmlElement> path, Dictionary<string, object> processingContext)
+    {
+      processingContext["elements"] = (int)processingContext["elements"] + 1;
+      if (path.Count == 1)
+        processingContext["root"] = element.LocalName;
+      return true;
+    }
     public bool ProcessInnerText(string text, LightXmlElement element, ReadOnlyCollection<LightXmlElement> path, Dictionary<string, object> processingContext)
     {
       if (element.LocalName == "price")
@@ -148,7 +166,7 @@ namespace Backend.Tests
       return SharedRegistry.Value;
     }
 
-    /// <summary>Runs one GET as ASP.NET would: UrlRoutingModule picks the route and its handler,
+    /// <summary>Runs one GET (or POST) as ASP.NET would: UrlRoutingModule picks the route and its handler,
     /// which then writes the response.</summary>
     private static string Get(RouteCollection routes, string path, out string contentType)
     {
@@ -157,7 +175,9 @@ namespace Backend.Tests
       AppDomain.CurrentDomain.SetData(".appVPath", "/");
       AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
       var output = new StringWriter();
-      var context = new HttpContext(new SimpleWorkerRequest(path, "", output));
+      // "path|body" is a POST of that JSON body.
+      string[] parts = path.Split('|');
+      var context = new HttpContext(parts.Length == 1 ? new SimpleWorkerRequest(path, "", output) : new PostWorkerRequest(parts[0], parts[1], output));
       HttpContext.Current = context;
       try
       {
@@ -171,6 +191,19 @@ namespace Backend.Tests
       finally
       {
         HttpContext.Current = null;
+      }
+    }
+
+    private class PostWorkerRequest : SimpleWorkerRequest
+    {
+      private readonly byte[] mBody;
+      public PostWorkerRequest(string page, string body, TextWriter output) : base(page, "", output) { mBody = System.Text.Encoding.UTF8.GetBytes(body); }
+      public override string GetHttpVerbName() { return "POST"; }
+      public override byte[] GetPreloadedEntityBody() { return mBody; }
+      public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+      public override string GetKnownRequestHeader(int index)
+      {
+        return index == HeaderContentLength ? mBody.Length.ToString() : index == HeaderContentType ? "application/json" : base.GetKnownRequestHeader(index);
       }
     }
 
@@ -204,7 +237,7 @@ namespace Backend.Tests
       try
       {
         var runner = (RestRequestRunner)domain.CreateInstanceAndUnwrap(typeof(RestRequestRunner).Assembly.FullName, typeof(RestRequestRunner).FullName);
-        answers = runner.Run("test/items/5.json", "test/items/7.xml");
+        answers = runner.Run("test/items/5.json", "test/items/7.xml", "test/items/notes.json|{\"Name\":\"milk\"}");
       }
       finally
       {
@@ -218,6 +251,8 @@ namespace Backend.Tests
       doc.LoadXml(answers[2]);
       Assert.Equal("TestItemResponse", doc.DocumentElement.LocalName);
       Assert.Equal("item 7", doc.DocumentElement["Name"].InnerText);
+      // A body whose type has no modifier attributes is read as it is.
+      Assert.Contains("\"Name\":\"noted milk\"", answers[4]);
     }
 
     [Fact]
@@ -258,6 +293,9 @@ namespace Backend.Tests
       Assert.Equal(new object[] { "-name" }, top.Args.Cast<Term>().ElementAt(2).Args);
       Assert.Equal("a$", new RQLParser().RQLtoTermTree("name=glob:*a").Args.Cast<Term>().Single().Args.Last().ToString());
       Assert.Equal("^a$", new RQLParser().RQLtoTermTree("name=glob:a").Args.Cast<Term>().Single().Args.Last().ToString());
+      // Epoch values, and numbers given as dates, are milliseconds since 1970 UTC.
+      Assert.Equal(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc), new RQLParser().RQLtoTermTree("at=epoch:86400000").Args.Cast<Term>().Single().Args.Last());
+      Assert.Equal(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc), new RQLParser().RQLtoTermTree("at=date:86400000").Args.Cast<Term>().Single().Args.Last());
     }
 
     [Fact]
@@ -292,6 +330,8 @@ namespace Backend.Tests
     {
       var processor = new XmlProcessor();
       Assert.True(processor.RegisterListener(new TestPriceListener()));
+      // A malformed document before leaves no open elements in the next one's path.
+      Assert.Throws<XmlException>(() => processor.Process(XmlReader.Create(new StringReader("<orders><order>"))));
 
       Dictionary<string, object> result;
       using (var reader = XmlReader.Create(new StringReader("<items><item id=\"a\"><price>10</price></item><item id=\"b\"><price>25</price><tag/></item></items>")))
@@ -302,6 +342,7 @@ namespace Backend.Tests
       Assert.Equal(new[] { "a=10", "b=25" }, (List<string>)result["prices"]);
       Assert.Equal(6, result["elements"]);
       Assert.True((bool)result["ended"]);
+      Assert.Equal("items", result["root"]);
     }
 
     [Fact]

@@ -169,8 +169,9 @@ namespace Weltetra.WSFramework.Components.StreamXmlProcessing
 				}
 				OnProcessEnd(processingContext, ex);
 				// Listeners and OnProcessEnd are told of the failure first, then the exception is
-				// rethrown unchanged. The path is not cleared, so after a failure it keeps the
-				// elements that were open.
+				// rethrown unchanged. The elements left open are dropped from the path, so the next
+				// document starts with an empty one.
+				this.mXmlPath.Clear();
 				throw;
 			}
 

@@ -121,9 +121,10 @@ namespace Weltetra.WSFramework.Svc.Rest
             }
 
             CheckStarted();
-            // GetTypeProcessor returns null for a type with no modifier attributes, and Process is
-            // then called on that null.
-            return RestRequestTypeProcessorProvider.Instance.GetTypeProcessor(dataType, mMsvc).Process(mMsvc, value);
+            // GetTypeProcessor returns null for a type with no modifier attributes, and the object
+            // is then returned unchanged.
+            RestRequestTypeProcessor processor = RestRequestTypeProcessorProvider.Instance.GetTypeProcessor(dataType, mMsvc);
+            return processor != null ? processor.Process(mMsvc, value) : value;
         }
 
         /// <summary>

@@ -390,8 +390,9 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
             {
                 try
                 {
+                    // Milliseconds since 1970-01-01 UTC.
                     long val = long.Parse(str);
-                    return new DateTime(val);
+                    return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(val);
                 }
                 catch (System.Exception)
                 {
@@ -430,7 +431,7 @@ namespace Weltetra.WSFramework.Svc.Rest.RqlBuilder
                 {
                     try
                     {
-                        return new DateTime(long.Parse(str));
+                        return converters["epoch"].convert(str);
                     }
                     catch (System.Exception)
                     {
