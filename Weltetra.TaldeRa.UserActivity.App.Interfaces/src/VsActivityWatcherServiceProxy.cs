@@ -77,9 +77,7 @@ namespace Weltetra.TaldeRa.UserActivity.App.Interfaces
 
         public static void SendCodeElementEvent(IdeCodeElementEventRequest req, IdeCodeElementEventType type)
         {
-            // Code-element events share the "ide/project/" route prefix, so the type name alone
-            // separates them on the server.
-            NotifyEventAsync("ide/project/" + type.Name, req);
+            NotifyEventAsync("ide/codeelement/" + type.Name, req);
         }
 
         private static void CheckInit()

@@ -125,6 +125,28 @@ namespace Backend.Tests
     }
 
     [Fact]
+    public void EditorEventIsPostedAsJsonToTheRouteOfItsKind()
+    {
+      var listener = new System.Net.HttpListener();
+      listener.Prefixes.Add("http://localhost:8795/ide/");
+      listener.Start();
+      try
+      {
+        VsActivityWatcherServiceProxy.Init(8795);
+        VsActivityWatcherServiceProxy.SendCodeElementEvent(new IdeCodeElementEventRequest { ElementFullName = "Backend.Tests.Sample" }, IdeCodeElementEventType.EditStart);
+        var received = listener.GetContextAsync();
+        Assert.True(received.Wait(TimeSpan.FromSeconds(30)));
+        Assert.Equal("/ide/codeelement/editstart", received.Result.Request.Url.AbsolutePath);
+        Assert.Contains("Backend.Tests.Sample", new StreamReader(received.Result.Request.InputStream).ReadToEnd());
+        received.Result.Response.Close();
+      }
+      finally
+      {
+        listener.Stop();
+      }
+    }
+
+    [Fact]
     public void RecommendationBasePerformsAnEnabledActionOfTheTypeTheServerReturns()
     {
       var host = RecommendationWcfSvc.CreateHost(new RecommendationWcfSvc(), new Uri("http://127.0.0.1:8792/"));
