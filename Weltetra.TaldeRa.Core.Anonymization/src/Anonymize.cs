@@ -62,7 +62,9 @@ namespace Weltetra.TaldeRa.Core.Anonymization {
             // return null without a lookup.
             if (anonymousLogin.Length > 4) {
                 string login = null;
-                if (!mUserLoginsByAnonymousLogin.TryGetValue(anonymousLogin, out login)) {
+                // The cache holds the default server's logins only; a given connection is always
+                // asked.
+                if (entityConnection != null || !mUserLoginsByAnonymousLogin.TryGetValue(anonymousLogin, out login)) {
                     // The first four characters are skipped without being checked, so any prefix
                     // followed by a number is accepted.
                     var idStr = anonymousLogin.Substring(4);
@@ -73,7 +75,8 @@ namespace Weltetra.TaldeRa.Core.Anonymization {
                             login = user != null ? user.Login : null;
                             // An unknown id is cached as null too, so a user created under that id
                             // later stays unresolved through this cache.
-                            mUserLoginsByAnonymousLogin.TryAdd(anonymousLogin, login);
+                            if (entityConnection == null)
+                                mUserLoginsByAnonymousLogin.TryAdd(anonymousLogin, login);
                         }
                     }
                 }

@@ -113,10 +113,13 @@ namespace Weltetra.TaldeRa.Tagging.VsExtension
 						 nCmdID == (uint)VSConstants.VSStd2KCmdID.TAB ||
 						 char.IsWhiteSpace(input)))
 					{
-						//...end session
+						//...end session; the key reaches the editor too unless it committed an item
+						//   (a typed white space always does)
+						bool isSelected = mSession.SelectedCompletionSet.SelectionStatus.IsSelected;
 						EndCompletion();
 
-						return VSConstants.S_OK;
+						if (isSelected && !char.IsWhiteSpace(input))
+							return VSConstants.S_OK;
 					}
 					
 					// "|" is swallowed here, never passed to the editor, so the typed character

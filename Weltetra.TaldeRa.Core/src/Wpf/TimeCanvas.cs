@@ -208,12 +208,22 @@ namespace Weltetra.TaldeRa.Core.Wpf {
 		public TimeCanvas() {
 			// ActualWidth and ActualHeight don't trigger measure on their own, so a size change
 			// must invalidate it here for measure to see the new size.
+			// The descriptors hold their handlers' panels, so the handlers are added while the panel
+			// is loaded and removed when it is unloaded; a load re-measures for the size it missed.
 			DependencyPropertyDescriptor ddWidth = DependencyPropertyDescriptor.FromProperty(
 				ActualWidthProperty, typeof(TimeCanvas));
-			ddWidth.AddValueChanged(this, (s, e) => InvalidateMeasure());
 			DependencyPropertyDescriptor ddHeight = DependencyPropertyDescriptor.FromProperty(
 				ActualHeightProperty, typeof(TimeCanvas));
-			ddHeight.AddValueChanged(this, (s, e) => InvalidateMeasure());
+			EventHandler onSizeChanged = (s, e) => InvalidateMeasure();
+			Loaded += (s, e) => {
+				ddWidth.AddValueChanged(this, onSizeChanged);
+				ddHeight.AddValueChanged(this, onSizeChanged);
+				InvalidateMeasure();
+			};
+			Unloaded += (s, e) => {
+				ddWidth.RemoveValueChanged(this, onSizeChanged);
+				ddHeight.RemoveValueChanged(this, onSizeChanged);
+			};
 		}
 
 		#region TimeCanvas
@@ -386,6 +396,10 @@ namespace Weltetra.TaldeRa.Core.Wpf {
 			double totalTicks, timeTicks;
 			totalTicks = (End - Start).Ticks;
 			timeTicks = (dateTime - Start).Ticks;
+			// Equal bounds span no time: every time is placed at the panel's start.
+			if (totalTicks == 0) {
+				return 0.0d;
+			}
 			return (timeTicks / totalTicks) * timeCanvasTimeDimensionSize;
 		}
 
